@@ -1,0 +1,15 @@
+using System;
+
+namespace GarneNia.Character
+{
+	/// <summary>
+	/// Carries no data; an image attachment has nothing per-player to save.
+	/// </summary>
+	[Serializable]
+	public class ImageAttachmentRecord : AbstractAttachmentRecord
+	{
+		public ImageAttachmentRecord(ImageAttachment attachment)
+		{
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace GarneNia.Character
+{
+	[Serializable]
+	public class SpriteAttachmentRecord : AbstractAttachmentRecord
+	{
+		/// <summary>
+		/// Carries no data; a plain sprite has no per-player state.
+		/// </summary>
+		public SpriteAttachmentRecord(SpriteAttachment attachment)
+		{
+		}
+	}
+}

@@ -1,0 +1,14 @@
+namespace GarneNia.Platform.Notifications
+{
+	/// <summary>
+	/// Condition for a local notification, checked through IsValid.
+	/// </summary>
+	public interface ILocalNotificationCondition
+	{
+		//--------------------------------------------------------------------------
+		//		FUNCTIONS
+		//--------------------------------------------------------------------------
+
+		bool IsValid();
+	}
+}

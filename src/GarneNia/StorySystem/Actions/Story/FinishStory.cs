@@ -1,0 +1,23 @@
+using StoryTime.StoryStateMachine;
+using StoryTime.StoryStateMachine.Actions;
+using elbeRo.StateMachine.Parameters;
+using GarneNia.Player;
+using UnityEngine;
+
+namespace GarneNia.StorySystem.Actions.Story
+{
+    [AddComponentMenu("Raltarix/Story/Story: Finish Story")]
+    public class FinishStory : AbstractAction
+    {
+        public override void OnStateEnter()
+        {
+            base.OnStateEnter();
+
+            StoryTime.StoryStateMachine.IStoryRecord ir = Runtime.Record;
+            // The record must be a StoryRecord; any other type makes sr null and the next line
+            // throws.
+            StoryRecord sr = ir as StoryRecord;
+            LocalPlayer.Instance.FinishEpisode(sr.EpisodeMetadata);
+        }
+    }
+}

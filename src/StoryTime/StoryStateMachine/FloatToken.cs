@@ -1,0 +1,36 @@
+using elbeRo.Extensions;
+using elbeRo.Localization;
+using elbeRo.StateMachine.Parameters;
+using System.Globalization;
+using UnityEngine;
+
+namespace StoryTime.StoryStateMachine
+{
+	public class FloatToken : AbstractToken<FloatParameter>
+	{
+		[SerializeField]
+		private bool culture = false;
+		[SerializeField]
+		private int digits = 2;
+
+		public override string Value
+		{
+			get
+			{
+				if(culture)
+				{
+					// The culture tag comes from the localized table, so number formatting follows
+					// the current language.
+					string cultureTag = Localizer.Get("CultureInfo");
+					return parameter.Value.ToStringCulture(digits, cultureTag);
+				}
+				else
+				{
+					// The custom format "0:00" treats the colon as a literal, unlike the digits
+					// setting.
+					return parameter.Value.ToString("0:00");
+				}	
+			}
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace elbeRo.Input
+{
+	public enum SwipeDirection
+	{
+		Left,
+		Right,
+		Up,
+		Down,
+	}
+}

@@ -1,0 +1,12 @@
+namespace elbeRo.Input
+{
+	/// <summary>
+	/// Lifecycle runs Idle, then Running, then Finished.
+	/// </summary>
+	public enum SwipeState
+	{
+		Idle,
+		Running,
+		Finished,
+	}
+}

@@ -1,0 +1,46 @@
+using elbeRo.StateMachine.Parameters;
+using UnityEngine;
+
+namespace elbeRo.StateMachine.Actions.Parameter
+{
+	[AddComponentMenu("Parameter/Parameter: Set Vector2")]
+	public sealed class SetVector2 : AbstractParameterAction, ISetParameterAction
+	{
+		#region Properties of ISetParameterAction.
+		public Vector2Parameter Parameter
+		{
+			get => parameter;
+			set => parameter = value;
+		}
+
+		/// <summary>
+		/// True only when the target field references a shared variable; checked before Name is
+		/// read below.
+		/// </summary>
+		public bool IsModifyingAParameter => parameter.Parameter != null;
+		#endregion
+
+		#region Fields exposed in Inspector.
+		/// <summary>
+		/// The target is restricted to a reference so the vector lands in a shared variable.
+		/// </summary>
+		[SerializeField, elbeRo.StateMachine.Parameters.Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)] private Vector2Parameter parameter;
+		[SerializeField] private Vector2Parameter value;
+		#endregion
+
+		#region Implementation of Abstract classes.
+		protected override void SetParameter()
+		{
+			parameter.Value = value;
+		}
+		#endregion
+
+		#region Implementation of ISetParameterAction.
+		public bool IsModifyingSpecificParameter(string parameterName)
+		{
+			// Name is compared only after the reference check, so an unset target returns false.
+			return IsModifyingAParameter && parameter.Parameter.Name == parameterName;
+		}
+		#endregion
+	}
+}
