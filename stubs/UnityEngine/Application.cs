@@ -1,0 +1,80 @@
+// Stand-in of the Unity engine (not the engine): the application's facts; the host and the tests set its folders.
+namespace UnityEngine
+{
+	using System;
+	using System.Collections.Generic;
+
+	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+
+	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+
+	public enum SystemLanguage { English = 10, Unknown = 42 }
+
+	public sealed class Application
+	{
+		private static string persistentPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-data");
+
+		public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+		public static event LogCallback logMessageReceived;
+
+		/// <summary>Where PlayerPrefs and the game's saved files live; the host and each test set a folder of their own.</summary>
+		public static string persistentDataPath
+		{
+			get { return Application.persistentPath; }
+			set
+			{
+				Application.persistentPath = value;
+				System.IO.Directory.CreateDirectory(value);
+				PlayerPrefs.Reload();
+			}
+		}
+
+		public static string temporaryCachePath { get { return System.IO.Path.Combine(Application.persistentPath, "cache"); } }
+
+		public static string dataPath { get { return AppContext.BaseDirectory; } }
+
+		public static string streamingAssetsPath { get { return System.IO.Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
+
+		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+
+		public static bool isEditor { get { return false; } }
+
+		public static bool isPlaying { get { return true; } }
+
+		public static bool isMobilePlatform { get { return false; } }
+
+		public static int targetFrameRate { get; set; } = -1;
+
+		public static string identifier { get; set; } = "com.example.storygame";
+
+		public static string version { get; set; } = "1.0.0";
+
+		public static string productName { get; set; } = "Story Game";
+
+		public static string companyName { get; set; } = "Example";
+
+		public static bool runInBackground { get; set; }
+
+		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+
+		/// <summary>The URLs the game asked to open, newest last (nothing is opened).</summary>
+		public static readonly List<string> OpenedUrls = new List<string>();
+
+		public static void OpenURL(string url) { Application.OpenedUrls.Add(url); }
+
+		public static void CaptureScreenshot(string filename) { System.IO.File.WriteAllBytes(System.IO.Path.Combine(Application.persistentPath, filename), new byte[0]); }
+
+		public static void Quit() { Engine.Broadcast("OnApplicationQuit"); Application.QuitRequested = true; }
+
+		/// <summary>True once the game has asked to quit.</summary>
+		public static bool QuitRequested { get; set; }
+
+		internal static void RaiseLog(string condition, string stackTrace, LogType type)
+		{
+			Application.logMessageReceived?.Invoke(condition, stackTrace, type);
+		}
+	}
+}

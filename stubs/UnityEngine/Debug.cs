@@ -1,0 +1,54 @@
+// Stand-in of the Unity engine (not the engine): the log, written to standard error and raised as Application.logMessageReceived.
+namespace UnityEngine
+{
+	using System;
+
+	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+
+	public sealed class Debug
+	{
+		public static bool isDebugBuild { get { return true; } }
+
+		/// <summary>Whether the log is also written to standard error (the host turns it on).</summary>
+		public static bool WriteToConsole { get; set; }
+
+		public static void Log(object message) { Debug.Write(LogType.Log, message); }
+
+		public static void Log(object message, Object context) { Debug.Write(LogType.Log, message); }
+
+		public static void LogFormat(string format, params object[] args) { Debug.Write(LogType.Log, string.Format(format, args)); }
+
+		public static void LogWarning(object message) { Debug.Write(LogType.Warning, message); }
+
+		public static void LogWarning(object message, Object context) { Debug.Write(LogType.Warning, message); }
+
+		public static void LogWarningFormat(string format, params object[] args) { Debug.Write(LogType.Warning, string.Format(format, args)); }
+
+		public static void LogError(object message) { Debug.Write(LogType.Error, message); }
+
+		public static void LogError(object message, Object context) { Debug.Write(LogType.Error, message); }
+
+		public static void LogErrorFormat(string format, params object[] args) { Debug.Write(LogType.Error, string.Format(format, args)); }
+
+		public static void LogException(Exception exception) { Debug.Write(LogType.Exception, exception); }
+
+		public static void LogException(Exception exception, Object context) { Debug.Write(LogType.Exception, exception); }
+
+		public static void Assert(bool condition) { if (!condition) Debug.Write(LogType.Assert, "Assertion failed"); }
+
+		public static void Assert(bool condition, object message) { if (!condition) Debug.Write(LogType.Assert, message); }
+
+		public static void Break() { }
+
+		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+
+		private static void Write(LogType type, object message)
+		{
+			string text = message == null ? "Null" : message.ToString();
+			string stackTrace = message is Exception e ? e.StackTrace ?? string.Empty : string.Empty;
+			if (Debug.WriteToConsole)
+				Console.Error.WriteLine("[" + type + "] " + text);
+			Application.RaiseLog(text, stackTrace, type);
+		}
+	}
+}

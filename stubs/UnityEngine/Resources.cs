@@ -1,0 +1,84 @@
+// Stand-in of the Unity engine (not the engine): Resources.Load reads the data files the game ships (one JSON object a file).
+namespace UnityEngine
+{
+	using System;
+	using System.Collections.Generic;
+	using System.IO;
+	using System.Linq;
+	using System.Text.Json;
+
+	public sealed class Resources
+	{
+		private static readonly Dictionary<string, Object> Loaded = new Dictionary<string, Object>();
+
+		/// <summary>The folder of the Resources data files: "Resources" beside the program unless set.</summary>
+		public static string Root { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+
+		public static Object Load(string path) { return Resources.Load(path, typeof(Object)); }
+
+		public static T Load<T>(string path) where T : Object { return Resources.Load(path, typeof(T)) as T; }
+
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			if (Resources.Loaded.TryGetValue(path, out Object cached) && cached)
+				return systemTypeInstance.IsInstanceOfType(cached) ? cached : null;
+			string file = Path.Combine(Resources.Root, path + ".json");
+			if (!File.Exists(file))
+				return null;
+			Object asset = Resources.Read(File.ReadAllText(file), Path.GetFileName(path), systemTypeInstance, (name, type) => Resources.Reference(name, type));
+			Resources.Loaded[path] = asset;
+			return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
+		}
+
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+
+		public static void UnloadAsset(Object assetToUnload) { }
+
+		internal static void Clear() { Resources.Loaded.Clear(); }
+
+		/// <summary>
+		/// Makes an asset from its JSON: the "$type" property names its class (else the requested type is used) and the other
+		/// properties set its serialized fields.
+		/// </summary>
+		internal static Object Read(string text, string name, Type requested, Func<string, Type, Object> resolve)
+		{
+			using (JsonDocument document = JsonDocument.Parse(text, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
+			{
+				JsonElement root = document.RootElement;
+				Type type = root.TryGetProperty("$type", out JsonElement typeName) ? Resources.FindType(typeName.GetString()) : requested;
+				Object asset = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.Construct(type) : (Object)Activator.CreateInstance(type, true);
+				asset.name = name;
+				SerializedFields.Read(asset, root, resolve);
+				if (asset is ScriptableObject so)
+					so.Created();
+				return asset;
+			}
+		}
+
+		/// <summary>A reference by name: another Resources file, else a blank placeholder for art (sprites, sounds, ...).</summary>
+		internal static Object Reference(string name, Type type)
+		{
+			if (string.IsNullOrEmpty(name))
+				return null;
+			Object found = Resources.Load(name, type);
+			if (found != null)
+				return found;
+			return Resources.Placeholder(name, type);
+		}
+
+		internal static Object Placeholder(string name, Type type)
+		{
+			if (type.IsAbstract || typeof(Component).IsAssignableFrom(type) || typeof(ScriptableObject).IsAssignableFrom(type) || type == typeof(GameObject))
+				return null;
+			Object placeholder = (Object)Activator.CreateInstance(type, true);
+			placeholder.name = name;
+			return placeholder;
+		}
+
+		internal static Type FindType(string name)
+		{
+			return AppDomain.CurrentDomain.GetAssemblies().SelectMany(SerializedFields.TypesOf)
+				.FirstOrDefault(t => t.FullName == name || t.Name == name) ?? throw new TypeLoadException("No type " + name);
+		}
+	}
+}

@@ -1,0 +1,42 @@
+// Stand-in of the Unity engine (not the engine): game time, advanced by the engine loop.
+namespace UnityEngine
+{
+	public sealed class Time
+	{
+		public static float time { get; private set; }
+
+		public static float deltaTime { get; private set; }
+
+		public static float unscaledTime { get; private set; }
+
+		public static float unscaledDeltaTime { get; private set; }
+
+		public static float timeScale { get; set; } = 1f;
+
+		public static int frameCount { get; private set; }
+
+		public static float realtimeSinceStartup { get { return Time.unscaledTime; } }
+
+		public static float timeSinceLevelLoad { get { return Time.time; } }
+
+		public static float fixedDeltaTime { get; set; } = 0.02f;
+
+		public static float smoothDeltaTime { get { return Time.deltaTime; } }
+
+		internal static void Advance(float delta)
+		{
+			Time.frameCount++;
+			Time.unscaledDeltaTime = delta;
+			Time.unscaledTime += delta;
+			Time.deltaTime = delta * Time.timeScale;
+			Time.time += Time.deltaTime;
+		}
+
+		internal static void Reset()
+		{
+			Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = 0f;
+			Time.frameCount = 0;
+			Time.timeScale = 1f;
+		}
+	}
+}

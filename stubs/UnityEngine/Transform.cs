@@ -1,0 +1,181 @@
+// Stand-in of the Unity engine (not the engine): the transform hierarchy.
+namespace UnityEngine
+{
+	using System.Collections;
+	using System.Collections.Generic;
+
+	public class Transform : Component, IEnumerable
+	{
+		internal readonly List<Transform> Children = new List<Transform>();
+		private Transform parentTransform;
+
+		public Vector3 localPosition { get; set; }
+
+		public Quaternion localRotation { get; set; } = Quaternion.identity;
+
+		public Vector3 localScale { get; set; } = Vector3.one;
+
+		public Transform parent { get { return this.parentTransform; } set { this.SetParent(value); } }
+
+		public Transform root { get { return this.parentTransform == null ? this : this.parentTransform.root; } }
+
+		public int childCount { get { return this.Children.Count; } }
+
+		public Vector3 position
+		{
+			get { return this.parentTransform == null ? this.localPosition : this.parentTransform.TransformPoint(this.localPosition); }
+			set { this.localPosition = this.parentTransform == null ? value : this.parentTransform.InverseTransformPoint(value); }
+		}
+
+		public Quaternion rotation
+		{
+			get { return this.parentTransform == null ? this.localRotation : this.parentTransform.rotation * this.localRotation; }
+			set { this.localRotation = this.parentTransform == null ? value : Quaternion.Inverse(this.parentTransform.rotation) * value; }
+		}
+
+		public Vector3 eulerAngles { get { return this.rotation.eulerAngles; } set { this.rotation = Quaternion.Euler(value); } }
+
+		public Vector3 localEulerAngles { get { return this.localRotation.eulerAngles; } set { this.localRotation = Quaternion.Euler(value); } }
+
+		public Vector3 lossyScale
+		{
+			get
+			{
+				Vector3 p = this.parentTransform == null ? Vector3.one : this.parentTransform.lossyScale;
+				return Vector3.Scale(p, this.localScale);
+			}
+		}
+
+		public Vector3 forward { get { return this.rotation * Vector3.forward; } }
+
+		public Vector3 right { get { return this.rotation * Vector3.right; } }
+
+		public Vector3 up { get { return this.rotation * Vector3.up; } }
+
+		public Vector3 TransformPoint(Vector3 position)
+		{
+			Vector3 p = this.localRotation * Vector3.Scale(this.localScale, position) + this.localPosition;
+			return this.parentTransform == null ? p : this.parentTransform.TransformPoint(p);
+		}
+
+		public Vector3 InverseTransformPoint(Vector3 position)
+		{
+			Vector3 p = this.parentTransform == null ? position : this.parentTransform.InverseTransformPoint(position);
+			p = Quaternion.Inverse(this.localRotation) * (p - this.localPosition);
+			return new Vector3(p.x / this.localScale.x, p.y / this.localScale.y, p.z / this.localScale.z);
+		}
+
+		public void SetParent(Transform parent) { this.SetParent(parent, true); }
+
+		public void SetParent(Transform parent, bool worldPositionStays)
+		{
+			if (parent == this.parentTransform)
+				return;
+			Vector3 world = this.position;
+			Quaternion worldRotation = this.rotation;
+			bool wasActive = this.gameObject.activeInHierarchy;
+			if (this.parentTransform != null)
+				this.parentTransform.Children.Remove(this);
+			this.parentTransform = parent;
+			if (parent != null)
+				parent.Children.Add(this);
+			if (worldPositionStays)
+			{
+				this.position = world;
+				this.rotation = worldRotation;
+			}
+			if (parent != null && parent.gameObject.InScene && !this.gameObject.InScene)
+			{
+				this.gameObject.EnterScene(true);
+				return;
+			}
+			if (this.gameObject.activeInHierarchy != wasActive)
+				this.gameObject.HierarchyActiveChanged(!wasActive);
+		}
+
+		public Transform GetChild(int index) { return this.Children[index]; }
+
+		public int GetSiblingIndex() { return this.parentTransform == null ? 0 : this.parentTransform.Children.IndexOf(this); }
+
+		public void SetSiblingIndex(int index)
+		{
+			if (this.parentTransform == null)
+				return;
+			List<Transform> siblings = this.parentTransform.Children;
+			siblings.Remove(this);
+			siblings.Insert(Mathf.Clamp(index, 0, siblings.Count), this);
+		}
+
+		public void SetAsLastSibling() { this.SetSiblingIndex(int.MaxValue); }
+
+		public void SetAsFirstSibling() { this.SetSiblingIndex(0); }
+
+		public bool IsChildOf(Transform parent)
+		{
+			for (Transform t = this; t != null; t = t.parentTransform)
+			{
+				if (t == parent)
+					return true;
+			}
+			return false;
+		}
+
+		public void DetachChildren()
+		{
+			foreach (Transform child in this.Children.ToArray())
+				child.SetParent(null);
+		}
+
+		/// <summary>Finds a child by name, or by a path of names separated by '/'.</summary>
+		public Transform Find(string name)
+		{
+			Transform current = this;
+			foreach (string part in name.Split('/'))
+			{
+				Transform next = null;
+				foreach (Transform child in current.Children)
+				{
+					if (child.gameObject.name == part)
+					{
+						next = child;
+						break;
+					}
+				}
+				if (next == null)
+					return null;
+				current = next;
+			}
+			return current;
+		}
+
+		public IEnumerator GetEnumerator() { return this.Children.ToArray().GetEnumerator(); }
+	}
+
+	public sealed class RectTransform : Transform
+	{
+		public Vector2 anchoredPosition { get { return this.localPosition; } set { this.localPosition = new Vector3(value.x, value.y, this.localPosition.z); } }
+
+		public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
+
+		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
+
+		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
+
+		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
+
+		public Vector2 offsetMin { get; set; }
+
+		public Vector2 offsetMax { get; set; }
+
+		public Rect rect { get { return new Rect(-this.pivot.x * this.sizeDelta.x, -this.pivot.y * this.sizeDelta.y, this.sizeDelta.x, this.sizeDelta.y); } }
+
+		public void GetWorldCorners(Vector3[] fourCornersArray)
+		{
+			Rect r = this.rect;
+			fourCornersArray[0] = this.TransformPoint(new Vector3(r.xMin, r.yMin, 0f));
+			fourCornersArray[1] = this.TransformPoint(new Vector3(r.xMin, r.yMax, 0f));
+			fourCornersArray[2] = this.TransformPoint(new Vector3(r.xMax, r.yMax, 0f));
+			fourCornersArray[3] = this.TransformPoint(new Vector3(r.xMax, r.yMin, 0f));
+		}
+	}
+}
