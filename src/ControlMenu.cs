@@ -1,6 +1,5 @@
 using GarneNia;
 using GarneNia.UI.Dialogs;
-using elbeRo.UI.Loader;
 using elbeRo.UI.UGUI;
 using elbeRo.UI.Window;
 using System.Collections;

@@ -6,10 +6,8 @@ using UnityEngine;
 
 using GarneNia.Character.Customization;
 using GarneNia.Database;
-using GarneNia.Event;
 
 using StoryTime.Characters;
-using StoryTime.Scenes.Text;
 
 using elbeRo.Database;
 using elbeRo.Serialization;

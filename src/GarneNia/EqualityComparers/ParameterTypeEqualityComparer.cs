@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using StoryTime.StoryWorld.ObjectLogic;
 using elbeRo.StateMachine.Parameters;
 
 namespace GarneNia.EqualityComparers

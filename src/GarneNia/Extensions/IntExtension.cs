@@ -1,4 +1,3 @@
-using elbeRo.ArrayExtension;
 using elbeRo.Localization;
 using elbeRo.ProfanityFilter;
 using elbeRo.UI;

@@ -1,6 +1,4 @@
 using GarneNia.Platform.ChilliConnect;
-using elbeRo.ArrayExtension;
-using elbeRo.Debugging.Assertion;
 using SdkCore;
 using ChilliConnect;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using GarneNia.Platform.ChilliConnect;
-using elbeRo.ArrayExtension;
-using elbeRo.Debugging.Assertion;
 using SdkCore;
 using ChilliConnect;
 

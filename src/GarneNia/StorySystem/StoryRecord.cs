@@ -5,7 +5,6 @@ using UnityEngine;
 using elbeRo.Graphs;
 using elbeRo.StateMachine;
 using elbeRo.Database;
-using elbeRo.TimelineSystem;
 using GarneNia.Character;
 using GarneNia.Rendering;
 using GarneNia.Audio;

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using UnityEngine;
 using elbeRo.Database;
 using elbeRo.Serialization;
-using GarneNia.Serialization;
 using GarneNia.Platform;
 using GarneNia.Platform.Data;
 using StoryTime.StoryStateMachine;

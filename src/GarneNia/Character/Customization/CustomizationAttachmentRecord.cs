@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 using UnityEngine;
 
 using GarneNia.Database;
-using GarneNia.Database.Validation;
 
 using elbeRo.Database;
 

@@ -11,7 +11,6 @@ using UnityEngine.SceneManagement;
 using GarneNia.Platform.BaaS.Requests;
 using GarneNia.Platform.BaaS.Requests.Events;
 using GarneNia.Platform.ChilliConnect;
-using GarneNia.Platform.Security;
 using GarneNia.Platform.Tracking;
 using UnityEngine.Analytics;
 using SdkCore;

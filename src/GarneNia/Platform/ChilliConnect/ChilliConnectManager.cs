@@ -1,6 +1,5 @@
 using ChilliConnect;
 using GarneNia.Platform.Data;
-using GarneNia.Platform.ChilliConnect.Requests;
 using elbeRo.Singleton;
 using elbeRo.Platform;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Linq;
 using GarneNia.Platform.Data;
-using GarneNia.Platform.Localization;
 using UnityEngine;
 using UnityEngine.Purchasing;
 

@@ -6,7 +6,6 @@ using GarneNia.Platform.Data;
 using elbeRo.General;
 using elbeRo.Singleton;
 using elbeRo.Platform;
-using GarneNia.Platform.Objects;
 using GarneNia.Platform.BaaS.Requests;
 using GarneNia.Platform.ChilliConnect;
 using GarneNia.UI.Dialogs;

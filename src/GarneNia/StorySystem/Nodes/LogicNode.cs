@@ -5,7 +5,6 @@ using UnityEngine.Assertions;
 using System;
 using System.Collections.Generic;
 using elbeRo.StateMachine.Parameters;
-using elbeRo.InspectorBinding;
 using elbeRo.Attributes;
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.Graphs;

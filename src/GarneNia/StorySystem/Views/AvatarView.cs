@@ -1,5 +1,4 @@
 using GarneNia.Character;
-using GarneNia.Monetization.Store;
 using GarneNia.StorySystem.Nodes;
 using GarneNia.UI;
 
@@ -8,9 +7,6 @@ using elbeRo.AssetVerifier.Attributes;
 using elbeRo.Audio;
 using elbeRo.Exceptions;
 using elbeRo.Extensions;
-using elbeRo.Tween;
-using elbeRo.UI.Tween;
-using elbeRo.Utils.Ranges;
 
 using StoryTime.StoryStateMachine;
 using StoryTime.StoryStateMachine.Nodes;

@@ -1,6 +1,5 @@
 using GarneNia.Platform.Ads;
 using GarneNia.Platform.BaaS.Requests;
-using GarneNia.Platform.Purchasing;
 using GarneNia.Player;
 using GarneNia.StorySystem.Choices;
 using GarneNia.StorySystem.Nodes;

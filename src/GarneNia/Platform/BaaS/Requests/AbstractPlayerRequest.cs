@@ -1,7 +1,5 @@
 using GarneNia.Player;
 using UnityEngine.Networking;
-using elbeRo.General.Coroutines;
-using elbeRo.Scenes;
 
 namespace GarneNia.Platform.BaaS.Requests
 {

@@ -2,11 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using GarneNia.Debugging;
 using GarneNia.Platform.ChilliConnect;
-using GarneNia.Security;
-using elbeRo.DependencyInjection;
 using UnityEngine;
 using UnityEngine.Networking;
-using elbeRo.Security.Encryption;
 
 namespace GarneNia.Platform.BaaS.Requests
 {

@@ -1,5 +1,4 @@
 using GarneNia.Extensions;
-using GarneNia.Localisation.Settings;
 using GarneNia.Platform.BaaS;
 using GarneNia.Platform.BaaS.Requests;
 using GarneNia.Platform.ChilliConnect;

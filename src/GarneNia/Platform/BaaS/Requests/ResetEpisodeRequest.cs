@@ -4,7 +4,6 @@ using GarneNia.Platform.BaaS.Requests.Events;
 using GarneNia.Platform.ChilliConnect;
 using GarneNia.Platform.Data;
 using GarneNia.Player;
-using GarneNia.Platform.RandomReward;
 using GarneNia.StorySystem;
 using elbeRo.EventSystems;
 using UnityEngine;

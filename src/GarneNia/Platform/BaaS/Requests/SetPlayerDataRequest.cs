@@ -2,7 +2,6 @@ using ChilliConnect;
 using GarneNia.Platform.BaaS.Requests.Events;
 using GarneNia.Platform.ChilliConnect;
 using GarneNia.Player;
-using GarneNia.Platform.RandomReward;
 using elbeRo.EventSystems;
 using elbeRo.Serialization;
 using UnityEngine;

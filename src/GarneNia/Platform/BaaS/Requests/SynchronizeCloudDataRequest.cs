@@ -2,7 +2,6 @@ using ChilliConnect;
 using GarneNia.Platform.ChilliConnect;
 using GarneNia.Platform.Data;
 using GarneNia.Player;
-using elbeRo.Platform.ChilliConnect;
 
 namespace GarneNia.Platform.BaaS.Requests
 {

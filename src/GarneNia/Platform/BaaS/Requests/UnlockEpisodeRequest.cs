@@ -1,5 +1,4 @@
 using ChilliConnect;
-using GarneNia.DataEditor.Requests;
 using GarneNia.Platform.ChilliConnect;
 using System.Collections.Generic;
 using GarneNia.Platform.BaaS.Requests.Events;

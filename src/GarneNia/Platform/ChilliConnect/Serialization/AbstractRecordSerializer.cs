@@ -1,6 +1,5 @@
 using System;
 using ChilliConnect;
-using GarneNia.Tutorial;
 using SdkCore;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using GarneNia.UI.Dialogs;
-using GarneNia.UI.Windows;
 using elbeRo.Singleton;
 using StoryTime;
 using StoryTime.StoryStateMachine.Actions;

@@ -3,7 +3,6 @@ using GarneNia.Player;
 using elbeRo.Attributes;
 using elbeRo.StateMachine;
 using elbeRo.StateMachine.Conditions;
-using elbeRo.VirtualAssets;
 using StoryTime.Characters;
 using StoryTime.StoryStateMachine;
 using UnityEngine;
