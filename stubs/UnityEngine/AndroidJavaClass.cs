@@ -1,0 +1,8 @@
+// Stand-in of the Unity engine (not the engine): a Java class; see AndroidJavaObject.
+namespace UnityEngine
+{
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className) { }
+	}
+}

@@ -1,0 +1,40 @@
+// Stand-in of the Unity engine (not the engine): input as the host or a test sets it; nothing is read from a device.
+namespace UnityEngine
+{
+	using System.Collections.Generic;
+
+	public sealed class Input
+	{
+		private static readonly bool[] MouseButtons = new bool[3];
+		private static readonly Dictionary<KeyCode, int> KeysReleased = new Dictionary<KeyCode, int>();
+		private static readonly Dictionary<string, int> ButtonsReleased = new Dictionary<string, int>();
+
+		/// <summary>The fingers on the screen; the host and the tests fill it.</summary>
+		public static readonly List<Touch> Touches = new List<Touch>();
+
+		public static int touchCount { get { return Input.Touches.Count; } }
+
+		public static Touch[] touches { get { return Input.Touches.ToArray(); } }
+
+		public static Vector3 mousePosition { get; set; }
+
+		public static Touch GetTouch(int index) { return Input.Touches[index]; }
+
+		public static bool GetMouseButton(int button) { return Input.MouseButtons[button]; }
+
+		/// <summary>Holds a mouse button down (true) or lets it go (false).</summary>
+		public static void SetMouseButton(int button, bool held) { Input.MouseButtons[button] = held; }
+
+		/// <summary>True during the frame after the host or a test released the key.</summary>
+		public static bool GetKeyUp(KeyCode key) { return Input.KeysReleased.TryGetValue(key, out int frame) && frame == Time.frameCount; }
+
+		/// <summary>True during the frame after the host or a test released the virtual button ("Cancel", ...).</summary>
+		public static bool GetButtonUp(string buttonName) { return Input.ButtonsReleased.TryGetValue(buttonName, out int frame) && frame == Time.frameCount; }
+
+		/// <summary>Releases a key: GetKeyUp sees it during the next frame.</summary>
+		public static void ReleaseKey(KeyCode key) { Input.KeysReleased[key] = Time.frameCount + 1; }
+
+		/// <summary>Releases a virtual button: GetButtonUp sees it during the next frame.</summary>
+		public static void ReleaseButton(string buttonName) { Input.ButtonsReleased[buttonName] = Time.frameCount + 1; }
+	}
+}

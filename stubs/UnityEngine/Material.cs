@@ -1,0 +1,13 @@
+// Stand-in of the Unity engine (not the engine): a material, which keeps its shader; nothing is drawn.
+namespace UnityEngine
+{
+	public class Material : Object
+	{
+		/// <summary>A blank placeholder (what a data file's art reference becomes).</summary>
+		private Material() { }
+
+		public Material(Shader shader) { this.shader = shader; }
+
+		public Shader shader { get; set; }
+	}
+}
