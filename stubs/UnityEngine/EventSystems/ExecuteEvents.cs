@@ -1,0 +1,88 @@
+// Stand-in of the Unity engine (not the engine): sends events to the handlers on an object; Click and EndDrag are the pointer gestures that the host and the tests make.
+namespace UnityEngine.EventSystems
+{
+	using System.Collections.Generic;
+
+	public static class ExecuteEvents
+	{
+		public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
+
+		public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (handler, data) => handler.OnPointerClick((PointerEventData)data);
+
+		public static EventFunction<IEndDragHandler> endDragHandler { get; } = (handler, data) => handler.OnEndDrag((PointerEventData)data);
+
+		/// <summary>Calls the function on each active, enabled component of the target that implements T; true when there was one.</summary>
+		public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
+		{
+			List<T> handlers = ExecuteEvents.Handlers<T>(target);
+			foreach (T handler in handlers)
+			{
+				try
+				{
+					functor(handler, eventData);
+				}
+				catch (System.Exception e)
+				{
+					Debug.LogException(e);
+				}
+			}
+			return handlers.Count > 0;
+		}
+
+		/// <summary>The first object from the root up its parents that has a handler of type T, or null.</summary>
+		public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
+		{
+			for (Transform t = root != null ? root.transform : null; t != null; t = t.parent)
+			{
+				if (ExecuteEvents.Handlers<T>(t.gameObject).Count > 0)
+					return t.gameObject;
+			}
+			return null;
+		}
+
+		/// <summary>Clicks the object as a pointer would: the click goes to the object itself or to its nearest parent with a click handler. False when nothing took it.</summary>
+		public static bool Click(GameObject target)
+		{
+			GameObject handler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
+			if (handler == null)
+				return false;
+			PointerEventData data = ExecuteEvents.Pointer(target);
+			data.pointerPress = handler;
+			return ExecuteEvents.Execute(handler, data, ExecuteEvents.pointerClickHandler);
+		}
+
+		/// <summary>Ends a drag on the object that moved the pointer by delta in its last frame. False when nothing took it.</summary>
+		public static bool EndDrag(GameObject target, Vector2 delta)
+		{
+			GameObject handler = ExecuteEvents.GetEventHandler<IEndDragHandler>(target);
+			if (handler == null)
+				return false;
+			PointerEventData data = ExecuteEvents.Pointer(target);
+			data.delta = delta;
+			return ExecuteEvents.Execute(handler, data, ExecuteEvents.endDragHandler);
+		}
+
+		/// <summary>The mouse pointer's data over the target, kept as its last data by the current pointer input module.</summary>
+		private static PointerEventData Pointer(GameObject target)
+		{
+			EventSystem system = EventSystem.current;
+			PointerEventData data = new PointerEventData(system) { pointerId = PointerInputModule.kMouseLeftId, position = target.transform.position };
+			if (system != null && system.currentInputModule is PointerInputModule module)
+				module.Remember(data);
+			return data;
+		}
+
+		private static List<T> Handlers<T>(GameObject target) where T : IEventSystemHandler
+		{
+			List<T> result = new List<T>();
+			if (target == null || !target.activeInHierarchy)
+				return result;
+			foreach (T handler in target.GetComponents<T>())
+			{
+				if (!(handler is Behaviour behaviour) || behaviour.isActiveAndEnabled)
+					result.Add(handler);
+			}
+			return result;
+		}
+	}
+}
