@@ -1,0 +1,16 @@
+// Stand-in of the ChilliConnect BaaS SDK, written from the game's calls.
+namespace ChilliConnect
+{
+	/// <summary>
+	/// Why the server refused the call.
+	/// </summary>
+	public sealed class DeletePlayerDataError
+	{
+		internal DeletePlayerDataError(string errorDescription)
+		{
+			this.ErrorDescription = errorDescription;
+		}
+
+		public string ErrorDescription { get; private set; }
+	}
+}

@@ -1,0 +1,13 @@
+// Stand-in of the ChilliConnect BaaS SDK, written from the game's calls.
+namespace ChilliConnect
+{
+	/// <summary>
+	/// The answer to a balance removal; it carries nothing the game reads.
+	/// </summary>
+	public sealed class RemoveCurrencyBalanceResponse
+	{
+		internal RemoveCurrencyBalanceResponse()
+		{
+		}
+	}
+}
