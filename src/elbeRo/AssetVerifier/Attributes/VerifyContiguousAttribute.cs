@@ -1,0 +1,12 @@
+namespace elbeRo.AssetVerifier.Attributes
+{
+	using System;
+
+	/// <summary>
+	/// The asset verifier reports the list field when one of its entries is null.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+	public class VerifyContiguousAttribute : Attribute
+	{
+	}
+}

@@ -1,0 +1,21 @@
+namespace elbeRo.AssetVerifier.Attributes
+{
+	using System;
+
+	/// <summary>
+	/// The asset verifier reports the numeric field when its value is less than the given minimum.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+	public class VerifyGreaterOrEqualAttribute : Attribute
+	{
+		public VerifyGreaterOrEqualAttribute(int value)
+		{
+			this.Value = value;
+		}
+
+		/// <summary>
+		/// The smallest value the field may hold.
+		/// </summary>
+		public int Value { get; private set; }
+	}
+}

@@ -1,0 +1,12 @@
+namespace elbeRo.AssetVerifier.Attributes
+{
+	using System;
+
+	/// <summary>
+	/// The asset verifier reports the field when it holds no reference.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+	public class VerifyNotNullAttribute : Attribute
+	{
+	}
+}

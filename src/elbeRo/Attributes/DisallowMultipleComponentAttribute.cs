@@ -1,0 +1,21 @@
+namespace elbeRo.Attributes
+{
+	using System;
+
+	/// <summary>
+	/// Only one object of the given type may be added to the same owner (a behaviour list of a ScriptableObject).
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Class, Inherited = true, AllowMultiple = false)]
+	public class DisallowMultipleComponentAttribute : Attribute
+	{
+		public DisallowMultipleComponentAttribute(Type type)
+		{
+			this.Type = type;
+		}
+
+		/// <summary>
+		/// The type of which one object is allowed.
+		/// </summary>
+		public Type Type { get; private set; }
+	}
+}

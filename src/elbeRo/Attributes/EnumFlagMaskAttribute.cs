@@ -1,0 +1,13 @@
+namespace elbeRo.Attributes
+{
+	using System;
+	using UnityEngine;
+
+	/// <summary>
+	/// The inspector edits the enum field as a mask of flags.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+	public class EnumFlagMaskAttribute : PropertyAttribute
+	{
+	}
+}

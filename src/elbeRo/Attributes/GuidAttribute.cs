@@ -1,0 +1,13 @@
+namespace elbeRo.Attributes
+{
+	using System;
+	using UnityEngine;
+
+	/// <summary>
+	/// The string field holds a Guid that the inspector shows read-only. Named with its suffix so [Guid] does not bind to System.Guid.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+	public class GuidAttribute : PropertyAttribute
+	{
+	}
+}

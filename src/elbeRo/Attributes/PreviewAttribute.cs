@@ -1,0 +1,26 @@
+namespace elbeRo.Attributes
+{
+	using System;
+	using UnityEngine;
+
+	/// <summary>
+	/// The inspector shows a preview of the asset the field references.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+	public class PreviewAttribute : PropertyAttribute
+	{
+		public PreviewAttribute()
+		{
+		}
+
+		public PreviewAttribute(Type type)
+		{
+			this.Type = type;
+		}
+
+		/// <summary>
+		/// The asset type previewed; null previews the field's own type.
+		/// </summary>
+		public Type Type { get; private set; }
+	}
+}

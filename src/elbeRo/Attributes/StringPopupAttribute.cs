@@ -1,0 +1,22 @@
+namespace elbeRo.Attributes
+{
+	using System;
+	using UnityEngine;
+
+	/// <summary>
+	/// The inspector edits the string field with a popup of the given values.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+	public class StringPopupAttribute : PropertyAttribute
+	{
+		public StringPopupAttribute(params string[] values)
+		{
+			this.Values = values;
+		}
+
+		/// <summary>
+		/// The values the popup offers.
+		/// </summary>
+		public string[] Values { get; private set; }
+	}
+}
