@@ -1,0 +1,186 @@
+namespace elbeRo.General
+{
+	using System;
+	using System.Collections;
+	using UnityEngine;
+
+	/// <summary>
+	/// A coroutine that any class can start: it runs on a hidden runner object that survives scene
+	/// loads, can be paused, continued and killed, and reports when it is done.
+	/// Nested IEnumerators and yield instructions are waited on as in a MonoBehaviour coroutine.
+	/// </summary>
+	public sealed class Coroutine
+	{
+		private static Runner runner;
+
+		private readonly IEnumerator routine;
+		private UnityEngine.Coroutine handle;
+		private bool started;
+		private bool killed;
+
+		private Coroutine(IEnumerator routine)
+		{
+			this.routine = routine;
+		}
+
+		/// <summary>
+		/// Raised once when the coroutine ends; the argument is true when it was killed.
+		/// </summary>
+		public event Action<bool> OnJobComplete;
+
+		/// <summary>
+		/// True from Start until the routine ends or is killed.
+		/// </summary>
+		public bool IsRunning { get; private set; }
+
+		/// <summary>
+		/// True while paused; the routine does not advance.
+		/// </summary>
+		public bool IsPaused { get; private set; }
+
+		/// <summary>
+		/// Creates a coroutine for the routine and, unless told otherwise, starts it. The routine
+		/// takes its first step in the next frame, so handlers added right after Create are called.
+		/// </summary>
+		public static Coroutine Create(IEnumerator routine, bool shouldStart = true)
+		{
+			Coroutine coroutine = new Coroutine(routine);
+
+			if (shouldStart)
+			{
+				coroutine.Start();
+			}
+
+			return coroutine;
+		}
+
+		/// <summary>
+		/// Calls the action at the end of the current frame.
+		/// </summary>
+		public static void WaitForEndOfFrame(Action action)
+		{
+			Coroutine.Create(Coroutine.InvokeAtEndOfFrame(action));
+		}
+
+		/// <summary>
+		/// Starts the routine; a coroutine runs once, so later calls do nothing.
+		/// </summary>
+		public void Start()
+		{
+			if (this.started)
+			{
+				return;
+			}
+
+			this.started = true;
+			this.IsRunning = true;
+			this.handle = Coroutine.GetRunner().StartCoroutine(this.Run());
+		}
+
+		/// <summary>
+		/// Stops the routine for good; OnJobComplete is raised with true.
+		/// </summary>
+		public void KillCoroutine()
+		{
+			if (!this.IsRunning)
+			{
+				return;
+			}
+
+			this.killed = true;
+			this.IsRunning = false;
+
+			if (Coroutine.runner != null && this.handle != null)
+			{
+				Coroutine.runner.StopCoroutine(this.handle);
+			}
+
+			this.Complete();
+		}
+
+		/// <summary>
+		/// Holds the routine where it is until Continue.
+		/// </summary>
+		public void Pause()
+		{
+			this.IsPaused = true;
+		}
+
+		/// <summary>
+		/// Lets a paused routine go on.
+		/// </summary>
+		public void Continue()
+		{
+			this.IsPaused = false;
+		}
+
+		/// <summary>
+		/// True while the coroutine runs.
+		/// </summary>
+		public static implicit operator bool(Coroutine coroutine)
+		{
+			return coroutine != null && coroutine.IsRunning;
+		}
+
+		private IEnumerator Run()
+		{
+			yield return null;
+
+			while (this.IsRunning)
+			{
+				if (this.IsPaused)
+				{
+					yield return null;
+				}
+				else if (this.routine.MoveNext())
+				{
+					yield return this.routine.Current;
+				}
+				else
+				{
+					this.IsRunning = false;
+					this.Complete();
+				}
+			}
+		}
+
+		private void Complete()
+		{
+			Action<bool> handler = this.OnJobComplete;
+			this.OnJobComplete = null;
+
+			if (handler != null)
+			{
+				handler(this.killed);
+			}
+		}
+
+		private static IEnumerator InvokeAtEndOfFrame(Action action)
+		{
+			yield return new WaitForEndOfFrame();
+
+			action();
+		}
+
+		private static Runner GetRunner()
+		{
+			if (Coroutine.runner == null)
+			{
+				GameObject go = new GameObject("Coroutines");
+				go.hideFlags = HideFlags.HideAndDontSave;
+				UnityEngine.Object.DontDestroyOnLoad(go);
+				Coroutine.runner = go.AddComponent<Runner>();
+			}
+
+			return Coroutine.runner;
+		}
+
+		/// <summary>
+		/// The hidden component the coroutines run on.
+		/// </summary>
+		[AddComponentMenu("")]
+		private sealed class Runner : MonoBehaviour
+		{
+		}
+	}
+}

@@ -1,0 +1,56 @@
+namespace elbeRo.Pooling
+{
+	using System;
+	using System.Collections.Generic;
+
+	/// <summary>
+	/// A pooled dictionary for short-lived use: Get takes one from the pool, Dispose clears it and
+	/// puts it back.
+	/// </summary>
+	public sealed class CachedDictionary<TKey, TValue> : Dictionary<TKey, TValue>, IDisposable
+	{
+		private static readonly Stack<CachedDictionary<TKey, TValue>> pool = new Stack<CachedDictionary<TKey, TValue>>();
+
+		private bool isPooled;
+
+		private CachedDictionary()
+		{
+		}
+
+		/// <summary>
+		/// An empty dictionary from the pool, or a new one when the pool is empty.
+		/// </summary>
+		public static CachedDictionary<TKey, TValue> Get()
+		{
+			lock (CachedDictionary<TKey, TValue>.pool)
+			{
+				if (CachedDictionary<TKey, TValue>.pool.Count > 0)
+				{
+					CachedDictionary<TKey, TValue> dictionary = CachedDictionary<TKey, TValue>.pool.Pop();
+					dictionary.isPooled = false;
+					return dictionary;
+				}
+			}
+
+			return new CachedDictionary<TKey, TValue>();
+		}
+
+		/// <summary>
+		/// Clears the dictionary and returns it to the pool; it must not be used afterwards.
+		/// </summary>
+		public void Dispose()
+		{
+			lock (CachedDictionary<TKey, TValue>.pool)
+			{
+				if (this.isPooled)
+				{
+					return;
+				}
+
+				this.Clear();
+				this.isPooled = true;
+				CachedDictionary<TKey, TValue>.pool.Push(this);
+			}
+		}
+	}
+}

@@ -1,0 +1,56 @@
+namespace elbeRo.Pooling
+{
+	using System;
+	using System.Collections.Generic;
+
+	/// <summary>
+	/// A pooled list for short-lived use: Get takes one from the pool, Dispose clears it and puts it
+	/// back, so a using block needs no new list.
+	/// </summary>
+	public sealed class CachedList<T> : List<T>, IDisposable
+	{
+		private static readonly Stack<CachedList<T>> pool = new Stack<CachedList<T>>();
+
+		private bool isPooled;
+
+		private CachedList()
+		{
+		}
+
+		/// <summary>
+		/// An empty list from the pool, or a new one when the pool is empty.
+		/// </summary>
+		public static CachedList<T> Get()
+		{
+			lock (CachedList<T>.pool)
+			{
+				if (CachedList<T>.pool.Count > 0)
+				{
+					CachedList<T> list = CachedList<T>.pool.Pop();
+					list.isPooled = false;
+					return list;
+				}
+			}
+
+			return new CachedList<T>();
+		}
+
+		/// <summary>
+		/// Clears the list and returns it to the pool; the list must not be used afterwards.
+		/// </summary>
+		public void Dispose()
+		{
+			lock (CachedList<T>.pool)
+			{
+				if (this.isPooled)
+				{
+					return;
+				}
+
+				this.Clear();
+				this.isPooled = true;
+				CachedList<T>.pool.Push(this);
+			}
+		}
+	}
+}
