@@ -1,0 +1,18 @@
+namespace elbeRo.EventSystems.Events
+{
+	using elbeRo.Pooling;
+
+	/// <summary>
+	/// The base of the events the EventSystem sends. Events are pooled: a subclass clears its own
+	/// fields in OnReturnedToPool.
+	/// </summary>
+	public abstract class GameEvent : IPoolObject
+	{
+		/// <summary>
+		/// Called after the event was delivered, when it goes back to the pool.
+		/// </summary>
+		public virtual void OnReturnedToPool()
+		{
+		}
+	}
+}

@@ -1,0 +1,41 @@
+namespace elbeRo.Serialization
+{
+	using System;
+	using System.Runtime.Serialization;
+	using UnityEngine;
+
+	/// <summary>
+	/// A 2D vector in a form the DataContract serializer writes.
+	/// </summary>
+	[Serializable]
+	[DataContract]
+	public struct SerializedVector2
+	{
+		[DataMember]
+		public float x;
+
+		[DataMember]
+		public float y;
+
+		public SerializedVector2(Vector2 value)
+		{
+			this.x = value.x;
+			this.y = value.y;
+		}
+
+		public Vector2 ToVector2()
+		{
+			return new Vector2(this.x, this.y);
+		}
+
+		public static implicit operator SerializedVector2(Vector2 value)
+		{
+			return new SerializedVector2(value);
+		}
+
+		public static implicit operator Vector2(SerializedVector2 value)
+		{
+			return value.ToVector2();
+		}
+	}
+}
