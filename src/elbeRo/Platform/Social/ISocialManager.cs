@@ -1,7 +1,6 @@
 using System;
 using UnityEngine.SocialPlatforms;
 using UnityEngine;
-using elbeRo.SystemExtentions;
 using elbeRo.Platform.Social.Achievements;
 
 
