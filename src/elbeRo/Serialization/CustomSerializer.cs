@@ -8,6 +8,7 @@ namespace elbeRo.Serialization
 	using System.Runtime.Serialization;
 	using System.Runtime.Serialization.Json;
 	using System.Text;
+	using UnityEngine;
 
 	/// <summary>
 	/// Writes [DataContract] objects as JSON and reads them back. The text names the runtime type of
@@ -16,6 +17,11 @@ namespace elbeRo.Serialization
 	/// </summary>
 	public static class CustomSerializer
 	{
+		/// <summary>
+		/// Engine values that records keep in members typed object (parameter values).
+		/// </summary>
+		private static readonly Type[] engineValueTypes = { typeof(Vector2), typeof(Vector3), typeof(Quaternion), typeof(Color) };
+
 		private static readonly Dictionary<Assembly, Type[]> contractsByAssembly = new Dictionary<Assembly, Type[]>();
 
 		/// <summary>
@@ -60,12 +66,13 @@ namespace elbeRo.Serialization
 
 		/// <summary>
 		/// A serializer rooted at object, knowing every data contract of the game and of the given
-		/// type's assembly.
+		/// type's assembly, and the engine values.
 		/// </summary>
 		private static DataContractJsonSerializer CreateSerializer(Type type)
 		{
 			HashSet<Type> knownTypes = new HashSet<Type>(CustomSerializer.GetContracts(typeof(CustomSerializer).Assembly));
 			knownTypes.UnionWith(CustomSerializer.GetContracts(type.Assembly));
+			knownTypes.UnionWith(CustomSerializer.engineValueTypes);
 
 			if (type != typeof(object))
 			{
