@@ -2,13 +2,11 @@ using UnityEngine;
 using elbeRo.Database;
 using System.Collections.Generic;
 using System;
-using StoryTime.Localization;
 using ASLocalize = elbeRo.Localization.Localizer;
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.AssetVerifier;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using elbeRo.Serialization.Integration;
 
 namespace StoryTime.Characters {
   /// <summary>

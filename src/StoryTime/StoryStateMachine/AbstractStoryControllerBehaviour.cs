@@ -1,5 +1,4 @@
 using UnityEngine;
-using elbeRo.Utility;
 using elbeRo.AssetVerifier.Attributes;
 using System.Diagnostics.CodeAnalysis;
 using elbeRo.AssetVerifier;

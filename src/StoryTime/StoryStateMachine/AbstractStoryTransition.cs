@@ -1,7 +1,5 @@
-using elbeRo.Graphs.CastTypes;
 using elbeRo.StateMachine;
 using elbeRo.StateMachine.Conditions;
-using AssetSystem.Avail;
 using UnityEngine;
 using elbeRo.Graphs;
 

@@ -1,8 +1,6 @@
 using elbeRo.StateMachine;
-using elbeRo.StateMachine.Transitions;
 using UnityEngine;
 using elbeRo.AssetVerifier.Attributes;
-using elbeRo.AssetVerifier.Diagnostics;
 
 namespace StoryTime.StoryStateMachine {
 	/// <summary>

@@ -1,5 +1,4 @@
 using elbeRo.Extensions;
-using elbeRo.StateMachine.Transitions;
 using elbeRo.Pooling;
 
 namespace StoryTime.StoryStateMachine

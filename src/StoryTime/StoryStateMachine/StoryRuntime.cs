@@ -1,5 +1,4 @@
 using elbeRo.StateMachine;
-using StoryTime.Comparison;
 using StoryTime.StoryStateMachine.Choices;
 using StoryTime.StoryStateMachine.Nodes;
 using System;

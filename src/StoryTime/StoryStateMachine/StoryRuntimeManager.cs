@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using elbeRo.Runtime;
 using System.Linq;
 using elbeRo.Singleton;
 using elbeRo.StateMachine;

@@ -5,8 +5,6 @@ using elbeRo.Singleton;
 using UnityEngine;
 using UnityEngine.Assertions;
 using UnityEngine.Events;
-using elbeRo.ConditionSystem;
-using elbeRo.Data;
 using elbeRo.AssetVerifier.Attributes;
 
 namespace elbeRo.Database {

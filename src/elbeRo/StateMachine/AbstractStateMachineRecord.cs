@@ -5,7 +5,6 @@ namespace elbeRo.StateMachine
     using System.Runtime.Serialization;
     using elbeRo.Serialization;
     using elbeRo.StateMachine.Parameters;
-    using elbeRo.StateMachine.Serialization;
     using UnityEngine;
 
     /// <summary>

@@ -1,5 +1,4 @@
 using elbeRo.Database;
-using elbeRo.Debug;
 using elbeRo.StateMachine;
 using elbeRo.StateMachine.Conditions;
 using StoryTime.Characters;

@@ -105,11 +105,11 @@ namespace StoryTime.StoryStateMachine.Choices {
       // so transition lookup by name, working.
       instance.name = name;
       instance.hideFlags = hideFlags;
+      instance.parent = targetParent;
       
       for (int i = 0, imax = conditions.Count; i < imax; ++i) {
         instance.conditions[i] = conditions[i].Instantiate(instance, hideFlags) as SerializedCondition;
       }
-      instance.parent = targetParent;
       return instance;
     }
 

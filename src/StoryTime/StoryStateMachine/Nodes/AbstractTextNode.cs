@@ -4,7 +4,6 @@ using elbeRo.Attributes;
 using elbeRo.Extensions;
 using elbeRo.Graphs;
 using elbeRo.Localization;
-using elbeRo.Localization.Fonts;
 using elbeRo.StateMachine.Parameters;
 using StoryTime.Player;
 using System;

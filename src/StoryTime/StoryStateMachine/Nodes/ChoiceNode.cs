@@ -2,7 +2,6 @@ using elbeRo.AssetVerifier.Attributes;
 using elbeRo.Extensions;
 using elbeRo.Graphs;
 using elbeRo.StateMachine.Parameters;
-using elbeRo.StateMachine.Transitions;
 using StoryTime.StoryStateMachine.Choices;
 using System;
 using System.Collections;

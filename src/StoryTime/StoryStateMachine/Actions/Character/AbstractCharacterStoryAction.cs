@@ -5,7 +5,6 @@ using StoryTime.Characters;
 using elbeRo.Graphs;
 using elbeRo.AssetVerifier.Attributes;
 using ASLocalize = elbeRo.Localization.Localizer;
-using StoryTime.Localization;
 namespace StoryTime.StoryStateMachine.Actions.Character {
   public abstract class AbstractCharacterAction:AbstractAction {
     [SerializeField]

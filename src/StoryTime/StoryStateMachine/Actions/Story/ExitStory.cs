@@ -1,5 +1,4 @@
 using elbeRo.Graphs;
-using elbeRo.Tools;
 using UnityEngine;
 using StoryTime.Player;
 

@@ -1,8 +1,5 @@
-using elbeRo.Tools;
 using UnityEngine;
-using elbeRo.Editor;
 using elbeRo.Graphs;
-using StoryTime.StoryStateMachine.Actions.Common;
 
 namespace StoryTime.StoryStateMachine.Actions.View {
   [AddComponentMenu("StoryTime/View/Close Story View")]
