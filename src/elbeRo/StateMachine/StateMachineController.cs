@@ -11,7 +11,7 @@ namespace elbeRo.StateMachine
 	/// The asset of a state machine: its root graph and its parameters (sub-assets). A runtime plays
 	/// a clone of it, made by Instantiate, whose parameters hold the live values.
 	/// </summary>
-	public abstract class StateMachineController : ScriptableObject, IStateMachineController
+	public class StateMachineController : ScriptableObject, IStateMachineController
 	{
 		[SerializeField]
 		[HideInInspector]
@@ -24,9 +24,12 @@ namespace elbeRo.StateMachine
 		[NonSerialized]
 		private IStateMachineRuntime runtime;
 
-		public abstract string Id
+		/// <summary>
+		/// The asset's name unless a subclass keeps an id of its own.
+		/// </summary>
+		public virtual string Id
 		{
-			get;
+			get { return name; }
 		}
 
 		public IStateMachine StateMachine
