@@ -1,0 +1,38 @@
+// Stand-in of the Facebook SDK for Unity (not Facebook): a login token of the local user; the tokens issued can be looked up, as a server checks them with Facebook.
+namespace Facebook.Unity
+{
+	using System;
+	using System.Collections.Generic;
+
+	public class AccessToken
+	{
+		private static readonly Dictionary<string, AccessToken> Issued = new Dictionary<string, AccessToken>();
+
+		internal AccessToken(string userId, IEnumerable<string> permissions)
+		{
+			this.TokenString = "fb." + userId + "." + Guid.NewGuid().ToString("N");
+			this.UserId = userId;
+			this.Permissions = new List<string>(permissions);
+			this.ExpirationTime = DateTime.UtcNow.AddDays(60);
+			AccessToken.Issued[this.TokenString] = this;
+		}
+
+		/// <summary>Null until a login.</summary>
+		public static AccessToken CurrentAccessToken { get; internal set; }
+
+		public string TokenString { get; private set; }
+
+		public string UserId { get; private set; }
+
+		public IEnumerable<string> Permissions { get; private set; }
+
+		public DateTime ExpirationTime { get; private set; }
+
+		/// <summary>The token of that string if it was issued and has not expired, else null.</summary>
+		public static AccessToken Find(string tokenString)
+		{
+			AccessToken token;
+			return tokenString != null && AccessToken.Issued.TryGetValue(tokenString, out token) && token.ExpirationTime > DateTime.UtcNow ? token : null;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in of the Google Play Games plug-in (not Play Games): the player's play statistics.
+namespace GooglePlayGames.BasicApi
+{
+	public class PlayerStats
+	{
+		public int NumberOfSessions { get; set; }
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in of the Google Play Games plug-in (not Play Games): a change to a saved game's description.
+namespace GooglePlayGames.BasicApi.SavedGame
+{
+	public struct SavedGameMetadataUpdate
+	{
+		public string UpdatedDescription { get; set; }
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in of Unity Ads (not an ad network): how an ad ended.
+namespace UnityEngine.Advertisements
+{
+	public enum ShowResult
+	{
+		Failed,
+		Skipped,
+		Finished
+	}
+}

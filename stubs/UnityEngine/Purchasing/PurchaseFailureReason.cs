@@ -1,0 +1,15 @@
+// Stand-in of Unity IAP (not a store): why a purchase was not made.
+namespace UnityEngine.Purchasing
+{
+	public enum PurchaseFailureReason
+	{
+		PurchasingUnavailable,
+		ExistingPurchasePending,
+		ProductUnavailable,
+		SignatureInvalid,
+		UserCancelled,
+		PaymentDeclined,
+		DuplicateTransaction,
+		Unknown
+	}
+}
