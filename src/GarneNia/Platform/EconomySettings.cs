@@ -75,7 +75,7 @@ namespace GarneNia.Platform
 
 			Instance.Version = string.Empty;
 			RequestManager.SendRequest(
-				new SynchronizeCloudDataRequest(LocalPlayer.Instance, findInCache: true),
+				new SynchronizeCloudDataRequest(LocalPlayer.Instance, loadThumbnails: true),
 				r => {
 					if (!quiet)
 						ProgressDialog.Instance.Hide();

@@ -9,9 +9,6 @@ namespace GarneNia.Player
 	using GarneNia.Platform.Data;
 	using GarneNia.Platform.Tracking;
 	using GarneNia.Platform.Notifications;
-	using GarneNia.Platform.Monetization;
-	using GarneNia.Platform.Monetization.Requests;
-	using GarneNia.Platform.Monetization.Requests.Events;
 	using GarneNia.Player.Requests;
 	using GarneNia.StorySystem;
 	using GarneNia.UI;
@@ -23,10 +20,8 @@ namespace GarneNia.Player
 	using elbeRo.Serialization;
 	using elbeRo.Singleton;
 	using elbeRo.UI.Window;
-	using P31.ChilliConnect;
 	using StoryTime.Characters;
 	using StoryTime.Player;
-	using StoryTime.PlayerInterface;
 	using StoryTime.StoryStateMachine;
 	using System;
 	using System.Collections;

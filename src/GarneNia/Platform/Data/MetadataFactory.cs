@@ -20,7 +20,7 @@ namespace GarneNia.Platform.Data
             { "advertising", () => new AdvertisingMetadata() }
         };
 
-        public static Metadata Create(ChilliConnect.MetadataDefinition metadataDefinition)
+        public static Metadata Create(global::ChilliConnect.MetadataDefinition metadataDefinition)
         {
             if (metadataDefinition == null)
             {
@@ -41,7 +41,7 @@ namespace GarneNia.Platform.Data
             return item.Load(metadataDefinition) ? item : null;
         }
 
-        public static Metadata Create(ChilliConnect.CustomDefinition customDefinition)
+        public static Metadata Create(global::ChilliConnect.CustomDefinition customDefinition)
         {
             if (customDefinition == null)
             {
@@ -58,7 +58,7 @@ namespace GarneNia.Platform.Data
             return item.Load(customDefinition) ? item : null;
         }
 
-        public static Metadata Create(ChilliConnect.CollectionDataObject collectionMetadata)
+        public static Metadata Create(global::ChilliConnect.CollectionDataObject collectionMetadata)
         {
             if (collectionMetadata == null)
             {

@@ -37,7 +37,7 @@ namespace GarneNia.Platform.Data
         /// The identity fields are copied even when loading later fails. The method returns false
         /// when instance data is missing or is not a dictionary.
         /// </summary>
-        public bool Load(ChilliConnect.PlayerInventoryItem instanceItem)
+        public bool Load(global::ChilliConnect.PlayerInventoryItem instanceItem)
         {
             if (instanceItem == null)
             {

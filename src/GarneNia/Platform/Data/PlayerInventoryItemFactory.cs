@@ -21,7 +21,7 @@ namespace GarneNia.Platform.Data
             { StoryPlayerInventoryItem.TypeTag, () => new StoryPlayerInventoryItem() }
 		};
 
-        public static PlayerInventoryItem Create(ChilliConnect.PlayerInventoryItem playerInventoryItem)
+        public static PlayerInventoryItem Create(global::ChilliConnect.PlayerInventoryItem playerInventoryItem)
         {
             if (playerInventoryItem == null)
             {

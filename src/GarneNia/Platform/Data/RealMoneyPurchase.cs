@@ -85,7 +85,7 @@ namespace GarneNia.Platform.Data
         /// other converters accept missing or wrongly typed fields. The first failing step stops
         /// loading.
         /// </summary>
-        public bool Load(ChilliConnect.RealMoneyPurchaseDefinition realMoneyPurchaseDefinition)
+        public bool Load(global::ChilliConnect.RealMoneyPurchaseDefinition realMoneyPurchaseDefinition)
         {
             if (realMoneyPurchaseDefinition == null)
             {

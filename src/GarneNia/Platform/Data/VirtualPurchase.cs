@@ -17,7 +17,7 @@ namespace GarneNia.Platform.Data
            
         }
 
-        public bool Load(ChilliConnect.VirtualPurchaseDefinition virtualPurchaseDefinition)
+        public bool Load(global::ChilliConnect.VirtualPurchaseDefinition virtualPurchaseDefinition)
         {
             if (virtualPurchaseDefinition == null)
             {

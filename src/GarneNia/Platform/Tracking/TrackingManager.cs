@@ -361,7 +361,7 @@ namespace GarneNia.Platform.Tracking
 			string purchaseKey = IAPManager.Instance.GetItem (product.definition.storeSpecificId).RealMoneyPurchaseKey;
 			// The price is narrowed from decimal to float for the request, so very precise prices
 			// may be rounded.
-			RequestManager.SendRequest (new AddIapEventRequest (purchaseKey, decimal.ToSingle (product.metadata.localizedPrice), product.metadata.isoCurrencyCode));
+			RequestManager.SendRequest (new BaaS.Requests.AddIapEventRequest (purchaseKey, decimal.ToSingle (product.metadata.localizedPrice), product.metadata.isoCurrencyCode));
 		}
 
 		public static void EndChilliConnectSession ()
@@ -416,7 +416,7 @@ namespace GarneNia.Platform.Tracking
 		{
 			// The list is cleared right after sending. This only works if AddEventsRequest copies
 			// the events or sends them before the clear runs.
-			RequestManager.SendRequest (new AddEventsRequest (metricEvents));
+			RequestManager.SendRequest (new BaaS.Requests.AddEventsRequest (metricEvents));
 			metricEvents.Clear ();
 		}
 		#endregion

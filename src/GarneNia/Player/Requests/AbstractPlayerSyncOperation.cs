@@ -6,7 +6,6 @@ namespace GarneNia.Player.Requests
 	using System;
 	using System.Collections;
 	using UnityEngine;
-	using P31.ChilliConnect;
 	using elbeRo.General;
 
 	public abstract class AbstractPlayerSyncOperation : IPlayerOperation

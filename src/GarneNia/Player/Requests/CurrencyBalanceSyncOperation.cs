@@ -2,9 +2,7 @@ namespace GarneNia.Player.Requests
 {
 	using GarneNia.Platform;
 	using GarneNia.Platform.BaaS.Requests;
-	using GarneNia.Platform.Monetization;
 	using GarneNia.UI;
-	using elbeRo.Network;
 	using elbeRo.Platform;
 	using elbeRo.Singleton;
 

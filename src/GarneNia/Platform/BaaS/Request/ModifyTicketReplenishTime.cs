@@ -33,7 +33,7 @@ namespace GarneNia.Platform.BaaS.Request
         public ModifyTicketReplenishTime(IPlayer player, EpisodePlayerInventoryItem episodePlayerInventoryItem = null)
             : base(player)
         {
-            this.CurrencyKey = Currency.Tickets;
+            this.CurrencyKey = GarneNia.Player.Currency.Tickets;
             // Minutes are turned into negative seconds, so a reduction of 5 minutes sends
             // DeltaSeconds = -300 and moves the refill earlier.
             this.DeltaSeconds = -60 * AutoCreatedMonoBehaviourSingleton<AdsManager>.Instance.AdWaitTimeReductionInMinutes;
@@ -47,7 +47,7 @@ namespace GarneNia.Platform.BaaS.Request
         public ModifyTicketReplenishTime(IPlayer player, int deltaSeconds, EpisodePlayerInventoryItem episodePlayerInventoryItem = null)
             : base(player)
         {
-            this.CurrencyKey = Currency.Tickets;
+            this.CurrencyKey = GarneNia.Player.Currency.Tickets;
             this.DeltaSeconds = deltaSeconds;
             this.EpisodePlayerInventoryItem = episodePlayerInventoryItem;
         }

@@ -4,7 +4,6 @@ using AssetSystem;
 using AssetSystem.AssetBundles;
 using GarneNia.Extensions;
 using GarneNia.Platform.BaaS;
-using GarneNia.Platform.Data.Assets;
 using elbeRo.Database;
 using elbeRo.Extensions;
 using UnityEngine;

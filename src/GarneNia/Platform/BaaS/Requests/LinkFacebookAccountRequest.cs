@@ -49,7 +49,7 @@ namespace GarneNia.Platform.BaaS.Requests
             EventSystem.Instance.SendEvent<FacebookLinkChangedEvent>( @event =>
             {
                 @event.Request = this;
-                @event.IsFacebookLinked = false;
+                @event.IsFacebookLinked = true;
             } );
 
             string message = "Facebook account is now linked to ChilliConnect player account";

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ChilliConnect;
+using SdkCore;
 using GarneNia.Platform.BaaS.Requests.Events;
 using GarneNia.Platform.ChilliConnect;
 using GarneNia.Player;

@@ -30,6 +30,8 @@ namespace GarneNia.Platform.BaaS.Requests
 			
 			var request = new SetPlayerDetailsRequestDesc();
 			
+			request.UserName = this.userName;
+			request.DisplayName = this.displayName;
 			request.Email = this.email;
 			request.Password = this.password;
 			var sdk = ChilliConnectManager.Sdk;

@@ -1,4 +1,5 @@
 using ChilliConnect;
+using SdkCore;
 using GarneNia.Platform.ChilliConnect;
 using System.Collections.Generic;
 using GarneNia.Platform.BaaS.Requests.Events;
