@@ -1,0 +1,20 @@
+namespace elbeRo.EventSystems.Events
+{
+	using elbeRo.UI.Window;
+
+	/// <summary>
+	/// Sent by the MenuManager when it activates a menu.
+	/// </summary>
+	public class MenuSwitchEvent : GameEvent
+	{
+		/// <summary>
+		/// The menu that was activated.
+		/// </summary>
+		public Menu Menu { get; set; }
+
+		public override void OnReturnedToPool()
+		{
+			this.Menu = null;
+		}
+	}
+}

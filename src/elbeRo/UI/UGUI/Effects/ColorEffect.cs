@@ -1,0 +1,11 @@
+namespace elbeRo.UI.UGUI.Effects
+{
+	using UnityEngine.EventSystems;
+
+	/// <summary>
+	/// Tints the graphic on its game object while the component is enabled.
+	/// </summary>
+	public class ColorEffect : UIBehaviour
+	{
+	}
+}

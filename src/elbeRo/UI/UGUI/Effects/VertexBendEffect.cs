@@ -1,0 +1,11 @@
+namespace elbeRo.UI.UGUI.Effects
+{
+	using UnityEngine.EventSystems;
+
+	/// <summary>
+	/// Bends the vertices of the text on its game object into a wave while it is enabled.
+	/// </summary>
+	public class VertexBendEffect : UIBehaviour
+	{
+	}
+}

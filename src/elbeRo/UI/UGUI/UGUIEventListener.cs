@@ -1,0 +1,54 @@
+namespace elbeRo.UI.UGUI
+{
+	using System;
+	using UnityEngine;
+	using UnityEngine.EventSystems;
+
+	/// <summary>
+	/// Forwards the pointer clicks on its game object to a delegate, so code can listen to any UI
+	/// element without a component of its own. Get adds the listener where it is missing.
+	/// </summary>
+	public class UGUIEventListener : MonoBehaviour, IPointerClickHandler
+	{
+		/// <summary>
+		/// Called with the clicked game object.
+		/// </summary>
+		public Action<GameObject> onPointerClick;
+
+		private bool interactable = true;
+
+		/// <summary>
+		/// While false the clicks are not forwarded.
+		/// </summary>
+		public bool Interactable
+		{
+			get { return this.interactable; }
+			set { this.interactable = value; }
+		}
+
+		/// <summary>
+		/// The listener of the game object, added when it has none.
+		/// </summary>
+		public static UGUIEventListener Get(GameObject gameObject)
+		{
+			UGUIEventListener listener = gameObject.GetComponent<UGUIEventListener>();
+			if (!listener)
+			{
+				listener = gameObject.AddComponent<UGUIEventListener>();
+			}
+
+			return listener;
+		}
+
+		/// <summary>
+		/// Forwards a click; code may call it with null to click the element itself.
+		/// </summary>
+		public void OnPointerClick(PointerEventData eventData)
+		{
+			if (this.interactable && this.onPointerClick != null)
+			{
+				this.onPointerClick(this.gameObject);
+			}
+		}
+	}
+}
