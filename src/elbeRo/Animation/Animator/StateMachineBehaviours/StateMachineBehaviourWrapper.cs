@@ -1,0 +1,11 @@
+namespace elbeRo.Animation.Animator.StateMachineBehaviours
+{
+	using UnityEngine;
+
+	/// <summary>
+	/// The base of the game's animator state scripts.
+	/// </summary>
+	public abstract class StateMachineBehaviourWrapper : StateMachineBehaviour
+	{
+	}
+}

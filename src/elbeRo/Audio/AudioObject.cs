@@ -1,0 +1,51 @@
+namespace elbeRo.Audio
+{
+	using UnityEngine;
+
+	/// <summary>
+	/// A sound: the clips to pick from, its category (music, sfx) and whether it loops.
+	/// </summary>
+	public class AudioObject : ScriptableObject
+	{
+		[SerializeField]
+		private AudioClip[] clips = new AudioClip[0];
+
+		[SerializeField]
+		private CategoryType category = CategoryType.Sfx;
+
+		[SerializeField]
+		private LoopType loopType = LoopType.None;
+
+		[SerializeField]
+		private float volume = 1f;
+
+		/// <summary>
+		/// The id of the category the sound is muted and stopped with.
+		/// </summary>
+		public string CategoryId
+		{
+			get { return this.category.ToString(); }
+		}
+
+		/// <summary>
+		/// True when the sound plays until it is stopped.
+		/// </summary>
+		public bool Loop
+		{
+			get { return this.loopType != LoopType.None; }
+		}
+
+		public float Volume
+		{
+			get { return this.volume; }
+		}
+
+		/// <summary>
+		/// One of the clips, picked at random; null when there are none.
+		/// </summary>
+		public AudioClip PickClip()
+		{
+			return this.clips.Length > 0 ? this.clips[Random.Range(0, this.clips.Length)] : null;
+		}
+	}
+}
