@@ -1,4 +1,4 @@
-// Stand-in of the Facebook SDK for Unity (not Facebook): a login token of the local user; the tokens issued can be looked up, as a server checks them with Facebook.
+// Stand-in of the Facebook SDK for Unity (not Facebook): the login token of a user, the same at each login of that user; the tokens issued can be looked up, as a server checks them with Facebook.
 namespace Facebook.Unity
 {
 	using System;
@@ -10,7 +10,7 @@ namespace Facebook.Unity
 
 		internal AccessToken(string userId, IEnumerable<string> permissions)
 		{
-			this.TokenString = "fb." + userId + "." + Guid.NewGuid().ToString("N");
+			this.TokenString = "fb-token-" + userId;
 			this.UserId = userId;
 			this.Permissions = new List<string>(permissions);
 			this.ExpirationTime = DateTime.UtcNow.AddDays(60);

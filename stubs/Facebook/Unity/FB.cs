@@ -1,7 +1,8 @@
-// Stand-in of the Facebook SDK for Unity (not Facebook): init at once, login of a local user with a token, app links, unpaid Canvas payments, app events kept in a list.
+// Stand-in of the Facebook SDK for Unity (not Facebook): init at once, login of a local user with a token kept on the device, app links, unpaid Canvas payments, app events kept in a list.
 namespace Facebook.Unity
 {
 	using System.Collections.Generic;
+	using System.Linq;
 	using UnityEngine;
 
 	public sealed class FB : ScriptableObject
@@ -22,10 +23,22 @@ namespace Facebook.Unity
 		/// <summary>The times the app was reported active.</summary>
 		public static int Activations { get; private set; }
 
-		/// <summary>Finishes at once and then calls onInitComplete.</summary>
+		/// <summary>Where the device keeps the login between runs.</summary>
+		private static string TokenFile
+		{
+			get { return System.IO.Path.Combine(Application.persistentDataPath, "facebook-login.txt"); }
+		}
+
+		/// <summary>Finishes at once, takes back the login kept on the device, then calls onInitComplete.</summary>
 		public static void Init(InitDelegate onInitComplete = null)
 		{
 			FB.IsInitialized = true;
+			if (AccessToken.CurrentAccessToken == null && System.IO.File.Exists(FB.TokenFile))
+			{
+				string[] lines = System.IO.File.ReadAllLines(FB.TokenFile);
+				AccessToken.CurrentAccessToken = new AccessToken(lines[0], lines.Skip(1));
+			}
+
 			if (onInitComplete != null)
 				onInitComplete();
 		}
@@ -39,8 +52,16 @@ namespace Facebook.Unity
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
 		{
 			AccessToken.CurrentAccessToken = new AccessToken(FB.LocalUserId, permissions ?? new string[0]);
+			System.IO.File.WriteAllLines(FB.TokenFile, new[] { FB.LocalUserId }.Concat(AccessToken.CurrentAccessToken.Permissions));
 			if (callback != null)
 				callback(new LoginResult(AccessToken.CurrentAccessToken));
+		}
+
+		/// <summary>Forgets the login, on the device too.</summary>
+		public static void LogOut()
+		{
+			AccessToken.CurrentAccessToken = null;
+			System.IO.File.Delete(FB.TokenFile);
 		}
 
 		public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
