@@ -1,10 +1,8 @@
-// Stand-in of the Unity engine (not the engine): a texture that keeps its size and the image bytes it was loaded from.
+// Stand-in of the Unity engine (not the engine): a texture that keeps its size; loading an image reads the size of a PNG.
 namespace UnityEngine
 {
 	public sealed class Texture2D : Texture
 	{
-		private byte[] data = new byte[0];
-
 		/// <summary>A blank placeholder (what a data file's art reference becomes).</summary>
 		private Texture2D() : this(1, 1) { }
 
@@ -14,12 +12,11 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		/// <summary>Keeps the bytes and reads the size from a PNG header; any other data keeps the current size.</summary>
+		/// <summary>Reads the size from a PNG header; any other data keeps the current size.</summary>
 		public bool LoadImage(byte[] data)
 		{
 			if (data == null || data.Length == 0)
 				return false;
-			this.data = data;
 			if (data.Length >= 24 && data[0] == 0x89 && data[1] == (byte)'P' && data[2] == (byte)'N' && data[3] == (byte)'G')
 			{
 				this.width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
@@ -27,7 +24,5 @@ namespace UnityEngine
 			}
 			return true;
 		}
-
-		public byte[] EncodeToPNG() { return this.data; }
 	}
 }

@@ -26,8 +26,6 @@ namespace UnityEngine.Rendering
 
 		public void SetGlobalVector(string name, Vector4 value) { this.Add("SetGlobalVector", name, value); }
 
-		public void Clear() { this.Commands.Clear(); }
-
 		private void Add(string command, params object[] args)
 		{
 			this.Commands.Add(command + " " + string.Join(" ", System.Array.ConvertAll(args, a => System.Convert.ToString(a, CultureInfo.InvariantCulture))));
