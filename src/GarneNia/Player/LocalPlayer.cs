@@ -305,7 +305,7 @@ namespace GarneNia.Player
 		{
 			if (IsInitialized)
 			{
-				IStoryRecord episodeRecord = Record.Stories.LoadOrCreateRecord(episodeMetadata);
+				GarneNia.StorySystem.IStoryRecord episodeRecord = Record.Stories.LoadOrCreateRecord(episodeMetadata);
 				RaltarixStoryExtension raltarixStoryExtension = episodeRecord.StoryController.GetBehaviour<RaltarixStoryExtension>();
 
 				// Outside debug builds an episode is blocked only when a previous record exists
@@ -338,7 +338,7 @@ namespace GarneNia.Player
 		/// <param name="storyRuntime">The runtime.</param>
 		public void StopEpisode(GarneNia.StorySystem.IStoryRuntime storyRuntime)
 		{
-			TrackingManager.AddEpisodeStoppedEvent(storyRuntime.Record);
+			TrackingManager.AddEpisodeStoppedEvent((GarneNia.StorySystem.IStoryRecord)storyRuntime.Record);
 
 			// The story is stopped and memory is freed behind the shutter, so the switch to the
 			// hub is hidden from the player.
@@ -364,7 +364,7 @@ namespace GarneNia.Player
 
 			// The record is captured now, and the callback checks it for null before stopping the
 			// runtime.
-			StoryRecord record = episode.PlayerEpisodeRecord;
+			GarneNia.StorySystem.StoryRecord record = episode.PlayerEpisodeRecord;
 
 			MonoBehaviourSingleton<ShutterMask>.Instance.Show(() =>
 			{
@@ -480,7 +480,7 @@ namespace GarneNia.Player
 					IStoryController story = stories[i];
 					// Stories with no record yet are skipped, so only progress that exists is
 					// reset.
-					StoryRecord storyRecord = Record.Stories.FindFirst(record => record.StoryController.Id.Equals(story.Id));
+					GarneNia.StorySystem.StoryRecord storyRecord = Record.Stories.FindFirst(record => record.StoryController.Id.Equals(story.Id));
 
 					if (storyRecord)
 					{
@@ -514,7 +514,7 @@ namespace GarneNia.Player
 			{
 				Record.PlayerCharacterRecord.PatchAttachmentRecords();
 
-				foreach (ICharacterRecord characterRecord in Record.Characters)
+				foreach (GarneNia.Character.ICharacterRecord characterRecord in Record.Characters)
 				{
 					characterRecord.PatchAvatar();
 					characterRecord.PatchAttachmentRecords();

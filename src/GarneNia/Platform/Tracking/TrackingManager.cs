@@ -443,7 +443,7 @@ namespace GarneNia.Platform.Tracking
 			AddChilliConnectEvent (EPISODE_STOPPED, AccumulateEpisodeTrackingData (episodeMetadata, true));
 		}
 
-		public static void AddEpisodeStoppedEvent (IStoryRecord storyRecord)
+		public static void AddEpisodeStoppedEvent (GarneNia.StorySystem.IStoryRecord storyRecord)
 		{
 			AddChilliConnectEvent (EPISODE_STOPPED, AccumulateEpisodeTrackingData (storyRecord, true));
 		}
@@ -517,12 +517,12 @@ namespace GarneNia.Platform.Tracking
 			AddAppsFlyerShareEvent ();
 		}
 
-		public static void AddAllOpenWorldLocationsVisitedEvent (IStoryRecord storyRecord)
+		public static void AddAllOpenWorldLocationsVisitedEvent (GarneNia.StorySystem.IStoryRecord storyRecord)
 		{
 			AddChilliConnectEvent (ALL_OPEN_WORLD_LOCATIONS_VISITED, AccumulateEpisodeTrackingData (storyRecord, true));			
 		}
 
-		public static void AddNotAllOpenWorldLocationsVisitedEvent (IStoryRecord storyRecord)
+		public static void AddNotAllOpenWorldLocationsVisitedEvent (GarneNia.StorySystem.IStoryRecord storyRecord)
 		{
 			AddChilliConnectEvent (NOT_ALL_OPEN_WORLD_LOCATIONS_VISITED, AccumulateEpisodeTrackingData (storyRecord, true));			
 		}
@@ -618,7 +618,7 @@ namespace GarneNia.Platform.Tracking
 			// episode that was never played has no NodeName entry.
 			if (includeNodeName)
 			{
-				StoryRecord record = episode.PlayerEpisodeRecord;
+				GarneNia.StorySystem.StoryRecord record = episode.PlayerEpisodeRecord;
 				if (record != null)
 				{
 					if (record.Runtime != null)
@@ -631,7 +631,7 @@ namespace GarneNia.Platform.Tracking
 			return parameters;
 		}
 
-		private static Dictionary<string, string> AccumulateEpisodeTrackingData (IStoryRecord episode, bool includeNodeName = false)
+		private static Dictionary<string, string> AccumulateEpisodeTrackingData (GarneNia.StorySystem.IStoryRecord episode, bool includeNodeName = false)
 		{
 			string season = GetSeasonName (episode.StoryController);
 			string episodeName = episode.StoryController.Name;
