@@ -90,10 +90,17 @@ namespace UnityEngine
 			}
 			if (value.GetType().IsValueType && value.GetType().Namespace == "UnityEngine")
 				return value;
-			object result = Activator.CreateInstance(value.GetType(), true);
+			object result = SerializedFields.New(value.GetType());
 			foreach (FieldInfo field in SerializedFields.Fields(value.GetType()))
 				field.SetValue(result, SerializedFields.CopyValue(field.GetValue(value), field.FieldType, map, depth + 1));
 			return result;
+		}
+
+		/// <summary>A serialized class is made with its parameterless constructor, or without a constructor when it has none.</summary>
+		internal static object New(Type type)
+		{
+			return type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 		}
 
 		/// <summary>Sets an object's serialized fields from a JSON object; references to other objects are resolved by name.</summary>
@@ -150,7 +157,7 @@ namespace UnityEngine
 					list.Add(SerializedFields.ReadValue(item, element, null, resolve));
 				return list;
 			}
-			object result = existing ?? Activator.CreateInstance(type, true);
+			object result = existing ?? SerializedFields.New(type);
 			if (json.ValueKind == JsonValueKind.Array && type.IsValueType)
 			{
 				FieldInfo[] components = type.GetFields(BindingFlags.Instance | BindingFlags.Public);
