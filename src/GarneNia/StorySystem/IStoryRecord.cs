@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using elbeRo.StateMachine;
 using elbeRo.Serialization;
-using StoryTime.Characters;
 using StoryTime.StoryStateMachine;
 using StoryTime.StoryStateMachine.Choices;
 using GarneNia.Rendering;

@@ -16,7 +16,6 @@ using GarneNia.Platform;
 using GarneNia.Platform.Tracking;
 using GarneNia.UI;
 using GarneNia.UI.Dialogs.Story;
-using StoryTime.StoryStateMachine.Nodes;
 using StoryTime.StoryStateMachine.Choices;
 using GarneNia.StorySystem.Actions.Story;
 using GarneNia.StorySystem.Actions.Player;

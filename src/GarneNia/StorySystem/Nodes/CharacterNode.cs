@@ -1,6 +1,7 @@
 using UnityEngine;
 using elbeRo.Graphs;
 using elbeRo.Attributes;
+using elbeRo.AssetVerifier;
 using elbeRo.AssetVerifier.Attributes;
 using StoryTime.StoryStateMachine.Nodes;
 using StoryTime.StoryStateMachine.Choices;

@@ -1,3 +1,4 @@
+using StoryTime.StoryStateMachine.Nodes;
 using StoryTime.StoryStateMachine.Choices;
 
 namespace GarneNia.StorySystem.Nodes

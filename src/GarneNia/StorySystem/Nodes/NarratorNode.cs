@@ -1,6 +1,7 @@
 using UnityEngine;
 using StoryTime.StoryStateMachine.Nodes;
 using elbeRo.Attributes;
+using elbeRo.AssetVerifier;
 using elbeRo.AssetVerifier.Attributes;
 using GarneNia.Player;
 using StoryTime.Characters;

@@ -121,7 +121,7 @@ namespace GarneNia.StorySystem.Views
 			DestroyAvatar();
 		}
 
-        public override void Initialize( IStoryRuntimeView runtimeView )
+        public override void Initialize( StoryTime.StoryStateMachine.IStoryRuntimeView runtimeView )
 		{
 			base.Initialize( runtimeView );
 

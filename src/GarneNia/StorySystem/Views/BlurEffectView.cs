@@ -1,6 +1,7 @@
 using System;
 using GarneNia.StorySystem.Nodes;
 using StoryTime.StoryStateMachine.Nodes;
+using ICharacterNode = GarneNia.StorySystem.Nodes.ICharacterNode;
 using StoryTime.StoryStateMachine.View;
 using UnityEngine;
 

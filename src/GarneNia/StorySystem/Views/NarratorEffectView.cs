@@ -2,6 +2,7 @@ using System;
 using GarneNia.StorySystem.Nodes;
 using elbeRo.AssetVerifier.Attributes;
 using StoryTime.StoryStateMachine.Nodes;
+using NarratorNode = GarneNia.StorySystem.Nodes.NarratorNode;
 using StoryTime.StoryStateMachine.View;
 using UnityEngine;
 using UnityEngine.UI;

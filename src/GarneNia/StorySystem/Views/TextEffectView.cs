@@ -5,6 +5,7 @@ using elbeRo.AssetVerifier.Attributes;
 using elbeRo.UI.UGUI.Effects;
 
 using StoryTime.StoryStateMachine.Nodes;
+using ICharacterNode = GarneNia.StorySystem.Nodes.ICharacterNode;
 using StoryTime.StoryStateMachine.View;
 
 using System;

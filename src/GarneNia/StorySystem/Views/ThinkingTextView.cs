@@ -5,6 +5,7 @@ using GarneNia.StorySystem.Nodes;
 using elbeRo.AssetVerifier.Attributes;
 
 using StoryTime.StoryStateMachine.Nodes;
+using ICharacterNode = GarneNia.StorySystem.Nodes.ICharacterNode;
 using StoryTime.StoryStateMachine.View;
 
 using UnityEngine;

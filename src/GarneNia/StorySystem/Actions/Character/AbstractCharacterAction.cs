@@ -2,6 +2,7 @@ using elbeRo.Attributes;
 using GarneNia.Player;
 using GarneNia.Character;
 using StoryTime.Characters;
+using ICharacterRecord = GarneNia.Character.ICharacterRecord;
 using StoryTime.StoryStateMachine.Actions;
 using UnityEngine;
 

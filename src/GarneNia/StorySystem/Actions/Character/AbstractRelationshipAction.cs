@@ -1,6 +1,7 @@
 using GarneNia.Character;
 using elbeRo.Attributes;
 using StoryTime.Characters;
+using ICharacterRecord = GarneNia.Character.ICharacterRecord;
 using UnityEngine;
 
 namespace GarneNia.StorySystem.Actions.Character {

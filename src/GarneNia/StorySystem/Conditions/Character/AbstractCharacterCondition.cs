@@ -4,6 +4,7 @@ using elbeRo.Attributes;
 using elbeRo.StateMachine;
 using elbeRo.StateMachine.Conditions;
 using StoryTime.Characters;
+using ICharacterRecord = GarneNia.Character.ICharacterRecord;
 using StoryTime.StoryStateMachine;
 using UnityEngine;
 

@@ -2,6 +2,7 @@ using GarneNia.Character;
 using elbeRo.Attributes;
 using elbeRo.StateMachine.Conditions;
 using StoryTime.Characters;
+using ICharacterRecord = GarneNia.Character.ICharacterRecord;
 using UnityEngine;
 using elbeRo.StateMachine.Parameters;
 using GarneNia.StorySystem.Conditions.Character;
