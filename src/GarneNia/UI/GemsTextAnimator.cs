@@ -22,7 +22,7 @@ namespace GarneNia.UI
         }
 		#endregion
 		#region ctors
-        public GemsTextAnimator(Text currencyText, float incrementWaitTime) : base(currencyText, incrementWaitTime) {}
+        public GemsTextAnimator(Text currencyText, float incrementWaitTime = 0.05f) : base(currencyText, incrementWaitTime) {}
 		#endregion
         public override void HandleCurrencyChangedEvent(IPlayer player, string currencyKey, int oldAmount, int newAmount)
         {

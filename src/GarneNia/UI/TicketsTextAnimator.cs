@@ -28,7 +28,7 @@ namespace GarneNia.UI
         }
 		#endregion
 		#region ctors
-        public TicketsTextAnimator(Text currencyText, float incrementWaitTime) : base(currencyText, incrementWaitTime) {}
+        public TicketsTextAnimator(Text currencyText, float incrementWaitTime = 0.05f) : base(currencyText, incrementWaitTime) {}
 		#endregion
 
         public override void HookEvents()

@@ -52,7 +52,7 @@ namespace GarneNia.UI.Dialogs
                 UpdateDataInternal();
             }
 
-            if (Input.GetKeyUp(KeyCode.Escape) || Input.GetButtonUp("Cancel"))
+            if (UnityEngine.Input.GetKeyUp(KeyCode.Escape) || UnityEngine.Input.GetButtonUp("Cancel"))
             {
                 // Back and escape are ignored unless the dialog allows the back button.
                 if (UseBackButton)

@@ -34,7 +34,7 @@ namespace GarneNia.UI.Dialogs
 
 		public class ButtonCallback
 		{
-			public ButtonCallback(string label, System.Action callback)
+			public ButtonCallback(string label, System.Action callback = null)
 			{
 				this.Label = label;
 				this.Callback = callback;

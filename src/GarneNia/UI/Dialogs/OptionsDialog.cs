@@ -18,7 +18,6 @@ using GarneNia.Player;
 using elbeRo.EventSystems;
 using elbeRo.UI.UGUI;
 using GarneNia.Player.Requests;
-using GarneNia.Environment;
 using GarneNia.Platform.Social;
 using GarneNia.Platform.BaaS.Requests;
 using GarneNia.Platform.BaaS.Requests.Events;
@@ -639,7 +638,7 @@ namespace GarneNia.UI.Dialogs
 					// hidden and the counter reset whatever was entered.
 					if(string.IsNullOrEmpty(inputString) == false && string.IsNullOrEmpty(inputString.Trim()) == false)
 					{
-						GarneNia.Platform.BaaS.Requests.RequestManager.SendRequest(new CompensatePlayerRequest(inputString), null);
+						GarneNia.Platform.BaaS.Requests.RequestManager.SendRequest(new CompensatePlayerRequest(inputString));
 					}
 
 					InputMessageBox.Instance.Hide(null);
@@ -727,7 +726,7 @@ namespace GarneNia.UI.Dialogs
 							{
 								LocalPlayer.Instance.SyncAllDataFromCloud(op =>
 									{
-										RequestManager.SendRequest(new GetPlayerInventoryRequest(LocalPlayer.Instance), null);
+										RequestManager.SendRequest(new GetPlayerInventoryRequest(LocalPlayer.Instance));
 									});
 							});
 
@@ -757,7 +756,7 @@ namespace GarneNia.UI.Dialogs
 							{
 								LocalPlayer.Instance.SyncAllDataFromCloud(op =>
 									{
-										RequestManager.SendRequest(new GetPlayerInventoryRequest(LocalPlayer.Instance), null);
+										RequestManager.SendRequest(new GetPlayerInventoryRequest(LocalPlayer.Instance));
 									});
 							});
 					}

@@ -2,7 +2,6 @@ using GarneNia.Player;
 using GarneNia.Platform.BaaS.Requests;
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.Extensions;
-using elbeRo.Player;
 using elbeRo.UI.UGUI;
 using System;
 using UnityEngine;

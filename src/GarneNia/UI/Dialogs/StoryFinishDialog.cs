@@ -13,7 +13,6 @@ namespace GarneNia.UI.Dialogs
 	using elbeRo.AssetVerifier.Attributes;
 	using GarneNia.Platform.BaaS.Requests;
 	using GarneNia.Extensions;
-	using GarneNia.UI.Dialogs.Ticket;
 	using GarneNia.Platform.Ads;
 	using GarneNia.UI.Dialogs.IAP;
 
@@ -200,7 +199,7 @@ namespace GarneNia.UI.Dialogs
 
 			if (nextEpisode != null)
 			{
-				IStoryRecord storyRecord = LocalPlayer.Instance.Record.Stories.LoadOrCreateRecord(nextEpisode);
+				GarneNia.StorySystem.IStoryRecord storyRecord = LocalPlayer.Instance.Record.Stories.LoadOrCreateRecord(nextEpisode);
 				unlockAndPlayEpisodeButton.SetActive(!nextEpisode.IsEpisodeUnlocked && nextEpisode.Available);
 				playNextEpisodeButton.SetActive(nextEpisode.IsEpisodeUnlocked && nextEpisode.Available);
 				nextEpisodeCostsText.text = nextEpisode.Cost.ToCredits();
@@ -298,7 +297,7 @@ namespace GarneNia.UI.Dialogs
 					var item = GarneNia.Platform.EconomySettings.Instance.GetPlayerInventoryItem<EpisodePlayerInventoryItem>(CurrentEpisode.ItemKey);
 					item.AdWatched = true;
 					RequestManager.SendRequest(new GarneNia.Platform.BaaS.Request.ModifyTicketReplenishTime(LocalPlayer.Instance, 0, item));
-					RequestManager.SendRequest(new AddCurrencyBalanceRequest(LocalPlayer.Instance, Currency.Gems, CurrentEpisode.RewardGems));
+					RequestManager.SendRequest(new AddCurrencyBalanceRequest(LocalPlayer.Instance, Player.Currency.Gems, CurrentEpisode.RewardGems));
 					UpdateDataInternal();
 					UpdateRewardGems(true, CurrentEpisode.RewardGems);
 				}
@@ -317,7 +316,7 @@ namespace GarneNia.UI.Dialogs
 					// Only reward gems if it's the first time
 					if (FirstTimeCompleting)
 					{
-						RequestManager.SendRequest(new AddCurrencyBalanceRequest(LocalPlayer.Instance, Currency.Gems, CurrentEpisode.RewardGems));
+						RequestManager.SendRequest(new AddCurrencyBalanceRequest(LocalPlayer.Instance, Player.Currency.Gems, CurrentEpisode.RewardGems));
 					}
 					
 					UpdateDataInternal();

@@ -11,7 +11,6 @@ namespace GarneNia.UI.Dialogs
 	using GarneNia.Platform.BaaS.Requests;
 	using StoryTime.StoryStateMachine;
 	using GarneNia.Extensions;
-	using GarneNia.UI.Dialogs.Ticket;
 	using GarneNia.UI.Dialogs.IAP;
 	using elbeRo.Pooling;
 

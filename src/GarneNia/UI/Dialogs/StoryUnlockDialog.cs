@@ -5,7 +5,6 @@ namespace GarneNia.UI.Dialogs
     using elbeRo.Extensions;
     using elbeRo.General;
     using elbeRo.UI;
-    using elbeRo.UI.Animation;
     using elbeRo.UI.UGUI;
     using UnityEngine;
     using UnityEngine.UI;

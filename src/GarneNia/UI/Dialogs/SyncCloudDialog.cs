@@ -6,7 +6,6 @@ namespace GarneNia.UI.Dialogs
     using elbeRo.Extensions;
     using elbeRo.General;
     using elbeRo.UI;
-    using elbeRo.UI.Animation;
     using UnityEngine;
     using UnityEngine.UI;
 

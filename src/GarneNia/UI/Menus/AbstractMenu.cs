@@ -3,7 +3,6 @@ namespace GarneNia.UI.Menus
     using System;
     using elbeRo.Singleton;
     using elbeRo.UI;
-    using elbeRo.UI.Animation;
     using elbeRo.UI.Window;
 
     /// <summary>

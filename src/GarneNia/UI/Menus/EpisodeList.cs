@@ -113,7 +113,7 @@ namespace GarneNia.UI.Menus
         private void SetCurrentStory()
         {
             // Find the playable episodes of the current season.
-            PlayerRecord playerRecord = LocalPlayer.Instance.Record;
+            IPlayerRecord playerRecord = LocalPlayer.Instance.Record;
             // Filters to this season's playable episodes; the controller fetched inside the filter
             // is not used by the predicate.
             List<StoryRecord> playableUnlockedEpisodes = playerRecord.Stories.FindAll(

@@ -48,7 +48,7 @@ namespace GarneNia.UI.UIElements
             bool screenTapCheck = false;
 
             // Touch input only; mouse clicks do not trigger the effect.
-            screenTapCheck = Input.touchCount > 0;
+            screenTapCheck = UnityEngine.Input.touchCount > 0;
             // Is the screen being tapped, and the screen was not tapped previous frame?
             if (screenTapCheck && !ScreenTapped)
             {
@@ -65,9 +65,9 @@ namespace GarneNia.UI.UIElements
 
             Vector2 screenPos = Vector2.zero;
             // With no touch, as when called directly, the icon is placed at screen origin.
-            if (Input.touchCount > 0)
+            if (UnityEngine.Input.touchCount > 0)
             {
-                screenPos = Input.GetTouch(0).position;
+                screenPos = UnityEngine.Input.GetTouch(0).position;
             }
 
             Vector2 localPos;

@@ -5,7 +5,6 @@ using GarneNia.Platform.IAP;
 using System.Linq;
 using System.Collections.Generic;
 using GarneNia.Player;
-using elbeRo.Secure;
 using elbeRo.Localization;
 using elbeRo.Singleton;
 using elbeRo.AssetVerifier.Attributes;

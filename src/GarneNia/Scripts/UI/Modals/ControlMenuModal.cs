@@ -1,6 +1,6 @@
 using System.Collections;
 using UnityEngine;
-using AssetSystem.Components.UI;
+using UnityEngine.UI;
 using GarneNia.UI.Dialogs;
 
 namespace GarneNia.Scripts.UI.Modals
@@ -34,7 +34,7 @@ namespace GarneNia.Scripts.UI.Modals
         {
             // Any held mouse or touch while open schedules a close; a press held over several
             // frames starts one coroutine per frame, but CloseMenu returns early after the first.
-            if (isOpen && beenOpened && Input.GetMouseButton(0))
+            if (isOpen && beenOpened && UnityEngine.Input.GetMouseButton(0))
             {
                 StartCoroutine(CloseMenuAfterShortWait());
             }

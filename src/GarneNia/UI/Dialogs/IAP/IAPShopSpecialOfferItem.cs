@@ -4,7 +4,6 @@ using elbeRo.Extensions;
 using GarneNia.Platform.IAP;
 using GarneNia.Player;
 using elbeRo.AssetVerifier.Attributes;
-using elbeRo.Secure;
 
 namespace GarneNia.UI.Dialogs.IAP
 {

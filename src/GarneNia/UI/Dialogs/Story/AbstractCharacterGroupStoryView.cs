@@ -1,6 +1,5 @@
 using GarneNia.Character;
 using GarneNia.StorySystem;
-using GarneNia.StorySystem.Nodes;
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.General;
 using elbeRo.Singleton;

@@ -17,7 +17,6 @@ using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.UI;
 using GarneNia.UI.Dialogs.IAP;
-using GarneNia.UI.Dialogs.Rewards;
 
 namespace GarneNia.UI.Dialogs.Story
 {

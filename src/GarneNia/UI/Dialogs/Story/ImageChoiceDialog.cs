@@ -7,7 +7,6 @@ using elbeRo.Pooling;
 using elbeRo.Singleton;
 using elbeRo.UI.Transition;
 using elbeRo.UI.UGUI;
-using elbeRo.UI.UGUI.DigitalDisplays;
 using StoryTime.StoryStateMachine;
 using StoryTime.StoryStateMachine.Choices;
 using StoryTime.StoryStateMachine.Nodes;

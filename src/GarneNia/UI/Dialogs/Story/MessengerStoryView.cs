@@ -1,7 +1,5 @@
-using GarneNia.StorySystem;
 using elbeRo.Extensions;
 using elbeRo.Pooling;
-using elbeRo.UI.UGUI.DigitalDisplays;
 using StoryTime.StoryStateMachine;
 using StoryTime.StoryStateMachine.Choices;
 using StoryTime.StoryStateMachine.Nodes;

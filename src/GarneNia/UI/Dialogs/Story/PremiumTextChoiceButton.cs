@@ -3,7 +3,6 @@ using GarneNia.Extensions;
 using GarneNia.Platform.Tracking;
 using GarneNia.StorySystem.Choices;
 using GarneNia.Player;
-using GarneNia.UI.Menus.Popups;
 using StoryTime.StoryStateMachine;
 using StoryTime.StoryStateMachine.Choices;
 using UnityEngine;

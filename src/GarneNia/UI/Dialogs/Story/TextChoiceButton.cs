@@ -1,7 +1,6 @@
 using elbeRo.AssetVerifier.Attributes;
 using GarneNia.Extensions;
 using GarneNia.Player;
-using GarneNia.UI.Menus.Popups;
 using StoryTime.StoryStateMachine;
 using StoryTime.StoryStateMachine.Choices;
 using UnityEngine;
