@@ -71,7 +71,8 @@ namespace GarneNia.StorySystem
 		public override void											Start(IState initialState = null)
 		{
 			BackgroundManager.Instance.SetBackground(((IStoryRecord)Record).Background);
-			AudioManager.CrossFadeMusic(((IStoryRecord)Record).Music);
+			AudioSettings music = ((IStoryRecord)Record).Music;
+			AudioManager.CrossFadeMusic(music ? music.Audio : null);
 
 			base.Start(initialState);
 		}
@@ -222,13 +223,13 @@ namespace GarneNia.StorySystem
 		public AudioObjectComponent								CrossFadeMusic(AudioSettings audio, Transform parent = null)
 		{
 			((IStoryRecord)Record).SetMusic(audio);
-			return AudioManager.CrossFadeMusic(audio, parent);
+			return AudioManager.CrossFadeMusic(audio ? audio.Audio : null, parent);
 		}
 
 		public AudioObjectComponent								PlayMusic(AudioSettings audio, Transform parent = null)
 		{
 			((IStoryRecord)Record).SetMusic(audio);
-			return AudioManager.Play(audio, parent);
+			return AudioManager.Play(audio ? audio.Audio : null, parent);
 		}
 
 		/// <summary>
@@ -335,7 +336,7 @@ namespace GarneNia.StorySystem
                     continue;
                 if (transition is StoryTime.StoryStateMachine.StoryChoiceTransition)
                     continue;
-                if (!transition.Validate())
+                if (!((elbeRo.Graphs.ITransition)transition).Validate())
                 {
                     continue;
                 }

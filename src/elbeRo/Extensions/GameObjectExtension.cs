@@ -39,5 +39,20 @@ namespace elbeRo.Extensions
 		{
 			return gameObject.activeSelf;
 		}
+
+		/// <summary>
+		/// Sets the layer of the object, and of every object below it when recursive.
+		/// </summary>
+		public static void SetLayer(this GameObject gameObject, int layer, bool recursive = false)
+		{
+			gameObject.layer = layer;
+			if (recursive)
+			{
+				foreach (Transform child in gameObject.transform)
+				{
+					child.gameObject.SetLayer(layer, true);
+				}
+			}
+		}
 	}
 }

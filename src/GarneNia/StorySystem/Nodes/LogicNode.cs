@@ -9,6 +9,7 @@ using elbeRo.Attributes;
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.Graphs;
 using elbeRo.StateMachine;
+using ITransition = elbeRo.Graphs.ITransition;
 using StoryTime.Characters;
 using GarneNia.Player;
 

@@ -7,6 +7,7 @@ using elbeRo.AssetVerifier.Attributes;
 using System.Collections.Generic;
 using elbeRo.UI.Window;
 using elbeRo.StateMachine;
+using ITransition = elbeRo.Graphs.ITransition;
 using elbeRo.Singleton;
 using System.Collections.ObjectModel;
 using elbeRo.Pooling;

@@ -57,7 +57,7 @@ namespace GarneNia.StorySystem.Actions.Parameters
             }
             // Loads or creates the referenced story's record for the local player, so a story
             // never played still gives an empty record rather than none.
-            var relativeRecord = Player.LocalPlayer.Instance.Record.Stories.LoadOrCreateRecord(referenceStory) as StoryRecord;
+            var relativeRecord = GarneNia.Player.LocalPlayer.Instance.Record.Stories.LoadOrCreateRecord(referenceStory) as StoryRecord;
             ImportParametersFromRecord(relativeRecord);
         }
 

@@ -25,7 +25,7 @@ namespace GarneNia.UI.Dialogs.Story
 			viewController.OnStoryNodeEnter(node, lastNode, onCompleted);
 		}
 
-		public override void OnStoryNodeExit(IStoryNode node, IStoryNode nextNode, Action onCompleted)
+		public override void OnStoryNodeExit(IStoryNode node, IStoryNode nextNode, Action onCompleted = null)
 		{
 			base.OnStoryNodeExit(node, nextNode, null);
 

@@ -67,13 +67,13 @@ namespace GarneNia.UI.Dialogs.Story
 			{
 				OpenWorldMessageUtility.ShowConfirmExitWorldMessageBox(() =>
 				{
-					TrackingManager.AddNotAllOpenWorldLocationsVisitedEvent((Runtime as StoryRuntime).Record);
+					TrackingManager.AddNotAllOpenWorldLocationsVisitedEvent((GarneNia.StorySystem.IStoryRecord)(Runtime as StoryRuntime).Record);
 					node.Exit();
 				});
 			}
 			else
 			{
-				TrackingManager.AddAllOpenWorldLocationsVisitedEvent((Runtime as StoryRuntime).Record);
+				TrackingManager.AddAllOpenWorldLocationsVisitedEvent((GarneNia.StorySystem.IStoryRecord)(Runtime as StoryRuntime).Record);
 				node.Exit();
 			}
 		}
@@ -175,7 +175,7 @@ namespace GarneNia.UI.Dialogs.Story
 			{
 				OpenWorldMessageUtility.ShowAllWorldLocationsVisitedMessageBox(() =>
 				{
-					TrackingManager.AddAllOpenWorldLocationsVisitedEvent((Runtime as StoryRuntime).Record);
+					TrackingManager.AddAllOpenWorldLocationsVisitedEvent((GarneNia.StorySystem.IStoryRecord)(Runtime as StoryRuntime).Record);
 					OpenWorldNode openWorldNode = ((IStateMachineRuntime)Runtime).State as OpenWorldNode;
 					openWorldNode.Exit();
 				});
