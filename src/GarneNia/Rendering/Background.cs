@@ -88,7 +88,9 @@ namespace GarneNia.Rendering {
                 Vector3 worldPos = poi.WorldPosition;
                 // The instance is parented to this transform at the POI's current world position;
                 // it does not follow later POI moves on its own.
-                return GameObjectPool.Instantiate(prefab, transform, worldPos, null, null, null);
+                GameObject instance = GameObjectPool.Instantiate(prefab, transform, worldPos, null, null, null);
+                instancedChildObjects.Add(instance);
+                return instance;
             }
             return null;
         }
@@ -96,7 +98,7 @@ namespace GarneNia.Rendering {
         /// <summary>
         /// When this object is returned to its pool.
         /// </summary>
-        private void OnReturnToPool() {
+        private void OnReturnedToPool() {
             ReturnAllChildInstancesToPool();
         }
 
@@ -108,6 +110,7 @@ namespace GarneNia.Rendering {
                 GameObject o = instancedChildObjects[i];
                 GameObjectPool.ReturnToPool(o);
             }
+            instancedChildObjects.Clear();
         }
     }
 }

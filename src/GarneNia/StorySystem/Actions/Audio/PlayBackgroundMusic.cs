@@ -1,3 +1,4 @@
+using System.Collections;
 using GarneNia.Audio;
 using StoryTime.StoryStateMachine;
 using elbeRo.StateMachine.Actions.Audio;
@@ -90,16 +91,32 @@ namespace GarneNia.StorySystem.Actions.Audio {
             base.OnStateEnter();
             // Without a track nothing plays and Result keeps its old value.
             if (music) {
-                // Assumes the controller is a StoryController whose runtime is a StoryRuntime; any
-                // other type throws here.
-                var rt = (Controller as StoryController).Runtime as StoryRuntime;
-                if (crossFade) {
-                    // The returned handle is written to Result so later steps can reach the
-                    // playing track; an unset target plays with no transform.
-                    Result.Value = rt.CrossFadeMusic(music, target.Value ? target.Value.transform : null);
+                if (Delay > 0f) {
+                    StoryRuntimeManager.Instance.StartCoroutine(PlayAfterDelay());
                 } else {
-                    Result.Value = rt.PlayMusic(music, target.Value ? target.Value.transform : null);
+                    Play();
                 }
+            }
+        }
+
+        /// <summary>
+        /// Waits Delay seconds, then plays the track.
+        /// </summary>
+        private IEnumerator PlayAfterDelay() {
+            yield return new WaitForSeconds(Delay);
+            Play();
+        }
+
+        private void Play() {
+            // Assumes the controller is a StoryController whose runtime is a StoryRuntime; any
+            // other type throws here.
+            var rt = (Controller as StoryController).Runtime as StoryRuntime;
+            if (crossFade) {
+                // The returned handle is written to Result so later steps can reach the
+                // playing track; an unset target plays with no transform.
+                Result.Value = rt.CrossFadeMusic(music, target.Value ? target.Value.transform : null);
+            } else {
+                Result.Value = rt.PlayMusic(music, target.Value ? target.Value.transform : null);
             }
         }
     }

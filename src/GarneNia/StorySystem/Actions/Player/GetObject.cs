@@ -19,7 +19,7 @@ namespace GarneNia.StorySystem.Actions.Player
 
 			// The bound instance's current value serves as the default when the key is absent,
 			// keeping it unchanged.
-			objectValue.Value = LocalPlayer.Instance.Record.GlobalParameters.GetObject(Key, objectValue);
+			objectValue.Value = LocalPlayer.Instance.Record.GlobalParameters.GetObject(Key, objectValue.Value);
 		}
 	}
 }

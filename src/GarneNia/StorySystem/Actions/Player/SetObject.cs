@@ -16,7 +16,7 @@ namespace GarneNia.StorySystem.Actions.Player
 			base.OnStateEnter();
 
 			// Writes under Key in memory; persistence needs a separate Save action.
-			LocalPlayer.Instance.Record.GlobalParameters.SetObject(Key, objectValue);
+			LocalPlayer.Instance.Record.GlobalParameters.SetObject(Key, objectValue.Value);
 		}
 	}
 }
