@@ -35,6 +35,10 @@ namespace GarneNia.StorySystem.Nodes
                 Runtime.Pause();
                 ShutterMask.Instance.Show(OnShutterActivated);
             }
+            else
+            {
+                base.OnEnter();
+            }
         }
 
         /// <inheritdoc/>
@@ -46,6 +50,10 @@ namespace GarneNia.StorySystem.Nodes
                 // never called.
                 Runtime.Pause();
                 ShutterMask.Instance.Hide(OnShutterDeactivated);
+            }
+            else
+            {
+                base.OnExit();
             }
         }
 
