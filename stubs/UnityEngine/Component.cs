@@ -85,49 +85,4 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value) { this.owner.SendMessage(methodName, value); }
 	}
-
-	public class Behaviour : Component
-	{
-		private bool enabledValue = true;
-		private bool enabledSent;
-
-		public bool enabled
-		{
-			get { return this.enabledValue; }
-			set
-			{
-				if (this.enabledValue == value)
-					return;
-				this.enabledValue = value;
-				if (this.gameObject != null && this.gameObject.activeInHierarchy)
-				{
-					if (value)
-						this.Activated();
-					else
-						this.Deactivated();
-				}
-			}
-		}
-
-		public bool isActiveAndEnabled { get { return this.enabledValue && this.gameObject != null && this.gameObject.activeInHierarchy; } }
-
-		internal override void Activated()
-		{
-			base.Activated();
-			if (this.enabledValue && !this.enabledSent && !this.destroyed)
-			{
-				this.enabledSent = true;
-				Messages.Send(this, "OnEnable");
-			}
-		}
-
-		internal override void Deactivated()
-		{
-			if (this.enabledSent)
-			{
-				this.enabledSent = false;
-				Messages.Send(this, "OnDisable");
-			}
-		}
-	}
 }
