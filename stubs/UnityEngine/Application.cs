@@ -38,7 +38,8 @@ namespace UnityEngine
 
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		/// <summary>The device is an Android phone unless a test says otherwise.</summary>
+		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 
 		public static bool isEditor { get { return false; } }
 
