@@ -9,9 +9,6 @@ namespace GarneNia.Player
 	using GarneNia.Platform.Data;
 	using GarneNia.Platform.Tracking;
 	using GarneNia.Platform.Notifications;
-	using GarneNia.Platform.Monetization;
-	using GarneNia.Platform.Monetization.Requests;
-	using GarneNia.Platform.Monetization.Requests.Events;
 	using GarneNia.Player.Requests;
 	using GarneNia.StorySystem;
 	using GarneNia.UI;
@@ -23,10 +20,8 @@ namespace GarneNia.Player
 	using elbeRo.Serialization;
 	using elbeRo.Singleton;
 	using elbeRo.UI.Window;
-	using P31.ChilliConnect;
 	using StoryTime.Characters;
 	using StoryTime.Player;
-	using StoryTime.PlayerInterface;
 	using StoryTime.StoryStateMachine;
 	using System;
 	using System.Collections;
@@ -310,7 +305,7 @@ namespace GarneNia.Player
 		{
 			if (IsInitialized)
 			{
-				IStoryRecord episodeRecord = Record.Stories.LoadOrCreateRecord(episodeMetadata);
+				GarneNia.StorySystem.IStoryRecord episodeRecord = Record.Stories.LoadOrCreateRecord(episodeMetadata);
 				RaltarixStoryExtension raltarixStoryExtension = episodeRecord.StoryController.GetBehaviour<RaltarixStoryExtension>();
 
 				// Outside debug builds an episode is blocked only when a previous record exists
@@ -343,7 +338,7 @@ namespace GarneNia.Player
 		/// <param name="storyRuntime">The runtime.</param>
 		public void StopEpisode(GarneNia.StorySystem.IStoryRuntime storyRuntime)
 		{
-			TrackingManager.AddEpisodeStoppedEvent(storyRuntime.Record);
+			TrackingManager.AddEpisodeStoppedEvent((GarneNia.StorySystem.IStoryRecord)storyRuntime.Record);
 
 			// The story is stopped and memory is freed behind the shutter, so the switch to the
 			// hub is hidden from the player.
@@ -369,7 +364,7 @@ namespace GarneNia.Player
 
 			// The record is captured now, and the callback checks it for null before stopping the
 			// runtime.
-			StoryRecord record = episode.PlayerEpisodeRecord;
+			GarneNia.StorySystem.StoryRecord record = episode.PlayerEpisodeRecord;
 
 			MonoBehaviourSingleton<ShutterMask>.Instance.Show(() =>
 			{
@@ -485,7 +480,7 @@ namespace GarneNia.Player
 					IStoryController story = stories[i];
 					// Stories with no record yet are skipped, so only progress that exists is
 					// reset.
-					StoryRecord storyRecord = Record.Stories.FindFirst(record => record.StoryController.Id.Equals(story.Id));
+					GarneNia.StorySystem.StoryRecord storyRecord = Record.Stories.FindFirst(record => record.StoryController.Id.Equals(story.Id));
 
 					if (storyRecord)
 					{
@@ -519,7 +514,7 @@ namespace GarneNia.Player
 			{
 				Record.PlayerCharacterRecord.PatchAttachmentRecords();
 
-				foreach (ICharacterRecord characterRecord in Record.Characters)
+				foreach (GarneNia.Character.ICharacterRecord characterRecord in Record.Characters)
 				{
 					characterRecord.PatchAvatar();
 					characterRecord.PatchAttachmentRecords();
