@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace GarneNia.Character
 {
@@ -6,6 +7,7 @@ namespace GarneNia.Character
 	/// Carries no data; an image attachment has nothing per-player to save.
 	/// </summary>
 	[Serializable]
+	[DataContract]
 	public class ImageAttachmentRecord : AbstractAttachmentRecord
 	{
 		public ImageAttachmentRecord(ImageAttachment attachment)

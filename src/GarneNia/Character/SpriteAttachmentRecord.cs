@@ -1,8 +1,10 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace GarneNia.Character
 {
 	[Serializable]
+	[DataContract]
 	public class SpriteAttachmentRecord : AbstractAttachmentRecord
 	{
 		/// <summary>

@@ -45,14 +45,14 @@ namespace GarneNia.StorySystem
 		/// Added in serialization version 2, so older saves deserialize with this null;
 		/// OnDeserialized and Reset guard for that.
 		/// </summary>
-		[SerializeField, OptionalField(VersionAdded = 2)]
+		[SerializeField, DataMember, OptionalField(VersionAdded = 2)]
 		private List<CharacterViewRecord>		characterViews		= new List<CharacterViewRecord>();
 
 
 
 
 		
-		[SerializeField]
+		[SerializeField, DataMember]
 		private List<OpenWorldLocationRecord>	openWorldLocations	= new List<OpenWorldLocationRecord>();
 
 

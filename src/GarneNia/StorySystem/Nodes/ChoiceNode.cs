@@ -23,7 +23,7 @@ namespace GarneNia.StorySystem.Nodes
     /// for the choices being made.
     /// </summary>
     [AddComponentMenu("Create/Choice Node")]
-    public class ChoiceNode : StoryTime.StoryStateMachine.Nodes.ChoiceNode, IChoiceNode, ICharacterNode
+    public class ChoiceNode : StoryTime.StoryStateMachine.Nodes.ChoiceNode, IChoiceNode
     {
         /// <summary>
         /// Localization id used when the player's gender has the female flag; an empty value falls
