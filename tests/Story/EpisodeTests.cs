@@ -59,18 +59,5 @@ namespace Tests.Story
 			Assert.False(again.StoryController.GetBool("kind"));
 			Assert.Equal(StoryTime.Characters.Gender.Male, LocalPlayer.Instance.GetGender());
 		}
-
-		private IStoryRecord StartEpisode(string key)
-		{
-			EpisodeMetadata episode = EconomySettings.Instance.GetMetadata<EpisodeMetadata>(key);
-			IStoryRecord record = LocalPlayer.Instance.Record.Stories.LoadOrCreateRecord(episode);
-			StoryRuntimeManager.StartStory(record);
-			return record;
-		}
-
-		private void Choose(StoryRuntime runtime, string choice)
-		{
-			runtime.SelectChoice(((IChoiceNode)runtime.State).GetValidChoices().Single(c => c.UniqueName == choice));
-		}
 	}
 }

@@ -2,16 +2,24 @@ namespace Tests.Story
 {
 	using System;
 	using System.IO;
+	using System.Linq;
 	using System.Reflection;
 	using elbeRo.UI.Window;
 	using GarneNia.Platform.ChilliConnect;
 	using GarneNia.Platform.Notifications;
+	using GarneNia.Platform;
+	using GarneNia.Platform.Data;
 	using GarneNia.Player;
+	using StoryTime.StoryStateMachine;
+	using StoryTime.StoryStateMachine.Nodes;
 	using GarneNia.Rendering;
 	using GarneNia.UI.Dialogs;
 	using GarneNia.UI.Dialogs.Story;
 	using StoryTime.StoryStateMachine.View;
 	using UnityEngine;
+	using UnityEngine.EventSystems;
+	using UnityEngine.UI;
+	using ChoiceView = GarneNia.StorySystem.Views.ChoiceView;
 
 	/// <summary>
 	/// The first scene as far as stories need it (the menu manager with the story view and the dialogs, the
@@ -33,6 +41,8 @@ namespace Tests.Story
 			SceneWiring.AddComponent<MenuManager>(this.Manager);
 			this.View = this.AddDialog<DialogBoxSingle>("DialogBoxSingle");
 			this.SetViewControllers();
+			CharacterGroupList characters = StoryTest.Get<CharacterGroupList>(this.View, "characterGroupList");
+			SceneWiring.AddComponent<CharacterGroupListItem>(StoryTest.Get<GameObject>(characters, "characterPrefab"));
 			this.AddDialog<ShutterMask>("ShutterMask");
 			this.AddDialog<ProgressDialog>("ProgressDialog");
 			this.AddDialog<MessageBoxDialog>("MessageBoxDialog");
@@ -76,9 +86,107 @@ namespace Tests.Story
 		/// </summary>
 		protected void SetViewControllers(params ViewController[] controllers)
 		{
-			typeof(AbstractStoryView<DialogBoxSingle>).GetField("viewControllers", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this.View, controllers);
+			StoryTest.Set(this.View, "viewControllers", controllers);
 		}
 
+		/// <summary>
+		/// The node views of the story view as its scene holds them: a text box with the speaker's name for every
+		/// line, and the choice buttons (plain and premium) for the player's choices.
+		/// </summary>
+		protected void AddNodeViews()
+		{
+			TextView text = this.AddView<TextView>("textBox");
+			StoryTest.Set(text, "typeWriter", false);
+			CharacterNameView name = this.AddView<CharacterNameView>("nameBox");
+			ChoiceView choices = this.AddView<ChoiceView>("choices");
+			SceneWiring.AddComponent<TextChoiceButton>(StoryTest.Get<GameObject>(choices, "choiceButton"));
+			SceneWiring.AddComponent<PremiumTextChoiceButton>(StoryTest.Get<GameObject>(choices, "premiumChoiceButton"));
+			this.SetViewControllers(StoryTest.Controller("Narration NPC Player", text, name), StoryTest.Controller("Player", choices));
+		}
+
+		/// <summary>The text the player reads in the text box.</summary>
+		protected string ShownText
+		{
+			get { return this.View.transform.Find("textBox/text").GetComponent<Text>().text; }
+		}
+
+		/// <summary>The texts of the choice buttons on screen.</summary>
+		protected string[] ShownChoices
+		{
+			get
+			{
+				return this.View.GetComponentsInChildren<TextChoiceButton>().Select(b => StoryTest.Get<Text>(b, "text").text).ToArray();
+			}
+		}
+
+		/// <summary>Taps the screen, as the player does to go on.</summary>
+		protected void Tap()
+		{
+			ExecuteEvents.Click(StoryTest.Get<GameObject>(this.View, "blocker"));
+			Engine.Frame(0.1f);
+		}
+
+		/// <summary>Taps the choice button that shows the text.</summary>
+		protected void Pick(string text)
+		{
+			TextChoiceButton button = this.View.GetComponentsInChildren<TextChoiceButton>().Single(b => StoryTest.Get<Text>(b, "text").text == text);
+			ExecuteEvents.Click(button.gameObject);
+			Engine.Frame(0.1f);
+		}
+
+		private T AddView<T>(string name) where T : Component
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(this.View.transform);
+			return SceneWiring.AddComponent<T>(go);
+		}
+
+		private static ViewController Controller(string tags, params AbstractStoryNodeView[] views)
+		{
+			ViewController controller = new ViewController();
+			StoryTest.Set(controller, "tags", tags);
+			StoryTest.Set(controller, "views", views.ToList());
+			return controller;
+		}
+
+		private static FieldInfo Field(Type type, string name)
+		{
+			for (; type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (field != null)
+				{
+					return field;
+				}
+			}
+
+			throw new MissingFieldException(name);
+		}
+
+		protected static void Set(object target, string name, object value)
+		{
+			StoryTest.Field(target.GetType(), name).SetValue(target, value);
+		}
+
+		protected static T Get<T>(object target, string name)
+		{
+			return (T)StoryTest.Field(target.GetType(), name).GetValue(target);
+		}
+
+		/// <summary>Starts the episode as the game does, from the player's record of it.</summary>
+		protected GarneNia.StorySystem.IStoryRecord StartEpisode(string key)
+		{
+			EpisodeMetadata episode = EconomySettings.Instance.GetMetadata<EpisodeMetadata>(key);
+			GarneNia.StorySystem.IStoryRecord record = LocalPlayer.Instance.Record.Stories.LoadOrCreateRecord(episode);
+			StoryRuntimeManager.StartStory(record);
+			return record;
+		}
+
+		/// <summary>Selects the choice of the current node, as a tap on its button does.</summary>
+		protected void Choose(GarneNia.StorySystem.StoryRuntime runtime, string choice)
+		{
+			runtime.SelectChoice(((IChoiceNode)runtime.State).GetValidChoices().Single(c => c.UniqueName == choice));
+		}
 		/// <summary>Runs frames of a tenth of a second until the condition holds.</summary>
 		protected void RunUntil(Func<bool> condition, float seconds)
 		{
