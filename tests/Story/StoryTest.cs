@@ -110,6 +110,12 @@ namespace Tests.Story
 			get { return this.View.transform.Find("textBox/text").GetComponent<Text>().text; }
 		}
 
+		/// <summary>The name of the speaker shown over the text box.</summary>
+		protected string ShownName
+		{
+			get { return this.View.transform.Find("nameBox/text").GetComponent<Text>().text; }
+		}
+
 		/// <summary>The texts of the choice buttons on screen.</summary>
 		protected string[] ShownChoices
 		{
