@@ -49,6 +49,8 @@ namespace Tests.Story
 
 			LocalPlayer.Instance.Load();
 			this.RunUntil(() => LocalPlayer.Instance.IsInitialized, 30f);
+			StoryTime.Characters.ICharacterRecord saved = LocalPlayer.Instance.Record.Characters.FindFirst(c => c.Settings.name == "AlexCharacter");
+			Assert.Equal(-10f, LocalPlayer.Instance.Record.PlayerCharacterRecord.GetRelationshipTo((GarneNia.Character.ICharacterRecord)saved));
 			IStoryRecord resumed = this.StartEpisode("STORY_01_EP_01");
 
 			Assert.NotSame(record, resumed);
@@ -58,6 +60,10 @@ namespace Tests.Story
 			Assert.Equal("rude", again.StoryController.GetString("answer"));
 			Assert.False(again.StoryController.GetBool("kind"));
 			Assert.Equal(StoryTime.Characters.Gender.Male, LocalPlayer.Instance.GetGender());
+			GarneNia.Character.ICharacterRecord alex = (GarneNia.Character.ICharacterRecord)again.FindFirstCharacter(c => c.Tag == "NPC").Record;
+			Assert.Equal("AlexCharacter", alex.Settings.name);
+			Assert.Same(LocalPlayer.Instance.Record.PlayerCharacterRecord, again.FindFirstCharacter(c => c.Tag == "Player").Record);
+
 		}
 	}
 }
