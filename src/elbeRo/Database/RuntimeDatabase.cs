@@ -50,6 +50,11 @@ namespace elbeRo.Database
 			return Records.Find(predicate);
 		}
 
+		public List<T> FindAll(Predicate<T> predicate)
+		{
+			return Records.FindAll(predicate);
+		}
+
 		public T[] ToArray()
 		{
 			return Records.ToArray();

@@ -1,6 +1,7 @@
 namespace elbeRo.Extensions
 {
 	using System.Globalization;
+	using UnityEngine;
 
 	/// <summary>
 	/// Extension methods for floats.
@@ -13,6 +14,14 @@ namespace elbeRo.Extensions
 		public static string ToStringCulture(this float value, int digits, string culture)
 		{
 			return value.ToString("N" + digits, CultureInfo.GetCultureInfo(culture));
+		}
+	
+		/// <summary>
+		/// A fraction from 0 to 1 as a whole percentage, e.g. 0.5 as "50%".
+		/// </summary>
+		public static string ToStringPercentage(this float value)
+		{
+			return Mathf.RoundToInt(value * 100f).ToString(CultureInfo.InvariantCulture) + "%";
 		}
 	}
 }

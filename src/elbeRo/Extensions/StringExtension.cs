@@ -1,5 +1,7 @@
 namespace elbeRo.Extensions
 {
+	using System.Globalization;
+	using System.Text.RegularExpressions;
 	using elbeRo.Localization;
 
 	/// <summary>
@@ -26,6 +28,22 @@ namespace elbeRo.Extensions
 		public static string GetLocalized(this string id)
 		{
 			return Localizer.Get(id);
+		}
+	
+		/// <summary>
+		/// The text with the first letter of each word in upper case and the rest in lower case.
+		/// </summary>
+		public static string ToTitleCase(this string text)
+		{
+			return CultureInfo.InvariantCulture.TextInfo.ToTitleCase(text.ToLowerInvariant());
+		}
+
+		/// <summary>
+		/// True when the text has the form name@domain.tld.
+		/// </summary>
+		public static bool IsEmailAddress(this string text)
+		{
+			return !string.IsNullOrEmpty(text) && Regex.IsMatch(text, @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
 		}
 	}
 }

@@ -41,10 +41,12 @@ namespace elbeRo.General
 		/// <summary>
 		/// Creates a coroutine for the routine and, unless told otherwise, starts it. The routine
 		/// takes its first step in the next frame, so handlers added right after Create are called.
+		/// onJobComplete, when given, is added to OnJobComplete.
 		/// </summary>
-		public static Coroutine Create(IEnumerator routine, bool shouldStart = true)
+		public static Coroutine Create(IEnumerator routine, bool shouldStart = true, Action<bool> onJobComplete = null)
 		{
 			Coroutine coroutine = new Coroutine(routine);
+			coroutine.OnJobComplete += onJobComplete;
 
 			if (shouldStart)
 			{

@@ -1,9 +1,7 @@
-namespace elbeRo.Extensions
+namespace UnityEngine
 {
-	using UnityEngine;
-
 	/// <summary>
-	/// Extension methods for game objects.
+	/// Extension methods for game objects (in the engine's namespace, so every script that uses the engine has them).
 	/// </summary>
 	public static class GameObjectExtension
 	{
@@ -38,6 +36,22 @@ namespace elbeRo.Extensions
 		public static bool IsActive(this GameObject gameObject)
 		{
 			return gameObject.activeSelf;
+		}
+	
+		/// <summary>
+		/// Puts the object, and with includeChildren everything below it, on the layer.
+		/// </summary>
+		public static void SetLayer(this GameObject gameObject, int layer, bool includeChildren)
+		{
+			gameObject.layer = layer;
+
+			if (includeChildren)
+			{
+				foreach (Transform child in gameObject.transform)
+				{
+					child.gameObject.SetLayer(layer, true);
+				}
+			}
 		}
 	}
 }
