@@ -8,7 +8,7 @@ namespace UnityEngine
 	/// <summary>
 	/// Unity fills a component's references from the scene before Awake. AddComponent does that here: a null
 	/// field of a GameObject or Component type gets a new child object named after the field (a field named as a
-	/// prefab gets an inactive object outside the scene), and an art field (Sprite, Texture2D, AudioClip,
+	/// prefab gets an object outside the scene, which gets no messages), and an art field (Sprite, Texture2D, AudioClip,
 	/// Material, ...) a blank placeholder. The new components are wired the same way, a few levels deep.
 	/// </summary>
 	public static class SceneWiring
@@ -51,8 +51,6 @@ namespace UnityEngine
 						continue;
 					bool prefab = field.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
 					GameObject child = new GameObject(field.Name, false);
-					if (prefab)
-						child.SetActive(false);
 					Component added = concrete == typeof(GameObject) ? null : SceneWiring.Add(child, concrete, depth + 1);
 					if (!prefab)
 						child.transform.SetParent(component.transform, false);

@@ -1,0 +1,90 @@
+namespace Host
+{
+	using System.Collections.Generic;
+	using System.Linq;
+	using elbeRo.UI.Window;
+	using UnityEngine;
+	using UnityEngine.EventSystems;
+	using UnityEngine.UI;
+
+	/// <summary>
+	/// What a player would see: the active menus and dialogs with their texts, buttons, toggles and inputs, and
+	/// the IMGUI controls of the last pass. Buttons and inputs are named as their game objects are.
+	/// </summary>
+	public static class Screen
+	{
+		public static List<string> Look()
+		{
+			List<string> lines = new List<string>();
+			if (MenuManager.Instance != null)
+			{
+				foreach (Transform window in MenuManager.Instance.transform)
+				{
+					if (window.gameObject.activeInHierarchy)
+					{
+						lines.Add("[" + window.name + "]");
+						Screen.Describe(window, lines, 1);
+					}
+				}
+			}
+			GUI.BeginPass();
+			Engine.Broadcast("OnGUI");
+			lines.AddRange(GUI.Controls.Select(c => "gui " + c));
+			return lines;
+		}
+
+		private static void Describe(Transform parent, List<string> lines, int depth)
+		{
+			foreach (Transform child in parent)
+			{
+				if (!child.gameObject.activeInHierarchy)
+					continue;
+				string indent = new string(' ', depth * 2);
+				Text text = child.GetComponent<Text>();
+				InputField input = child.GetComponent<InputField>();
+				Toggle toggle = child.GetComponent<Toggle>();
+				if (input != null)
+					lines.Add(indent + "input " + child.name + ": " + input.text);
+				else if (toggle != null)
+					lines.Add(indent + "toggle " + child.name + ": " + (toggle.isOn ? "on" : "off"));
+				else if (child.GetComponent<IPointerClickHandler>() != null)
+					lines.Add(indent + "button " + child.name);
+				if (text != null && !string.IsNullOrEmpty(text.text))
+					lines.Add(indent + "text " + child.name + ": " + text.text);
+				Screen.Describe(child, lines, depth + 1);
+			}
+		}
+
+		/// <summary>Clicks the active object of that name (a button or toggle), else the IMGUI control of that label.</summary>
+		public static bool Click(string name)
+		{
+			GameObject target = Screen.Find(name);
+			if (target != null)
+				return ExecuteEvents.Click(target);
+			GUI.Click(name);
+			GUI.BeginPass();
+			Engine.Broadcast("OnGUI");
+			return GUI.Controls.Any(c => c.Label == name);
+		}
+
+		/// <summary>Types the text into the active input of that name.</summary>
+		public static bool Type(string name, string text)
+		{
+			GameObject target = Screen.Find(name);
+			InputField input = target != null ? target.GetComponent<InputField>() : null;
+			if (input == null)
+				return false;
+			input.text = text;
+			return true;
+		}
+
+		private static GameObject Find(string name)
+		{
+			if (MenuManager.Instance == null)
+				return null;
+			return MenuManager.Instance.GetComponentsInChildren<Transform>()
+				.Where(t => t.name == name && t.gameObject.activeInHierarchy)
+				.Select(t => t.gameObject).LastOrDefault();
+		}
+	}
+}
