@@ -407,7 +407,7 @@ namespace GarneNia.Platform.IAP
                 }
             }
 
-            Coroutine.Create(queue.Request());
+            elbeRo.General.Coroutine.Create(queue.Request());
         }
     }
 }

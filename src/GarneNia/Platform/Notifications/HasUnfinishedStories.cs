@@ -29,7 +29,7 @@ namespace GarneNia.Platform.Notifications
             {
                 if (customStory)
                 {
-                    StoryRecord storyRecord = player.Record.Stories.FindFirst((record) => { return record.StoryController == story; });
+                    GarneNia.StorySystem.StoryRecord storyRecord = player.Record.Stories.FindFirst((record) => { return record.StoryController == story; });
                     return storyRecord && !storyRecord.IsFinished && storyRecord.IsUnlocked;
                 }
                 return player.Record.Stories.FindFirst((record) => { return !record.IsFinished; });

@@ -147,7 +147,7 @@ namespace GarneNia.Platform.Notifications
                     {
                         Debug.LogWarning($"Register Remote Notifications: device token is null");
                     }
-                }), true, null);
+                }), true);
         }
         /// <summary>
         /// Compiled only in Android builds, and even there skipped in the editor.
@@ -215,7 +215,7 @@ namespace GarneNia.Platform.Notifications
                     {
                         Debug.LogWarning($"Unregister Remote Notifications failed: device token is null");
                     }
-                }), true, null);
+                }), true);
         }
         private static void KillAllDeviceTokenRequests()
         {

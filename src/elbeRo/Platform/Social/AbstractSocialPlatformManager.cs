@@ -1,0 +1,151 @@
+using System;
+using elbeRo.Platform.Social.Achievements;
+using GooglePlayGames;
+using UnityEngine;
+
+namespace elbeRo.Platform.Social
+{
+	/// <summary>
+	/// Signs the player in to Play Games and reports achievement progress there; the achievements
+	/// the platform holds are loaded after sign-in and after each report.
+	/// </summary>
+	public abstract class AbstractSocialPlatformManager : ISocialManager
+	{
+		protected enum State
+		{
+			NotAuthenticated,
+			Authenticating,
+			Authenticated,
+			Failed
+		}
+
+		protected State authenticationState = State.NotAuthenticated;
+		protected IAchievementsManager achievementsManager;
+		protected SocialSettings settings;
+		private UnityEngine.SocialPlatforms.IAchievement[] achievements = new UnityEngine.SocialPlatforms.IAchievement[0];
+
+		public event Action OnAuthenticated;
+		public event Action OnAuthenticationFailed;
+		public event Action OnAchievementsLoaded;
+		public event Action<string> OnAchievementReported;
+
+		/// <summary>
+		/// Read from the platform, so a sign-out made there directly shows here.
+		/// </summary>
+		public bool IsUserAuthenticated
+		{
+			get { return PlayGamesPlatform.Instance.IsAuthenticated(); }
+		}
+
+		/// <summary>
+		/// Play Games shows its own popup when an achievement unlocks.
+		/// </summary>
+		public bool ShowDefaultAchievementPopup
+		{
+			get { return true; }
+		}
+
+		public bool HasDefaultAchievementsBanner
+		{
+			get { return true; }
+		}
+
+		public UnityEngine.SocialPlatforms.IAchievement[] Achievements
+		{
+			get { return this.achievements; }
+		}
+
+		protected void Initialize(IAchievementsManager manager, SocialSettings settings)
+		{
+			this.achievementsManager = manager;
+			this.settings = settings;
+		}
+
+		public abstract void Initialize(IAchievementsManager manager, SocialSettings settings, Action<bool> onSuccess);
+
+		public abstract void ResetAchievements();
+
+		public void Authenticate(Action<bool> onSuccess)
+		{
+			this.authenticationState = State.Authenticating;
+			PlayGamesPlatform.Instance.Authenticate(success =>
+			{
+				this.authenticationState = success ? State.Authenticated : State.Failed;
+				if (success)
+				{
+					this.LoadAchievements();
+				}
+
+				Action handler = success ? this.OnAuthenticated : this.OnAuthenticationFailed;
+				handler?.Invoke();
+				onSuccess?.Invoke(success);
+			});
+		}
+
+		public bool IsAchievementCompleted(string achievementId)
+		{
+			UnityEngine.SocialPlatforms.IAchievement achievement = this.GetAchievement(achievementId);
+			return achievement != null && achievement.completed;
+		}
+
+		public void ReportAchievementProgress(string achievementId, float progressCompleted, bool notify, Action<bool, string, float, bool> onReported)
+		{
+			PlayGamesPlatform.Instance.ReportProgress(achievementId, progressCompleted, success =>
+			{
+				if (success)
+				{
+					this.LoadAchievements();
+					this.OnAchievementReported?.Invoke(achievementId);
+				}
+
+				onReported?.Invoke(success, achievementId, progressCompleted, notify);
+			});
+		}
+
+		/// <summary>
+		/// Play Games leaderboards are not used by the game: the score is not sent.
+		/// </summary>
+		public void ReportScore(long score, string leaderboardID, Action<bool> onSuccess = null)
+		{
+			Debug.LogWarning("Social: no leaderboard to report the score " + score + " to " + leaderboardID);
+			onSuccess?.Invoke(false);
+		}
+
+		public UnityEngine.SocialPlatforms.IAchievement GetAchievement(string achievementId)
+		{
+			return Array.Find(this.achievements, achievement => achievement.id == achievementId);
+		}
+
+		public void ShowDefaultAchievementUI()
+		{
+			Debug.Log("Social: achievements UI");
+		}
+
+		public void ShowDefaultLeaderboardUI()
+		{
+			Debug.Log("Social: leaderboard UI");
+		}
+
+		public void ShowDefaultChallengesUI()
+		{
+			Debug.Log("Social: challenges UI");
+		}
+
+		public void Dispose()
+		{
+			this.OnAuthenticated = null;
+			this.OnAuthenticationFailed = null;
+			this.OnAchievementsLoaded = null;
+			this.OnAchievementReported = null;
+		}
+
+		private void LoadAchievements()
+		{
+			PlayGamesPlatform.Instance.LoadAchievements(loaded =>
+			{
+				this.achievements = loaded;
+				this.OnAchievementsLoaded?.Invoke();
+			});
+		}
+	}
+}

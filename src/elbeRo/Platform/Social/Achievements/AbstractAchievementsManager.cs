@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Generic;
+using elbeRo.Singleton;
+using UnityEngine;
+
+namespace elbeRo.Platform.Social.Achievements
+{
+	/// <summary>
+	/// Keeps the game's achievements in step with the platform's social service (Play Games on
+	/// Android): signs in, reports progress and holds back the reports that could not be sent.
+	/// </summary>
+	public abstract class AbstractAchievementsManager<T> : MonoBehaviourSingleton<T>, IAchievementsManager
+		where T : MonoBehaviour, ISingleton
+	{
+		[SerializeField]
+		private bool loginOnAwake = true;
+		[SerializeField]
+		private SocialSettings socialSettings = null;
+
+		private ISocialManager socialManager;
+		/// <summary>
+		/// The percentage of each report not yet sent, by achievement id.
+		/// </summary>
+		private readonly Dictionary<string, float> pendingReports = new Dictionary<string, float>();
+
+		public event Action OnAuthenticated;
+		public event Action OnAuthenticationFailed;
+
+		public abstract IAchievement[] Achievements
+		{
+			get;
+		}
+
+		public bool LoginOnAwake
+		{
+			get { return this.loginOnAwake; }
+		}
+
+		public bool IsAuthenticated
+		{
+			get { return this.socialManager != null && this.socialManager.IsUserAuthenticated; }
+		}
+
+		protected override void OnAwake()
+		{
+			base.OnAwake();
+
+			// Only Android has a social platform manager.
+			if (Application.platform == RuntimePlatform.Android)
+			{
+				this.socialManager = new GPGSSocialPlatformManager();
+			}
+		}
+
+		protected override void OnShutdown()
+		{
+			base.OnShutdown();
+
+			this.socialManager?.Dispose();
+		}
+
+		/// <summary>
+		/// Starts the platform's service and signs in; onComplete gets whether the player is signed in.
+		/// </summary>
+		public void Initialize(Action<bool> onComplete)
+		{
+			if (this.socialManager == null)
+			{
+				this.AuthenticationComplete(false, onComplete);
+				return;
+			}
+
+			this.socialManager.Initialize(this, this.socialSettings, success => this.AuthenticationComplete(success, onComplete));
+		}
+
+		public void Authenticate(Action<bool> onComplete)
+		{
+			if (this.socialManager == null)
+			{
+				this.AuthenticationComplete(false, onComplete);
+				return;
+			}
+
+			this.socialManager.Authenticate(success => this.AuthenticationComplete(success, onComplete));
+		}
+
+		/// <summary>
+		/// Shows the platform's achievements screen; when signed out, signs in first if authenticate is set.
+		/// </summary>
+		public void ShowDefaultAchievementsOverlay(bool authenticate)
+		{
+			if (this.IsAuthenticated)
+			{
+				this.socialManager.ShowDefaultAchievementUI();
+			}
+			else if (authenticate)
+			{
+				this.Authenticate(success =>
+				{
+					if (success)
+					{
+						this.socialManager.ShowDefaultAchievementUI();
+					}
+				});
+			}
+		}
+
+		/// <summary>
+		/// Sends again the reports that could not be sent.
+		/// </summary>
+		public void CheckPendingAchievements()
+		{
+			foreach (KeyValuePair<string, float> report in new List<KeyValuePair<string, float>>(this.pendingReports))
+			{
+				this.ReportAchievement(report.Key, report.Value, false);
+			}
+		}
+
+		/// <summary>
+		/// Reports the progress of every achievement.
+		/// </summary>
+		public abstract void CheckAllAchievements(bool notify = true);
+
+		public bool HasUnlockedAchievement(string achievementId)
+		{
+			IAchievement achievement = this.GetAchievement(a => a.AchievementsId == achievementId);
+			return achievement != null && this.socialManager != null && this.socialManager.IsAchievementCompleted(achievement.AchievementsReportId);
+		}
+
+		public IAchievement GetAchievement(Predicate<IAchievement> predicate)
+		{
+			return Array.Find(this.Achievements, achievement => achievement != null && predicate(achievement));
+		}
+
+		/// <summary>
+		/// Reports percentCompleted (0 to 100) under the achievement's report id; while signed out, or
+		/// when the report fails, it is kept pending.
+		/// </summary>
+		public void ReportAchievement(string id, float percentCompleted, bool displayNotification = true)
+		{
+			IAchievement achievement = this.GetAchievement(a => a.AchievementsId == id);
+			if (achievement == null)
+			{
+				Debug.LogWarning("Achievements: unknown achievement " + id);
+				return;
+			}
+
+			achievement.IsReportPending = true;
+			this.pendingReports[id] = percentCompleted;
+			if (!this.IsAuthenticated)
+			{
+				return;
+			}
+
+			this.socialManager.ReportAchievementProgress(achievement.AchievementsReportId, percentCompleted, displayNotification, (success, reportId, progress, notify) =>
+			{
+				if (success && this.pendingReports.TryGetValue(id, out float pending) && pending == percentCompleted)
+				{
+					this.pendingReports.Remove(id);
+					achievement.IsReportPending = false;
+				}
+			});
+		}
+
+		private void AuthenticationComplete(bool authenticated, Action<bool> onComplete)
+		{
+			Action handler = authenticated ? this.OnAuthenticated : this.OnAuthenticationFailed;
+			handler?.Invoke();
+			onComplete?.Invoke(authenticated);
+		}
+	}
+}
