@@ -41,7 +41,7 @@ namespace UnityEngine
 		/// <summary>
 		/// Puts the object, and with includeChildren everything below it, on the layer.
 		/// </summary>
-		public static void SetLayer(this GameObject gameObject, int layer, bool includeChildren)
+		public static void SetLayer(this GameObject gameObject, int layer, bool includeChildren = false)
 		{
 			gameObject.layer = layer;
 

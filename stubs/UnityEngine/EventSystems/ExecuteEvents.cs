@@ -9,6 +9,10 @@ namespace UnityEngine.EventSystems
 
 		public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (handler, data) => handler.OnPointerClick((PointerEventData)data);
 
+		public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } = (handler, data) => handler.OnPointerDown((PointerEventData)data);
+
+		public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (handler, data) => handler.OnPointerUp((PointerEventData)data);
+
 		public static EventFunction<IEndDragHandler> endDragHandler { get; } = (handler, data) => handler.OnEndDrag((PointerEventData)data);
 
 		/// <summary>Calls the function on each active, enabled component of the target that implements T; true when there was one.</summary>
@@ -40,13 +44,18 @@ namespace UnityEngine.EventSystems
 			return null;
 		}
 
-		/// <summary>Clicks the object as a pointer would: the click goes to the object itself or to its nearest parent with a click handler. False when nothing took it.</summary>
+		/// <summary>
+		/// Clicks the object as a pointer would: down and up, then the click, each going to the object itself or to its
+		/// nearest parent with a handler of that event. False when nothing took the click.
+		/// </summary>
 		public static bool Click(GameObject target)
 		{
+			PointerEventData data = ExecuteEvents.Pointer(target);
+			ExecuteEvents.Execute(ExecuteEvents.GetEventHandler<IPointerDownHandler>(target), data, ExecuteEvents.pointerDownHandler);
+			ExecuteEvents.Execute(ExecuteEvents.GetEventHandler<IPointerUpHandler>(target), data, ExecuteEvents.pointerUpHandler);
 			GameObject handler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
 			if (handler == null)
 				return false;
-			PointerEventData data = ExecuteEvents.Pointer(target);
 			data.pointerPress = handler;
 			return ExecuteEvents.Execute(handler, data, ExecuteEvents.pointerClickHandler);
 		}

@@ -24,6 +24,7 @@ using GarneNia.Platform.BaaS.Requests.Events;
 using GarneNia.Platform.IAP;
 using GarneNia.Platform.Tracking;
 using GooglePlayGames;
+using LinkFacebookAccountRequest = GarneNia.Platform.BaaS.Requests.LinkFacebookAccountRequest;
 
 namespace GarneNia.UI.Dialogs
 {

@@ -5,15 +5,25 @@ namespace elbeRo.UI.UGUI
 	using UnityEngine.EventSystems;
 
 	/// <summary>
-	/// Forwards the pointer clicks on its game object to a delegate, so code can listen to any UI
-	/// element without a component of its own. Get adds the listener where it is missing.
+	/// Forwards the pointer clicks, presses and releases on its game object to delegates, so code can
+	/// listen to any UI element without a component of its own. Get adds the listener where it is missing.
 	/// </summary>
-	public class UGUIEventListener : MonoBehaviour, IPointerClickHandler
+	public class UGUIEventListener : MonoBehaviour, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler
 	{
 		/// <summary>
 		/// Called with the clicked game object.
 		/// </summary>
 		public Action<GameObject> onPointerClick;
+
+		/// <summary>
+		/// Called with the game object when the pointer goes down on it.
+		/// </summary>
+		public Action<GameObject> onPointerDown;
+
+		/// <summary>
+		/// Called with the game object when the pointer goes up from it.
+		/// </summary>
+		public Action<GameObject> onPointerUp;
 
 		private bool interactable = true;
 
@@ -48,6 +58,22 @@ namespace elbeRo.UI.UGUI
 			if (this.interactable && this.onPointerClick != null)
 			{
 				this.onPointerClick(this.gameObject);
+			}
+		}
+	
+		public void OnPointerDown(PointerEventData eventData)
+		{
+			if (this.interactable && this.onPointerDown != null)
+			{
+				this.onPointerDown(this.gameObject);
+			}
+		}
+
+		public void OnPointerUp(PointerEventData eventData)
+		{
+			if (this.interactable && this.onPointerUp != null)
+			{
+				this.onPointerUp(this.gameObject);
 			}
 		}
 	}
