@@ -1,6 +1,5 @@
 using GarneNia.Platform.Social;
 using GarneNia.Player;
-using GarneNia.UI.Screens;
 using elbeRo.Debugging.Console;
 using elbeRo.Extensions;
 using elbeRo.Localization;
@@ -8,7 +7,6 @@ using elbeRo.Platform;
 using elbeRo.Singleton;
 using elbeRo.StateMachine.Parameters;
 using elbeRo.UI.Window;
-using elbeRo.UI.Adapter;
 using UnityEngine;
 
 namespace GarneNia.Debugging

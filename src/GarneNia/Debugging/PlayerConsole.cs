@@ -8,18 +8,14 @@ using GarneNia.Platform.Ads;
 using GarneNia.Player;
 using GarneNia.StorySystem;
 using GarneNia.UI.Dialogs;
-using GarneNia.UI.Screens;
 using elbeRo.Debugging.Console;
 using elbeRo.General;
 using elbeRo.Localization;
 using elbeRo.Platform;
 using elbeRo.ProfanityFilter;
-using elbeRo.UI.Localization;
 using StoryTime;
 using StoryTime.StoryStateMachine;
 using UnityEngine;
-using elbeRo.UI.Adapter;
-using elbeRo.UI.Localization.LocalizedImage;
 using elbeRo.Singleton;
 using elbeRo.StateMachine.Parameters;
 using elbeRo.UI.Window;
@@ -142,7 +138,7 @@ namespace GarneNia.Debugging
         private void LockStories()
         {
             // Copied to an array so the indices below are stable.
-            StoryRecord[] stories = LocalPlayer.Instance.Record.Stories.ToArray();
+            GarneNia.StorySystem.StoryRecord[] stories = LocalPlayer.Instance.Record.Stories.ToArray();
 
             // Starts at 2, so the first two stories stay unlocked; fewer than three stories means
             // nothing is locked.
@@ -154,7 +150,7 @@ namespace GarneNia.Debugging
             }
         }
 
-        private void LockStory(IStoryRecord storyRecord)
+        private void LockStory(GarneNia.StorySystem.IStoryRecord storyRecord)
         {
             var episode = storyRecord.StoryController.GetBehaviour<RaltarixStoryExtension>();
             // Episodes with no matching inventory item are skipped and no request is sent.

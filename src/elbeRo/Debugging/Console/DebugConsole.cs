@@ -1,0 +1,64 @@
+namespace elbeRo.Debugging.Console
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Linq;
+	using UnityEngine;
+
+	/// <summary>
+	/// Finds every console (each non-abstract AbstractConsole with a parameterless constructor),
+	/// shows one tab a console by its Name and calls the chosen console's OnGUI in its IMGUI pass.
+	/// </summary>
+	public class DebugConsole : MonoBehaviour
+	{
+		private IConsole[] consoles;
+		private string[] names;
+		private int selected;
+
+		/// <summary>
+		/// The consoles found, in the order of their tabs.
+		/// </summary>
+		public IConsole[] Consoles
+		{
+			get { return this.consoles; }
+		}
+
+		private void Awake ()
+		{
+			List<IConsole> found = new List<IConsole>();
+
+			foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				foreach (var type in assembly.GetTypes())
+				{
+					if (typeof(AbstractConsole).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
+					{
+						found.Add((IConsole)Activator.CreateInstance(type));
+					}
+				}
+			}
+
+			this.consoles = found.OrderBy(c => c.Name).ToArray();
+			this.names = this.consoles.Select(c => c.Name).ToArray();
+		}
+
+		private void OnGUI ()
+		{
+			if (this.consoles.Length == 0)
+			{
+				return;
+			}
+
+			this.selected = GUILayout.SelectionGrid(this.selected, this.names, this.names.Length);
+			this.consoles[this.selected].OnGUI();
+		}
+
+		private void OnDestroy ()
+		{
+			foreach (var console in this.consoles)
+			{
+				console.Dispose();
+			}
+		}
+	}
+}
