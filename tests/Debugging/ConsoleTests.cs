@@ -4,7 +4,6 @@ namespace Tests.Debugging
 	using elbeRo.Debugging.Console;
 	using elbeRo.Platform;
 	using GarneNia.Character;
-	using GarneNia.Platform;
 	using GarneNia.Player;
 	using StoryTime.Characters;
 	using UnityEngine;
