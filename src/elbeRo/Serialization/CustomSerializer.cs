@@ -82,7 +82,6 @@ namespace elbeRo.Serialization
 			DataContractJsonSerializerSettings settings = new DataContractJsonSerializerSettings
 			{
 				KnownTypes = knownTypes,
-				UseSimpleDictionaryFormat = true,
 			};
 
 			return new DataContractJsonSerializer(typeof(object), settings);
