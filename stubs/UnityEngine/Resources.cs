@@ -25,8 +25,7 @@ namespace UnityEngine
 			string file = Path.Combine(Resources.Root, path + ".json");
 			if (!File.Exists(file))
 				return null;
-			Object asset = Resources.Read(File.ReadAllText(file), Path.GetFileName(path), systemTypeInstance, (name, type) => Resources.Reference(name, type));
-			Resources.Loaded[path] = asset;
+			Object asset = Resources.Read(File.ReadAllText(file), Path.GetFileName(path), systemTypeInstance, (name, type) => Resources.Reference(name, type), made => Resources.Loaded[path] = made);
 			return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
 		}
 
@@ -38,9 +37,10 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Makes an asset from its JSON: the "$type" property names its class (else the requested type is used) and the other
-		/// properties set its serialized fields.
+		/// properties set its serialized fields. The asset is handed to made before its fields are read, so that files
+		/// which refer to each other find it.
 		/// </summary>
-		internal static Object Read(string text, string name, Type requested, Func<string, Type, Object> resolve)
+		internal static Object Read(string text, string name, Type requested, Func<string, Type, Object> resolve, Action<Object> made)
 		{
 			using (JsonDocument document = JsonDocument.Parse(text, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
 			{
@@ -48,6 +48,7 @@ namespace UnityEngine
 				Type type = root.TryGetProperty("$type", out JsonElement typeName) ? Resources.FindType(typeName.GetString()) : requested;
 				Object asset = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.Construct(type) : (Object)Activator.CreateInstance(type, true);
 				asset.name = name;
+				made(asset);
 				SerializedFields.Read(asset, root, resolve);
 				if (asset is ScriptableObject so)
 					so.Created();
