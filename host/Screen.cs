@@ -29,8 +29,15 @@ namespace Host
 			}
 			GUI.BeginPass();
 			Engine.Broadcast("OnGUI");
-			lines.AddRange(GUI.Controls.Select(c => "gui " + c));
+			lines.AddRange(GUI.Controls.Select(c => "gui " + c + Screen.Occurrence(c)));
 			return lines;
+		}
+
+		/// <summary>" #N" after a label that the pass shows more than once (click it as "LABEL#N").</summary>
+		private static string Occurrence(GUI.Control control)
+		{
+			List<GUI.Control> same = GUI.Controls.Where(c => c.Label == control.Label).ToList();
+			return same.Count > 1 ? " #" + (same.IndexOf(control) + 1) : string.Empty;
 		}
 
 		private static void Describe(Transform parent, List<string> lines, int depth)
@@ -64,7 +71,7 @@ namespace Host
 			GUI.Click(name);
 			GUI.BeginPass();
 			Engine.Broadcast("OnGUI");
-			return GUI.Controls.Any(c => c.Label == name);
+			return GUI.Controls.Any(c => c.Label == name || name.StartsWith(c.Label + "#"));
 		}
 
 		/// <summary>Types the text into the active input of that name.</summary>

@@ -3,6 +3,7 @@ namespace UnityEngine
 {
 	using System;
 	using System.Collections.Generic;
+	using System.Linq;
 
 	public class GUI
 	{
@@ -60,7 +61,7 @@ namespace UnityEngine
 			GUI.Depth = 0;
 		}
 
-		/// <summary>Clicks, in the next pass, the first control shown with this label.</summary>
+		/// <summary>Clicks, in the next pass, the first control shown with this label ("label#2": the second one).</summary>
 		public static void Click(string label) { GUI.queuedClicks.Add(label); }
 
 		internal static int Depth { get; set; }
@@ -68,8 +69,9 @@ namespace UnityEngine
 		/// <summary>Records a control; true when a click of the pass was meant for it (each click counts once).</summary>
 		internal static bool Show(string kind, string label)
 		{
+			int occurrence = GUI.controls.Count(c => c.Label == label) + 1;
 			GUI.controls.Add(new Control { Kind = kind, Label = label, Order = GUI.controls.Count, Depth = GUI.Depth });
-			return GUI.passClicks.Remove(label);
+			return GUI.passClicks.Remove(label + "#" + occurrence) || (occurrence == 1 && GUI.passClicks.Remove(label));
 		}
 	}
 }
