@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
-using System.Runtime.CompilerServices;
 using SdkCore;
 using SdkCore.MiniJSON;
 
@@ -11,7 +10,7 @@ namespace ChilliConnect
 {
 	/// <summary>
 	/// The server behind the SDK stand-in. It holds the players, the redeemed receipts and the metrics
-	/// sessions in memory and serves the catalog read from Catalog.json beside this file.
+	/// sessions in memory and serves the catalog read from Catalog.json (copied beside the program).
 	/// </summary>
 	public static class ChilliConnectServer
 	{
@@ -253,12 +252,11 @@ namespace ChilliConnect
 			}
 		}
 
-		private static Dictionary<string, object> LoadCatalog([CallerFilePath] string sourcePath = "")
+		private static Dictionary<string, object> LoadCatalog()
 		{
-			string folder = Path.GetDirectoryName(sourcePath);
-			string repositoryUrl = new Uri(Path.GetFullPath(Path.Combine(folder, "..", ".."))).AbsoluteUri.TrimEnd('/');
-			string json = File.ReadAllText(Path.Combine(folder, "Catalog.json"));
-			return (Dictionary<string, object>)Json.Deserialize(json.Replace("{RepositoryFolder}", repositoryUrl));
+			string programUrl = new Uri(AppContext.BaseDirectory).AbsoluteUri.TrimEnd('/');
+			string json = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ChilliConnect", "Catalog.json"));
+			return (Dictionary<string, object>)Json.Deserialize(json.Replace("{ProgramFolder}", programUrl));
 		}
 	}
 }
