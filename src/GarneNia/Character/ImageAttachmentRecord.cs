@@ -6,6 +6,7 @@ namespace GarneNia.Character
 	/// Carries no data; an image attachment has nothing per-player to save.
 	/// </summary>
 	[Serializable]
+	[System.Runtime.Serialization.DataContract]
 	public class ImageAttachmentRecord : AbstractAttachmentRecord
 	{
 		public ImageAttachmentRecord(ImageAttachment attachment)

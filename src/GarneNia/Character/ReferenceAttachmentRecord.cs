@@ -8,6 +8,7 @@ namespace GarneNia.Character
 	/// Saves the name of the referenced skin so its record can be found at load time.
 	/// </summary>
 	[System.Serializable]
+	[System.Runtime.Serialization.DataContract]
 	public class ReferenceAttachmentRecord : AbstractAttachmentRecord
 	{
 		[SerializeField]

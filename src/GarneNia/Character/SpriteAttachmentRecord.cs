@@ -3,6 +3,7 @@ using System;
 namespace GarneNia.Character
 {
 	[Serializable]
+	[System.Runtime.Serialization.DataContract]
 	public class SpriteAttachmentRecord : AbstractAttachmentRecord
 	{
 		/// <summary>
