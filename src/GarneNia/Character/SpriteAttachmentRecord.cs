@@ -1,9 +1,10 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace GarneNia.Character
 {
 	[Serializable]
-	[System.Runtime.Serialization.DataContract]
+	[DataContract]
 	public class SpriteAttachmentRecord : AbstractAttachmentRecord
 	{
 		/// <summary>
