@@ -40,6 +40,15 @@ namespace Host
 			return same.Count > 1 ? " #" + (same.IndexOf(control) + 1) : string.Empty;
 		}
 
+		/// <summary>" #N" after the name of a clickable object that stands more than once on screen.</summary>
+		private static string Occurrence(Transform target)
+		{
+			if (target.GetComponent<IPointerClickHandler>() == null && target.GetComponent<InputField>() == null)
+				return string.Empty;
+			List<Transform> same = MenuManager.Instance.GetComponentsInChildren<Transform>().Where(t => t.name == target.name).ToList();
+			return same.Count > 1 ? " #" + (same.IndexOf(target) + 1) : string.Empty;
+		}
+
 		private static void Describe(Transform parent, List<string> lines, int depth)
 		{
 			foreach (Transform child in parent)
@@ -50,12 +59,13 @@ namespace Host
 				Text text = child.GetComponent<Text>();
 				InputField input = child.GetComponent<InputField>();
 				Toggle toggle = child.GetComponent<Toggle>();
+				string name = child.name + Screen.Occurrence(child);
 				if (input != null)
-					lines.Add(indent + "input " + child.name + ": " + input.text);
+					lines.Add(indent + "input " + name + ": " + input.text);
 				else if (toggle != null)
-					lines.Add(indent + "toggle " + child.name + ": " + (toggle.isOn ? "on" : "off"));
+					lines.Add(indent + "toggle " + name + ": " + (toggle.isOn ? "on" : "off"));
 				else if (child.GetComponent<IPointerClickHandler>() != null)
-					lines.Add(indent + "button " + child.name);
+					lines.Add(indent + "button " + name);
 				if (text != null && !string.IsNullOrEmpty(text.text))
 					lines.Add(indent + "text " + child.name + ": " + text.text);
 				Screen.Describe(child, lines, depth + 1);
@@ -85,13 +95,19 @@ namespace Host
 			return true;
 		}
 
+		/// <summary>The active object of that name on screen ("name#2": the second one that look lists).</summary>
 		private static GameObject Find(string name)
 		{
 			if (MenuManager.Instance == null)
 				return null;
-			return MenuManager.Instance.GetComponentsInChildren<Transform>()
-				.Where(t => t.name == name && t.gameObject.activeInHierarchy)
-				.Select(t => t.gameObject).LastOrDefault();
+			string[] parts = name.Split('#');
+			int index;
+			List<GameObject> found = MenuManager.Instance.GetComponentsInChildren<Transform>()
+				.Where(t => t.name == parts[0] && t.gameObject.activeInHierarchy)
+				.Select(t => t.gameObject).ToList();
+			if (parts.Length > 1 && int.TryParse(parts[1], out index))
+				return index >= 1 && index <= found.Count ? found[index - 1] : null;
+			return found.FirstOrDefault();
 		}
 	}
 }

@@ -29,7 +29,7 @@ namespace UnityEngine
 		internal override void Activated()
 		{
 			base.Activated();
-			if (this.enabledValue && !this.enabledSent && !this.destroyed)
+			if (this.enabledValue && !this.enabledSent && !this.destroyed && this.gameObject.activeInHierarchy)
 			{
 				this.enabledSent = true;
 				Messages.Send(this, "OnEnable");

@@ -71,6 +71,8 @@ namespace UnityEngine
 		{
 			foreach (Component component in this.Components.ToArray())
 			{
+				if (this.activeInHierarchy != nowActive)
+					return;
 				if (nowActive)
 					component.Activated();
 				else
@@ -78,7 +80,7 @@ namespace UnityEngine
 			}
 			foreach (Transform child in this.transform.Children.ToArray())
 			{
-				if (child.gameObject.active)
+				if (child.gameObject.active && this.activeInHierarchy == nowActive)
 					child.gameObject.HierarchyActiveChanged(nowActive);
 			}
 		}
