@@ -1,26 +1,34 @@
 namespace elbeRo.Extensions
 {
+	using elbeRo.Serialization;
 	using UnityEngine;
 
 	/// <summary>
-	/// Extension methods for engine objects.
+	/// Extension methods for objects.
 	/// </summary>
 	public static class ObjectExtension
 	{
 		/// <summary>
-		/// Destroys the object: at the end of the frame while playing, at once in the editor
-		/// (allowAssets is for assets, which the editor may destroy).
+		/// Destroys the object: at once when immediate, else at the end of the frame.
 		/// </summary>
-		public static void Destroy(this Object obj, bool allowAssets = false)
+		public static void Destroy(this Object obj, bool immediate = false)
 		{
-			if (Application.isPlaying)
-			{
-				Object.Destroy(obj);
-			}
-			else
+			if (immediate)
 			{
 				Object.DestroyImmediate(obj);
 			}
+			else
+			{
+				Object.Destroy(obj);
+			}
+		}
+
+		/// <summary>
+		/// A deep copy of the object made by serializing and deserializing it.
+		/// </summary>
+		public static T Clone<T>(this object source)
+		{
+			return (T)CustomSerializer.DeserializeFromString(CustomSerializer.SerializeToString(source));
 		}
 	}
 }

@@ -1,9 +1,7 @@
-namespace elbeRo.Extensions
+namespace UnityEngine
 {
-	using UnityEngine;
-
 	/// <summary>
-	/// Extension methods for game objects.
+	/// Extension methods for game objects (in the engine's namespace, so every script that uses the engine has them).
 	/// </summary>
 	public static class GameObjectExtension
 	{
@@ -39,14 +37,15 @@ namespace elbeRo.Extensions
 		{
 			return gameObject.activeSelf;
 		}
-
+	
 		/// <summary>
-		/// Sets the layer of the object, and of every object below it when recursive.
+		/// Puts the object, and with includeChildren everything below it, on the layer.
 		/// </summary>
-		public static void SetLayer(this GameObject gameObject, int layer, bool recursive = false)
+		public static void SetLayer(this GameObject gameObject, int layer, bool includeChildren = false)
 		{
 			gameObject.layer = layer;
-			if (recursive)
+
+			if (includeChildren)
 			{
 				foreach (Transform child in gameObject.transform)
 				{
