@@ -7,6 +7,7 @@ namespace Tests.Story
 	using elbeRo.UI.Window;
 	using GarneNia.Platform.ChilliConnect;
 	using GarneNia.Platform.Notifications;
+	using GarneNia.Platform.Social;
 	using GarneNia.Platform;
 	using GarneNia.Platform.Data;
 	using GarneNia.Player;
@@ -51,6 +52,7 @@ namespace Tests.Story
 			this.AddDialog<StoryFinishDialog>("StoryFinishDialog");
 			this.AddDialog<SyncCloudDialog>("SyncCloudDialog");
 			SceneWiring.AddComponent<NotificationsManager>(new GameObject("NotificationsManager"));
+			SceneWiring.AddComponent<AchievementsManager>(new GameObject("AchievementsManager"));
 			SceneWiring.AddComponent<BackgroundManager>(new GameObject("BackgroundManager"));
 
 			// The BaaS credentials of an earlier test's player are kept in statics.
