@@ -48,6 +48,7 @@ namespace elbeRo.StateMachine
 		{
 			IsRunning = true;
 			IsPaused = false;
+			pauses = 0;
 			IState state = initialState ?? StateMachine.DefaultState ?? StateMachine.GetFirstValidNode() as IState;
 			SetState(state);
 		}
@@ -104,13 +105,17 @@ namespace elbeRo.StateMachine
 
 		public void Pause()
 		{
+			pauses++;
 			IsPaused = true;
 		}
 
 		public void Continue()
 		{
-			IsPaused = false;
+			pauses = pauses > 0 ? pauses - 1 : 0;
+			IsPaused = pauses > 0;
 		}
+
+		private int pauses;
 
 		public void Stop()
 		{
@@ -216,6 +221,7 @@ namespace elbeRo.StateMachine
 		{
 			IsRunning = false;
 			IsPaused = false;
+			pauses = 0;
 			State = null;
 			currentTransitions.Clear();
 			if (Controller != null)

@@ -147,10 +147,9 @@ namespace elbeRo.StateMachine.Parameters
 		/// </summary>
 		private T AsInternal<T>(ParameterType parameterType, T defaultValue = default(T))
 		{
-			// A type mismatch returns default(T), not the given default. On a match the cast
-			// throws if the boxed value has another type, for example a record read back as a
-			// Float that holds an int.
-			return type == parameterType ? ((T)value) : default(T);
+			// A type mismatch returns default(T), not the given default. On a match a boxed value of
+			// another type (a record read back as a Float that holds an int) is converted.
+			return type == parameterType ? (value is T || !(value is IConvertible) ? (T)value : (T)Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture)) : default(T);
 		}
 
 		public void SetBool(bool newValue)
