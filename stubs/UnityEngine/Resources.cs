@@ -56,7 +56,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>A reference by name: another Resources file, else a blank placeholder for art (sprites, sounds, ...).</summary>
+		/// <summary>A reference by name: another Resources file, else a blank placeholder for art (sprites, sounds, models: an empty prefab).</summary>
 		internal static Object Reference(string name, Type type)
 		{
 			if (string.IsNullOrEmpty(name))
@@ -69,7 +69,9 @@ namespace UnityEngine
 
 		internal static Object Placeholder(string name, Type type)
 		{
-			if (type.IsAbstract || typeof(Component).IsAssignableFrom(type) || typeof(ScriptableObject).IsAssignableFrom(type) || type == typeof(GameObject))
+			if (type == typeof(GameObject))
+				return new GameObject(name, false);
+			if (type.IsAbstract || typeof(Component).IsAssignableFrom(type) || typeof(ScriptableObject).IsAssignableFrom(type))
 				return null;
 			Object placeholder = (Object)Activator.CreateInstance(type, true);
 			placeholder.name = name;
