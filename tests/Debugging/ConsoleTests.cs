@@ -1,17 +1,23 @@
 namespace Tests.Debugging
 {
+	using System.Linq;
 	using com.obvonex.unityandroidnotifications;
 	using elbeRo.Debugging.Console;
 	using elbeRo.Platform;
 	using GarneNia.Character;
+	using GarneNia.Platform;
+	using GarneNia.Platform.Data;
+	using GarneNia.Platform.Social;
 	using GarneNia.Player;
+	using GooglePlayGames;
 	using StoryTime.Characters;
+	using Tests.Player;
 	using UnityEngine;
 	using UnityEngine.Advertisements;
 	using Xunit;
 
 	/// <summary>Each console opened by its tab in the debug console, one command clicked through its OnGUI.</summary>
-	public sealed class ConsoleTests : GameTest
+	public sealed class ConsoleTests : PlayerTest
 	{
 		public ConsoleTests()
 		{
@@ -64,6 +70,38 @@ namespace Tests.Debugging
 
 			ConsoleTests.Pass("Delete Local Save Game");
 			Assert.Null(PlayerPrefsManager.GetString("PlayerRecord", null));
+		}
+
+		[Fact]
+		public void StoriesConsoleUnlocksAndLocksAnEpisode()
+		{
+			this.Load();
+			EpisodeMetadata second = EconomySettings.Instance.GetMetadata<EpisodeMetadata>("STORY_01_EP_02");
+			Assert.False(second.IsEpisodeUnlocked);
+
+			ConsoleTests.Pass("Stories", "Unlock#2");
+			this.RunUntil(() => second.IsEpisodeUnlocked);
+			this.RunUntil(() => LocalPlayer.Instance.Record.Tickets == 2);
+
+			ConsoleTests.Pass("Lock#2");
+			this.RunUntil(() => !second.IsEpisodeUnlocked);
+		}
+
+		[Fact]
+		public void AchievementsConsoleUnlocksTheAchievementOnPlayGames()
+		{
+			SceneWiring.AddComponent<AchievementsManager>(new GameObject("AchievementsManager"));
+			this.Load();
+			AchievementSettings achievement = (AchievementSettings)AchievementsManager.Instance.Achievements[0];
+			Assert.False(AchievementsManager.Instance.HasUnlockedAchievement(achievement.AchievementsId));
+
+			ConsoleTests.Pass("Achievements", "Unlock");
+
+			double progress = 0;
+			PlayGamesPlatform.Instance.LoadAchievements(all => progress = all.Single(a => a.id == achievement.AchievementsReportId).percentCompleted);
+			Assert.Equal(100.0, progress);
+			Assert.True(AchievementsManager.Instance.HasUnlockedAchievement(achievement.AchievementsId));
+			Assert.False(achievement.IsReportPending);
 		}
 
 		/// <summary>Runs one IMGUI pass in which the given labels are clicked.</summary>
