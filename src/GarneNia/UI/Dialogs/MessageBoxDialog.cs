@@ -110,8 +110,8 @@ namespace GarneNia.UI.Dialogs
 				textField.text = Localizer.Get(button.Label);
 			
 			var uGUIElement = UGUIEventListener.Get(buttonObject);
-				// The handler is added each time a pooled button is taken out, and CleanUp does
-				// not remove it.
+				// A pooled button keeps its listener, so the handler is taken off before it is added.
+				uGUIElement.onPointerClick -= this.HandleButtonClickedEvent;
 				uGUIElement.onPointerClick += this.HandleButtonClickedEvent;
 				uGUIElement.Interactable = true;
 
