@@ -95,7 +95,7 @@ namespace Tests.Story
 		/// The node views of the story view as its scene holds them: a text box with the speaker's name for every
 		/// line, and the choice buttons (plain and premium) for the player's choices.
 		/// </summary>
-		protected void AddNodeViews()
+		protected void AddNodeViews(params AbstractStoryNodeView[] views)
 		{
 			TextView text = this.AddView<TextView>("textBox");
 			StoryTest.Set(text, "typeWriter", false);
@@ -103,7 +103,15 @@ namespace Tests.Story
 			ChoiceView choices = this.AddView<ChoiceView>("choices");
 			SceneWiring.AddComponent<TextChoiceButton>(StoryTest.Get<GameObject>(choices, "choiceButton"));
 			SceneWiring.AddComponent<PremiumTextChoiceButton>(StoryTest.Get<GameObject>(choices, "premiumChoiceButton"));
-			this.SetViewControllers(StoryTest.Controller("Narration NPC Player", text, name), StoryTest.Controller("Player", choices));
+			this.SetViewControllers(StoryTest.Controller("Narration NPC Player", text, name), StoryTest.Controller("Player", choices), StoryTest.Controller("Narration NPC Player", views));
+		}
+
+		/// <summary>Adds a node view of the type to the story view, as its scene holds it.</summary>
+		protected T AddView<T>(string name) where T : Component
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(this.View.transform);
+			return SceneWiring.AddComponent<T>(go);
 		}
 
 		/// <summary>The text the player reads in the text box.</summary>
@@ -140,13 +148,6 @@ namespace Tests.Story
 			TextChoiceButton button = this.View.GetComponentsInChildren<TextChoiceButton>().Single(b => StoryTest.Get<Text>(b, "text").text == text);
 			ExecuteEvents.Click(button.gameObject);
 			Engine.Frame(0.1f);
-		}
-
-		private T AddView<T>(string name) where T : Component
-		{
-			GameObject go = new GameObject(name);
-			go.transform.SetParent(this.View.transform);
-			return SceneWiring.AddComponent<T>(go);
 		}
 
 		private static ViewController Controller(string tags, params AbstractStoryNodeView[] views)
@@ -186,6 +187,17 @@ namespace Tests.Story
 		{
 			EpisodeMetadata episode = EconomySettings.Instance.GetMetadata<EpisodeMetadata>(key);
 			GarneNia.StorySystem.IStoryRecord record = LocalPlayer.Instance.Record.Stories.LoadOrCreateRecord(episode);
+			StoryRuntimeManager.StartStory(record);
+			return record;
+		}
+
+		/// <summary>Starts the episode from a record saved at the node, with the story view open.</summary>
+		protected GarneNia.StorySystem.IStoryRecord ResumeEpisode(string key, string node)
+		{
+			EpisodeMetadata episode = EconomySettings.Instance.GetMetadata<EpisodeMetadata>(key);
+			GarneNia.StorySystem.IStoryRecord record = LocalPlayer.Instance.Record.Stories.LoadOrCreateRecord(episode);
+			record.SetState(((StoryController)record.StoryController).Story.FindStateByName(node));
+			record.AddView(this.View);
 			StoryRuntimeManager.StartStory(record);
 			return record;
 		}
