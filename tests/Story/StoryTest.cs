@@ -92,13 +92,14 @@ namespace Tests.Story
 		}
 
 		/// <summary>
-		/// The node views of the story view as its scene holds them: a text box with the speaker's name for every
-		/// line, and the choice buttons (plain and premium) for the player's choices.
+		/// The node views of the story view as its scene holds them: a text box (with its control menu's animator) and
+		/// the speaker's name for every line, and the choice buttons (plain and premium) for the player's choices.
 		/// </summary>
 		protected void AddNodeViews(params AbstractStoryNodeView[] views)
 		{
 			TextView text = this.AddView<TextView>("textBox");
 			StoryTest.Set(text, "typeWriter", false);
+			SceneWiring.AddComponent<Animator>(StoryTest.Get<ControlMenu>(text, "controlMenu").ControlLayoutGroup.gameObject);
 			CharacterNameView name = this.AddView<CharacterNameView>("nameBox");
 			ChoiceView choices = this.AddView<ChoiceView>("choices");
 			SceneWiring.AddComponent<TextChoiceButton>(StoryTest.Get<GameObject>(choices, "choiceButton"));
