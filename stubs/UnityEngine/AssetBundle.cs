@@ -33,13 +33,13 @@ namespace UnityEngine
 				foreach (JsonProperty property in document.RootElement.EnumerateObject())
 				{
 					Type type = Resources.FindType(property.Value.GetProperty("$type").GetString());
-					Object asset = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.Construct(type) : (Object)Activator.CreateInstance(type, true);
+					Object asset = Resources.Create(type);
 					asset.name = property.Name;
 					bundle.objects[property.Name] = asset;
 					read.Add(new KeyValuePair<Object, JsonElement>(asset, property.Value));
 				}
 				foreach (KeyValuePair<Object, JsonElement> item in read)
-					SerializedFields.Read(item.Key, item.Value, bundle.Resolve);
+					Resources.Fill(item.Key, item.Value, bundle.Resolve);
 				foreach (KeyValuePair<Object, JsonElement> item in read)
 				{
 					if (item.Key is ScriptableObject so)
@@ -54,13 +54,13 @@ namespace UnityEngine
 			if (string.IsNullOrEmpty(name))
 				return null;
 			if (this.objects.TryGetValue(name, out Object found))
-				return type.IsInstanceOfType(found) ? found : null;
+				return Resources.As(found, type);
 			return Resources.Reference(name, type);
 		}
 
 		public Object LoadAsset(string name, Type type)
 		{
-			return this.objects.TryGetValue(name, out Object found) && found && type.IsInstanceOfType(found) ? found : null;
+			return this.objects.TryGetValue(name, out Object found) && found ? Resources.As(found, type) : null;
 		}
 
 		public void Unload(bool unloadAllLoadedObjects)

@@ -21,12 +21,12 @@ namespace UnityEngine
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			if (Resources.Loaded.TryGetValue(path, out Object cached) && cached)
-				return systemTypeInstance.IsInstanceOfType(cached) ? cached : null;
+				return Resources.As(cached, systemTypeInstance);
 			string file = Path.Combine(Resources.Root, path + ".json");
 			if (!File.Exists(file))
 				return null;
 			Object asset = Resources.Read(File.ReadAllText(file), Path.GetFileName(path), systemTypeInstance, (name, type) => Resources.Reference(name, type), made => Resources.Loaded[path] = made);
-			return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
+			return Resources.As(asset, systemTypeInstance);
 		}
 
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
@@ -46,14 +46,58 @@ namespace UnityEngine
 			{
 				JsonElement root = document.RootElement;
 				Type type = root.TryGetProperty("$type", out JsonElement typeName) ? Resources.FindType(typeName.GetString()) : requested;
-				Object asset = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.Construct(type) : (Object)Activator.CreateInstance(type, true);
+				Object asset = Resources.Create(type);
 				asset.name = name;
 				made(asset);
-				SerializedFields.Read(asset, root, resolve);
+				Resources.Fill(asset, root, resolve);
 				if (asset is ScriptableObject so)
 					so.Created();
 				return asset;
 			}
+		}
+
+		/// <summary>An object of a data file: a GameObject is a prefab, kept outside the scene.</summary>
+		internal static Object Create(Type type)
+		{
+			if (type == typeof(GameObject))
+				return new GameObject(string.Empty, false);
+			return typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.Construct(type) : (Object)Activator.CreateInstance(type, true);
+		}
+
+		/// <summary>
+		/// Sets an object's fields from its JSON. A prefab gets its "components" ("$type" and fields; each one's fields are
+		/// set as it is added, before it wakes on instantiation) and its "children" (each with "name", "components", "children").
+		/// </summary>
+		internal static void Fill(Object asset, JsonElement json, Func<string, Type, Object> resolve)
+		{
+			GameObject prefab = asset as GameObject;
+			if (prefab == null)
+			{
+				SerializedFields.Read(asset, json, resolve);
+				return;
+			}
+			if (json.TryGetProperty("components", out JsonElement components))
+			{
+				foreach (JsonElement component in components.EnumerateArray())
+					SerializedFields.Read(prefab.AddComponent(Resources.FindType(component.GetProperty("$type").GetString())), component, resolve);
+			}
+			if (json.TryGetProperty("children", out JsonElement children))
+			{
+				foreach (JsonElement item in children.EnumerateArray())
+				{
+					GameObject child = new GameObject(item.GetProperty("name").GetString(), false);
+					child.transform.SetParent(prefab.transform, false);
+					Resources.Fill(child, item, resolve);
+				}
+			}
+		}
+
+		/// <summary>The asset as the type asked for; asked for a component, a prefab gives its own, as in Unity.</summary>
+		internal static Object As(Object asset, Type type)
+		{
+			if (type.IsInstanceOfType(asset))
+				return asset;
+			return asset is GameObject prefab && typeof(Component).IsAssignableFrom(type) ? prefab.GetComponent(type) : null;
 		}
 
 		/// <summary>A reference by name: another Resources file, else a blank placeholder for art (sprites, sounds, models: an empty prefab).</summary>
