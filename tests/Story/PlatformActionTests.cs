@@ -1,0 +1,74 @@
+namespace Tests.Story
+{
+	using System.Collections.Generic;
+	using System.Linq;
+	using System.Reflection;
+	using ChilliConnect;
+	using GarneNia.Platform.Ads;
+	using GarneNia.Platform.Social;
+	using GarneNia.Platform.Tracking;
+	using GarneNia.UI.Dialogs;
+	using Helpshift;
+	using UnityEngine;
+	using UnityEngine.Advertisements;
+	using Xunit;
+	using IStoryRecord = GarneNia.StorySystem.IStoryRecord;
+	using StoryRuntime = GarneNia.StorySystem.StoryRuntime;
+
+	/// <summary>Job 26: the ad, achievement, tracking event and rate dialog the episodes' nodes ask for.</summary>
+	public sealed class PlatformActionTests : StoryTest
+	{
+		[Fact]
+		public void TheFirstEpisodeShowsItsAdTracksItsEventAndMeetingAlex()
+		{
+			SceneWiring.AddComponent<AdsManager>(new GameObject("AdsManager"));
+			Engine.Frame(0.1f);
+			IStoryRecord record = this.StartEpisode("STORY_01_EP_01");
+			StoryRuntime runtime = (StoryRuntime)record.Runtime;
+
+			Assert.Equal(new[] { "preEpisode" }, Advertisement.Shown);
+			Assert.Contains("ADWATCHED", PlatformActionTests.Tracked().Select(e => e.Type));
+			Engine.Frame(0.1f);
+			this.Choose(runtime, "e1_c_female");
+			this.RunUntil(() => runtime.State.UniqueName == "e1_question", 5f);
+			this.Choose(runtime, "e1_c_kind");
+			this.RunUntil(() => record.Runtime == null, 10f);
+
+			MetricsEventDesc tracked = PlatformActionTests.Tracked().Last(e => e.Type == "episode_choice");
+			Assert.Equal("cafe", tracked.Parameters["answer"]);
+			AchievementSettings metAlex = AchievementsDatabase.GetAchievements().OfType<AchievementSettings>().Single(a => a.EventName == "met_alex");
+			Assert.Equal(1f, metAlex.Progress);
+			Assert.True(AchievementsManager.Instance.HasUnlockedAchievement(metAlex.AchievementsId));
+		}
+
+		[Fact]
+		public void TheSecondEpisodeEndsWithTheRateDialogOnceAndTheAfterEpisodeAd()
+		{
+			SceneWiring.AddComponent<AdsManager>(new GameObject("AdsManager"));
+			Engine.Frame(0.1f);
+			int alerts = HelpshiftSdk.getInstance().RateAppAlertsShown.Count;
+			IStoryRecord record = this.ResumeEpisode("STORY_01_EP_02", "e2_end");
+			this.RunUntil(() => record.Runtime == null, 5f);
+
+			Assert.Equal(alerts + 1, HelpshiftSdk.getInstance().RateAppAlertsShown.Count);
+			Assert.StartsWith("market://details?id=", HelpshiftSdk.getInstance().RateAppAlertsShown.Last());
+			Assert.Equal(1, PlayerPrefs.GetInt(RateAppDialog.NumberOfTimesShownKey));
+			Assert.Equal(new[] { "postEpisode" }, Advertisement.Shown);
+			Assert.Equal(1f, AchievementsDatabase.GetAchievements().OfType<AchievementSettings>().Single(a => a.EventName == "finish_episode").Progress);
+
+			record = this.ResumeEpisode("STORY_01_EP_02", "e2_end");
+			this.RunUntil(() => record.Runtime == null, 5f);
+
+			Assert.Equal(alerts + 1, HelpshiftSdk.getInstance().RateAppAlertsShown.Count);
+			Assert.Equal(1, PlayerPrefs.GetInt(RateAppDialog.NumberOfTimesShownKey));
+		}
+
+		/// <summary>The BaaS metrics events the tracking manager holds until it sends them.</summary>
+		private static IEnumerable<MetricsEventDesc> Tracked()
+		{
+			List<MetricsEvent> events = (List<MetricsEvent>)typeof(TrackingManager).GetField("metricEvents", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			PropertyInfo desc = typeof(MetricsEvent).GetProperty("Desc", BindingFlags.Instance | BindingFlags.NonPublic);
+			return events.Select(e => (MetricsEventDesc)desc.GetValue(e)).ToList();
+		}
+	}
+}
