@@ -254,11 +254,11 @@ namespace UnityEngine
 		{
 			if (this.destroyed)
 				return;
-			foreach (Transform child in this.transform.Children.ToArray())
-				child.gameObject.DestroyNow();
 			bool wasActive = this.activeInHierarchy;
 			for (int i = this.Components.Count - 1; i >= 0; i--)
 				this.Components[i].Removed(wasActive);
+			foreach (Transform child in this.transform.Children.ToArray())
+				child.gameObject.DestroyNow();
 			if (this.transform.parent != null)
 				this.transform.parent.Children.Remove(this.transform);
 			Engine.GameObjects.Remove(this);

@@ -36,7 +36,7 @@ namespace Tests.Story
 			Assert.Equal("bg_cafe", record.Background.name);
 			Assert.Equal("bg_cafe_model(Clone)", BackgroundManager.Current.name);
 			Assert.True(beach == null);
-			Assert.True(seagull == null);
+			Assert.False(seagull.activeInHierarchy);
 			Assert.True(sparkle == null);
 			Assert.Equal(1, root.childCount);
 		}
