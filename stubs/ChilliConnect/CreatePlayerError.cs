@@ -11,12 +11,6 @@ namespace ChilliConnect
 			InvalidRequest,
 		}
 
-		internal CreatePlayerError(Error errorCode, string errorDescription)
-		{
-			this.ErrorCode = errorCode;
-			this.ErrorDescription = errorDescription;
-		}
-
 		public Error ErrorCode { get; private set; }
 		public string ErrorDescription { get; private set; }
 	}

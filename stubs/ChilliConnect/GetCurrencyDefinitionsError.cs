@@ -6,11 +6,6 @@ namespace ChilliConnect
 	/// </summary>
 	public sealed class GetCurrencyDefinitionsError
 	{
-		internal GetCurrencyDefinitionsError(string errorDescription)
-		{
-			this.ErrorDescription = errorDescription;
-		}
-
 		public string ErrorDescription { get; private set; }
 	}
 }

@@ -6,11 +6,6 @@ namespace ChilliConnect
 	/// </summary>
 	public sealed class RedeemAmazonIapError
 	{
-		internal RedeemAmazonIapError(string errorDescription)
-		{
-			this.ErrorDescription = errorDescription;
-		}
-
 		public string ErrorDescription { get; private set; }
 	}
 }

@@ -24,8 +24,6 @@ namespace GooglePlayGames
 			get { return PlayGamesPlatform.instance ?? (PlayGamesPlatform.instance = new PlayGamesPlatform()); }
 		}
 
-		public PlayGamesClientConfiguration Configuration { get { return PlayGamesPlatform.configuration; } }
-
 		public static void InitializeInstance(PlayGamesClientConfiguration configuration)
 		{
 			PlayGamesPlatform.configuration = configuration;

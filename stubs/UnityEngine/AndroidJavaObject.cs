@@ -12,8 +12,6 @@ namespace UnityEngine
 		private readonly Type type;
 		private readonly object instance;
 
-		public AndroidJavaObject(string className, params object[] args) : this(className, false, args) { }
-
 		internal AndroidJavaObject(string className, bool isClass, object[] args)
 		{
 			this.type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(SerializedFields.TypesOf).FirstOrDefault(t => t.FullName == className);
@@ -28,8 +26,6 @@ namespace UnityEngine
 		}
 
 		public void Call(string methodName, params object[] args) { this.Invoke(BindingFlags.Instance, methodName, args); }
-
-		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return AndroidJavaObject.Convert<ReturnType>(this.Invoke(BindingFlags.Instance, methodName, args)); }
 
 		public void CallStatic(string methodName, params object[] args) { this.Invoke(BindingFlags.Static, methodName, args); }
 

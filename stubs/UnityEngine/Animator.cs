@@ -25,11 +25,6 @@ namespace UnityEngine
 
 		public void SetTrigger(string name) { this.triggers.Add(name); }
 
-		/// <summary>True for a trigger that was set (no transition consumes it here).</summary>
-		public bool GetBool(string name) { return this.triggers.Contains(name); }
-
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return this.state; }
-
 		/// <summary>The state machine behaviours of the controller's states: the stand-in has no controller, so there are none.</summary>
 		public T[] GetBehaviours<T>() where T : StateMachineBehaviour { return new T[0]; }
 	}

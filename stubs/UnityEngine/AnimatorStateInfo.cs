@@ -6,7 +6,5 @@ namespace UnityEngine
 		internal AnimatorStateInfo(int shortNameHash) { this.shortNameHash = shortNameHash; }
 
 		public int shortNameHash { get; }
-
-		public bool IsName(string name) { return name != null && Animator.StringToHash(name) == this.shortNameHash; }
 	}
 }

@@ -30,12 +30,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static string temporaryCachePath { get { return System.IO.Path.Combine(Application.persistentPath, "cache"); } }
-
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
-
-		public static string streamingAssetsPath { get { return System.IO.Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		/// <summary>The device is an Android phone unless a test says otherwise.</summary>
@@ -52,14 +46,6 @@ namespace UnityEngine
 		public static string identifier { get; set; } = "com.example.storygame";
 
 		public static string version { get; set; } = "1.0.0";
-
-		public static string productName { get; set; } = "Story Game";
-
-		public static string companyName { get; set; } = "Example";
-
-		public static bool runInBackground { get; set; }
-
-		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 
 		/// <summary>The URLs the game asked to open, newest last (nothing is opened).</summary>
 		public static readonly List<string> OpenedUrls = new List<string>();

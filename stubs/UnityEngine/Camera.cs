@@ -9,16 +9,8 @@ namespace UnityEngine
 	{
 		private readonly List<KeyValuePair<CameraEvent, CommandBuffer>> commandBuffers = new List<KeyValuePair<CameraEvent, CommandBuffer>>();
 
-		/// <summary>The first enabled camera tagged "MainCamera".</summary>
-		public static Camera main
-		{
-			get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); }
-		}
-
 		public void AddCommandBuffer(CameraEvent evt, CommandBuffer buffer) { this.commandBuffers.Add(new KeyValuePair<CameraEvent, CommandBuffer>(evt, buffer)); }
 
 		public void RemoveCommandBuffer(CameraEvent evt, CommandBuffer buffer) { this.commandBuffers.RemoveAll(p => p.Key == evt && p.Value == buffer); }
-
-		public CommandBuffer[] GetCommandBuffers(CameraEvent evt) { return this.commandBuffers.Where(p => p.Key == evt).Select(p => p.Value).ToArray(); }
 	}
 }

@@ -15,10 +15,6 @@ namespace UnityEngine
 
 		public override string name { get { return this.owner != null ? this.owner.name : base.name; } set { if (this.owner != null) this.owner.name = value; else base.name = value; } }
 
-		public string tag { get { return this.owner.tag; } set { this.owner.tag = value; } }
-
-		public bool CompareTag(string tag) { return this.owner.CompareTag(tag); }
-
 		internal void Attach(GameObject owner) { this.owner = owner; }
 
 		internal bool Awoken { get { return this.awoken; } }
@@ -57,19 +53,11 @@ namespace UnityEngine
 			this.owner.Components.Remove(this);
 		}
 
-		public Component GetComponent(Type type) { return this.owner.GetComponent(type); }
-
 		public T GetComponent<T>() { return this.owner.GetComponent<T>(); }
-
-		public Component GetComponent(string type) { return this.owner.GetComponent(type); }
-
-		public bool TryGetComponent<T>(out T component) { return this.owner.TryGetComponent(out component); }
 
 		public T[] GetComponents<T>() { return this.owner.GetComponents<T>(); }
 
 		public T GetComponentInChildren<T>() { return this.owner.GetComponentInChildren<T>(); }
-
-		public T GetComponentInChildren<T>(bool includeInactive) { return this.owner.GetComponentInChildren<T>(includeInactive); }
 
 		public T[] GetComponentsInChildren<T>() { return this.owner.GetComponentsInChildren<T>(); }
 
@@ -79,10 +67,6 @@ namespace UnityEngine
 
 		public T GetComponentInParent<T>() { return this.owner.GetComponentInParent<T>(); }
 
-		public T[] GetComponentsInParent<T>() { return this.owner.GetComponentsInParent<T>(); }
-
 		public void SendMessage(string methodName) { this.owner.SendMessage(methodName); }
-
-		public void SendMessage(string methodName, object value) { this.owner.SendMessage(methodName, value); }
 	}
 }

@@ -143,8 +143,6 @@ namespace UnityEngine
 	{
 		private float until = -1f;
 
-		public WaitForSecondsRealtime(float time) { this.waitTime = time; }
-
 		public float waitTime { get; set; }
 
 		public override bool keepWaiting
@@ -186,8 +184,6 @@ namespace UnityEngine
 	{
 		private readonly Func<bool> predicate;
 
-		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-
 		public override bool keepWaiting { get { return this.predicate(); } }
 	}
 
@@ -197,8 +193,5 @@ namespace UnityEngine
 
 		public float progress { get { return this.isDone ? 1f : 0f; } }
 
-		public int priority { get; set; }
-
-		public bool allowSceneActivation { get; set; } = true;
 	}
 }

@@ -14,33 +14,13 @@ namespace UnityEngine
 
 		public static void Log(object message) { Debug.Write(LogType.Log, message); }
 
-		public static void Log(object message, Object context) { Debug.Write(LogType.Log, message); }
-
-		public static void LogFormat(string format, params object[] args) { Debug.Write(LogType.Log, string.Format(format, args)); }
-
 		public static void LogWarning(object message) { Debug.Write(LogType.Warning, message); }
-
-		public static void LogWarning(object message, Object context) { Debug.Write(LogType.Warning, message); }
-
-		public static void LogWarningFormat(string format, params object[] args) { Debug.Write(LogType.Warning, string.Format(format, args)); }
 
 		public static void LogError(object message) { Debug.Write(LogType.Error, message); }
 
 		public static void LogError(object message, Object context) { Debug.Write(LogType.Error, message); }
 
-		public static void LogErrorFormat(string format, params object[] args) { Debug.Write(LogType.Error, string.Format(format, args)); }
-
 		public static void LogException(Exception exception) { Debug.Write(LogType.Exception, exception); }
-
-		public static void LogException(Exception exception, Object context) { Debug.Write(LogType.Exception, exception); }
-
-		public static void Assert(bool condition) { if (!condition) Debug.Write(LogType.Assert, "Assertion failed"); }
-
-		public static void Assert(bool condition, object message) { if (!condition) Debug.Write(LogType.Assert, message); }
-
-		public static void Break() { }
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 
 		private static void Write(LogType type, object message)
 		{

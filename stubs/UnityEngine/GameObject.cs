@@ -54,8 +54,6 @@ namespace UnityEngine
 
 		public string tag { get; set; } = "Untagged";
 
-		public bool CompareTag(string tag) { return this.tag == tag; }
-
 		public void SetActive(bool value)
 		{
 			if (this.active == value)
@@ -103,13 +101,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return (T)(object)this.GetComponent(typeof(T)); }
 
-		public Component GetComponent(string type) { return this.Components.FirstOrDefault(c => c.GetType().Name == type && c); }
-
-		public bool TryGetComponent<T>(out T component) { component = this.GetComponent<T>(); return component != null; }
-
 		public T[] GetComponents<T>() { return this.Components.Where(c => c).OfType<T>().ToArray(); }
-
-		public Component[] GetComponents(Type type) { return this.Components.Where(c => type.IsInstanceOfType(c) && c).ToArray(); }
 
 		public T GetComponentInChildren<T>() { return this.GetComponentInChildren<T>(false); }
 
@@ -150,14 +142,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public T[] GetComponentsInParent<T>()
-		{
-			List<T> result = new List<T>();
-			for (Transform t = this.transform; t != null; t = t.parent)
-				result.AddRange(t.gameObject.GetComponents<T>());
-			return result.ToArray();
-		}
-
 		public void SendMessage(string methodName) { this.SendMessage(methodName, null); }
 
 		public void SendMessage(string methodName, object value)
@@ -181,12 +165,6 @@ namespace UnityEngine
 			}
 			return Engine.GameObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-
-		public static GameObject FindWithTag(string tag) { return Engine.GameObjects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-
-		public static GameObject FindGameObjectWithTag(string tag) { return GameObject.FindWithTag(tag); }
-
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.GameObjects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 
 		internal GameObject Clone(Transform parent, Dictionary<Object, Object> map)
 		{

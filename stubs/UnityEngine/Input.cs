@@ -14,16 +14,11 @@ namespace UnityEngine
 
 		public static int touchCount { get { return Input.Touches.Count; } }
 
-		public static Touch[] touches { get { return Input.Touches.ToArray(); } }
-
 		public static Vector3 mousePosition { get; set; }
 
 		public static Touch GetTouch(int index) { return Input.Touches[index]; }
 
 		public static bool GetMouseButton(int button) { return Input.MouseButtons[button]; }
-
-		/// <summary>Holds a mouse button down (true) or lets it go (false).</summary>
-		public static void SetMouseButton(int button, bool held) { Input.MouseButtons[button] = held; }
 
 		/// <summary>True during the frame after the host or a test released the key.</summary>
 		public static bool GetKeyUp(KeyCode key) { return Input.KeysReleased.TryGetValue(key, out int frame) && frame == Time.frameCount; }
@@ -33,8 +28,5 @@ namespace UnityEngine
 
 		/// <summary>Releases a key: GetKeyUp sees it during the next frame.</summary>
 		public static void ReleaseKey(KeyCode key) { Input.KeysReleased[key] = Time.frameCount + 1; }
-
-		/// <summary>Releases a virtual button: GetButtonUp sees it during the next frame.</summary>
-		public static void ReleaseButton(string buttonName) { Input.ButtonsReleased[buttonName] = Time.frameCount + 1; }
 	}
 }

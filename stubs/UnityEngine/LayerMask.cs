@@ -12,7 +12,5 @@ namespace UnityEngine
 		public int value { get { return this.m_Mask; } set { this.m_Mask = value; } }
 
 		public static implicit operator LayerMask(int intVal) { return new LayerMask { m_Mask = intVal }; }
-
-		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 	}
 }

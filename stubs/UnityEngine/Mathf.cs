@@ -17,8 +17,6 @@ namespace UnityEngine
 
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Mathf.Clamp01(t); }
 
-		public static float InverseLerp(float a, float b, float value) { return a != b ? Mathf.Clamp01((value - a) / (b - a)) : 0f; }
-
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 
 		public static int Max(int a, int b) { return a > b ? a : b; }
@@ -31,34 +29,9 @@ namespace UnityEngine
 
 		public static float Abs(float f) { return Math.Abs(f); }
 
-		public static int Abs(int value) { return Math.Abs(value); }
-
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
-
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-
-		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-
-		public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
-
-		public static float Floor(float f) { return (float)Math.Floor(f); }
-
-		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
-
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-
-		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-
-		public static float Sin(float f) { return (float)Math.Sin(f); }
-
-		public static float Cos(float f) { return (float)Math.Cos(f); }
 
 		public static bool Approximately(float a, float b) { return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f); }
 
-		public static float MoveTowards(float current, float target, float maxDelta) { return Math.Abs(target - current) <= maxDelta ? target : current + Mathf.Sign(target - current) * maxDelta; }
-
-		public static float Repeat(float t, float length) { return Mathf.Clamp(t - Mathf.Floor(t / length) * length, 0f, length); }
-
-		public static float PingPong(float t, float length) { t = Mathf.Repeat(t, length * 2f); return length - Math.Abs(t - length); }
 	}
 }

@@ -26,8 +26,6 @@ namespace UnityEngine
 			});
 		}
 
-		internal static bool Has(object target, string name) { return Messages.Find(target.GetType(), name) != null; }
-
 		/// <summary>Sends a message; an exception in the game's handler is logged, as Unity does, and does not stop the frame.</summary>
 		internal static void Send(object target, string name, object[] args = null)
 		{

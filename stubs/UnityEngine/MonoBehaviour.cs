@@ -11,10 +11,6 @@ namespace UnityEngine
 		internal readonly List<Coroutine> Coroutines = new List<Coroutine>();
 		internal bool Started;
 
-		public bool useGUILayout { get; set; } = true;
-
-		public static void print(object message) { Debug.Log(message); }
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (routine == null)
@@ -30,29 +26,10 @@ namespace UnityEngine
 			return coroutine;
 		}
 
-		public Coroutine StartCoroutine(string methodName) { return this.StartCoroutine(methodName, null); }
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			return this.StartCoroutine((IEnumerator)Messages.Invoke(this, methodName, value == null ? null : new[] { value }));
-		}
-
 		public void StopCoroutine(Coroutine routine)
 		{
 			if (routine != null)
 				routine.Stop();
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in this.Coroutines.Where(c => c.Routine == routine).ToArray())
-				c.Stop();
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in this.Coroutines.Where(c => c.MethodName == methodName).ToArray())
-				c.Stop();
 		}
 
 		public void StopAllCoroutines()
@@ -61,18 +38,7 @@ namespace UnityEngine
 				c.Stop();
 		}
 
-		public void Invoke(string methodName, float time) { this.InvokeRepeating(methodName, time, -1f); }
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Engine.Invokes.Add(new Engine.Invocation { Target = this, Method = methodName, Time = Time.time + time, Repeat = repeatRate });
-		}
-
 		public void CancelInvoke() { Engine.Invokes.RemoveAll(i => i.Target == this); }
-
-		public void CancelInvoke(string methodName) { Engine.Invokes.RemoveAll(i => i.Target == this && i.Method == methodName); }
-
-		public bool IsInvoking(string methodName) { return Engine.Invokes.Any(i => i.Target == this && i.Method == methodName); }
 
 		internal override void Deactivated()
 		{

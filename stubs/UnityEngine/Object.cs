@@ -19,8 +19,6 @@ namespace UnityEngine
 
 		public HideFlags hideFlags { get; set; }
 
-		public int GetInstanceID() { return this.instanceId; }
-
 		public override string ToString() { return this.name + " (" + this.GetType().FullName + ")"; }
 
 		public override bool Equals(object other) { return other is Object o ? this == o : (other == null && !this); }
@@ -60,8 +58,6 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type) { return Object.FindObjectsOfType(type).FirstOrDefault(); }
 
-		public static T FindObjectOfType<T>() where T : Object { return (T)Object.FindObjectOfType(typeof(T)); }
-
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			return Engine.GameObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.Components).Where(c => type.IsInstanceOfType(c)).Cast<Object>().ToArray();
@@ -72,8 +68,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object { return (T)Object.Instantiate((Object)original, null); }
 
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Object.Instantiate((Object)original, parent); }
-
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Object.Instantiate((Object)original, parent); }
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
 		{
@@ -86,8 +80,6 @@ namespace UnityEngine
 			}
 			return copy;
 		}
-
-		public static Object Instantiate(Object original) { return Object.Instantiate(original, null); }
 
 		/// <summary>Copies an object as Unity does: a game object with its children and components, or a component's whole game object.</summary>
 		public static Object Instantiate(Object original, Transform parent)

@@ -41,14 +41,10 @@ namespace UnityEngine
 			return PlayerPrefs.Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.Number && v.TryGetInt32(out int i) ? i : defaultValue;
 		}
 
-		public static float GetFloat(string key) { return PlayerPrefs.GetFloat(key, 0f); }
-
 		public static float GetFloat(string key, float defaultValue)
 		{
 			return PlayerPrefs.Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : defaultValue;
 		}
-
-		public static string GetString(string key) { return PlayerPrefs.GetString(key, string.Empty); }
 
 		public static string GetString(string key, string defaultValue)
 		{
@@ -60,12 +56,6 @@ namespace UnityEngine
 		public static void DeleteKey(string key)
 		{
 			PlayerPrefs.Values.Remove(key);
-			PlayerPrefs.Save();
-		}
-
-		public static void DeleteAll()
-		{
-			PlayerPrefs.Values.Clear();
 			PlayerPrefs.Save();
 		}
 

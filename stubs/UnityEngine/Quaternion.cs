@@ -23,33 +23,7 @@ namespace UnityEngine
 			return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
 		}
 
-		/// <summary>Rotation by z, then x, then y degrees, as Unity applies Euler angles.</summary>
-		public static Quaternion Euler(float x, float y, float z)
-		{
-			return Quaternion.AngleAxis(y, Vector3.up) * Quaternion.AngleAxis(x, Vector3.right) * Quaternion.AngleAxis(z, Vector3.forward);
-		}
-
-		public static Quaternion Euler(Vector3 euler) { return Quaternion.Euler(euler.x, euler.y, euler.z); }
-
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
-
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				double sinX = 2.0 * (this.w * this.x - this.y * this.z);
-				double ex = Math.Abs(sinX) >= 1.0 ? Math.CopySign(Math.PI / 2, sinX) : Math.Asin(sinX);
-				double ey = Math.Atan2(2.0 * (this.w * this.y + this.x * this.z), 1.0 - 2.0 * (this.x * this.x + this.y * this.y));
-				double ez = Math.Atan2(2.0 * (this.w * this.z + this.x * this.y), 1.0 - 2.0 * (this.x * this.x + this.z * this.z));
-				return new Vector3(Quaternion.Degrees(ex), Quaternion.Degrees(ey), Quaternion.Degrees(ez));
-			}
-		}
-
-		private static float Degrees(double radians)
-		{
-			double d = radians * 180.0 / Math.PI;
-			return (float)(d < 0 ? d + 360.0 : d);
-		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
@@ -65,10 +39,6 @@ namespace UnityEngine
 			Quaternion p = q * new Quaternion(v.x, v.y, v.z, 0f) * Quaternion.Inverse(q);
 			return new Vector3(p.x, p.y, p.z);
 		}
-
-		public static bool operator ==(Quaternion a, Quaternion b) { return Math.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w) > 0.999999f; }
-
-		public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
 
 		public bool Equals(Quaternion other) { return this.x.Equals(other.x) && this.y.Equals(other.y) && this.z.Equals(other.z) && this.w.Equals(other.w); }
 

@@ -7,8 +7,5 @@ namespace UnityEngine
 
 		/// <summary>A number from min (included) to max (excluded); min when max is not above it.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : Random.generator.Next(min, max); }
-
-		/// <summary>A number from 0 to 1, both included.</summary>
-		public static float value { get { return (float)(Random.generator.Next(0, 16777217) / 16777216.0); } }
 	}
 }

@@ -16,18 +16,5 @@ namespace UnityEngine
 
 		public float height { get; set; }
 
-		public float xMin { get { return this.x; } }
-
-		public float yMin { get { return this.y; } }
-
-		public float xMax { get { return this.x + this.width; } }
-
-		public float yMax { get { return this.y + this.height; } }
-
-		public Vector2 center { get { return new Vector2(this.x + this.width / 2f, this.y + this.height / 2f); } }
-
-		public Vector2 size { get { return new Vector2(this.width, this.height); } }
-
-		public bool Contains(Vector2 point) { return point.x >= this.xMin && point.x < this.xMax && point.y >= this.yMin && point.y < this.yMax; }
 	}
 }

@@ -7,25 +7,10 @@ namespace UnityEngine
 
 		public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
 
-		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-
-		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-
 		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-
-		public Vector2 offsetMin { get; set; }
 
 		public Vector2 offsetMax { get; set; }
 
 		public Rect rect { get { return new Rect(-this.pivot.x * this.sizeDelta.x, -this.pivot.y * this.sizeDelta.y, this.sizeDelta.x, this.sizeDelta.y); } }
-
-		public void GetWorldCorners(Vector3[] fourCornersArray)
-		{
-			Rect r = this.rect;
-			fourCornersArray[0] = this.TransformPoint(new Vector3(r.xMin, r.yMin, 0f));
-			fourCornersArray[1] = this.TransformPoint(new Vector3(r.xMin, r.yMax, 0f));
-			fourCornersArray[2] = this.TransformPoint(new Vector3(r.xMax, r.yMax, 0f));
-			fourCornersArray[3] = this.TransformPoint(new Vector3(r.xMax, r.yMin, 0f));
-		}
 	}
 }

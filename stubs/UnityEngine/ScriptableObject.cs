@@ -16,19 +16,6 @@ namespace UnityEngine
 			return instance;
 		}
 
-		public static ScriptableObject CreateInstance(string className)
-		{
-			foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				foreach (Type type in SerializedFields.TypesOf(assembly))
-				{
-					if (type.Name == className && typeof(ScriptableObject).IsAssignableFrom(type))
-						return ScriptableObject.CreateInstance(type);
-				}
-			}
-			return null;
-		}
-
 		/// <summary>Makes the instance without messages, so that its fields can be set before Awake (as a loaded asset is).</summary>
 		internal static ScriptableObject Construct(Type type) { return (ScriptableObject)Activator.CreateInstance(type, true); }
 

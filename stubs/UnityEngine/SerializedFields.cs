@@ -170,55 +170,5 @@ namespace UnityEngine
 			return result;
 		}
 
-		/// <summary>Writes an object's serialized fields as JSON, as JsonUtility does.</summary>
-		internal static void Write(Utf8JsonWriter writer, object value, int depth)
-		{
-			writer.WriteStartObject();
-			foreach (FieldInfo field in SerializedFields.Fields(value.GetType()))
-			{
-				writer.WritePropertyName(field.Name);
-				SerializedFields.WriteValue(writer, field.GetValue(value), field.FieldType, depth + 1);
-			}
-			writer.WriteEndObject();
-		}
-
-		private static void WriteValue(Utf8JsonWriter writer, object value, Type type, int depth)
-		{
-			if (value == null)
-			{
-				if (type == typeof(string))
-					writer.WriteStringValue(string.Empty);
-				else if (typeof(Object).IsAssignableFrom(type) || depth > 10)
-					writer.WriteNullValue();
-				else if (type.IsArray || typeof(IList).IsAssignableFrom(type))
-				{
-					writer.WriteStartArray();
-					writer.WriteEndArray();
-				}
-				else
-					SerializedFields.Write(writer, Activator.CreateInstance(type, true), depth);
-				return;
-			}
-			switch (value)
-			{
-				case Object o: writer.WriteNumberValue(o.GetInstanceID()); return;
-				case string s: writer.WriteStringValue(s); return;
-				case bool b: writer.WriteBooleanValue(b); return;
-				case Enum e: writer.WriteNumberValue(Convert.ToInt64(e)); return;
-				case float f: writer.WriteNumberValue(f); return;
-				case double d: writer.WriteNumberValue(d); return;
-				case IList list:
-					Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
-					writer.WriteStartArray();
-					foreach (object item in list)
-						SerializedFields.WriteValue(writer, item, element, depth + 1);
-					writer.WriteEndArray();
-					return;
-			}
-			if (value.GetType().IsPrimitive)
-				writer.WriteNumberValue(Convert.ToDecimal(value));
-			else
-				SerializedFields.Write(writer, value, depth);
-		}
 	}
 }

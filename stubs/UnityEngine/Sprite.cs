@@ -15,11 +15,5 @@ namespace UnityEngine
 		/// <summary>The pivot in pixels from the rectangle's lower left corner.</summary>
 		public Vector2 pivot { get; private set; }
 
-		public Texture2D texture { get; private set; }
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-		{
-			return new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), name = texture != null ? texture.name : string.Empty };
-		}
 	}
 }

@@ -17,12 +17,6 @@ namespace UnityEngine
 
 		public static float realtimeSinceStartup { get { return Time.unscaledTime; } }
 
-		public static float timeSinceLevelLoad { get { return Time.time; } }
-
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-
-		public static float smoothDeltaTime { get { return Time.deltaTime; } }
-
 		internal static void Advance(float delta)
 		{
 			Time.frameCount++;

@@ -33,25 +33,6 @@ namespace UnityEngine
 			set { this.localRotation = this.parentTransform == null ? value : Quaternion.Inverse(this.parentTransform.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return this.rotation.eulerAngles; } set { this.rotation = Quaternion.Euler(value); } }
-
-		public Vector3 localEulerAngles { get { return this.localRotation.eulerAngles; } set { this.localRotation = Quaternion.Euler(value); } }
-
-		public Vector3 lossyScale
-		{
-			get
-			{
-				Vector3 p = this.parentTransform == null ? Vector3.one : this.parentTransform.lossyScale;
-				return Vector3.Scale(p, this.localScale);
-			}
-		}
-
-		public Vector3 forward { get { return this.rotation * Vector3.forward; } }
-
-		public Vector3 right { get { return this.rotation * Vector3.right; } }
-
-		public Vector3 up { get { return this.rotation * Vector3.up; } }
-
 		public Vector3 TransformPoint(Vector3 position)
 		{
 			Vector3 p = this.localRotation * Vector3.Scale(this.localScale, position) + this.localPosition;
@@ -95,8 +76,6 @@ namespace UnityEngine
 
 		public Transform GetChild(int index) { return this.Children[index]; }
 
-		public int GetSiblingIndex() { return this.parentTransform == null ? 0 : this.parentTransform.Children.IndexOf(this); }
-
 		public void SetSiblingIndex(int index)
 		{
 			if (this.parentTransform == null)
@@ -109,22 +88,6 @@ namespace UnityEngine
 		public void SetAsLastSibling() { this.SetSiblingIndex(int.MaxValue); }
 
 		public void SetAsFirstSibling() { this.SetSiblingIndex(0); }
-
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.parentTransform)
-			{
-				if (t == parent)
-					return true;
-			}
-			return false;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform child in this.Children.ToArray())
-				child.SetParent(null);
-		}
 
 		/// <summary>Finds a child by name, or by a path of names separated by '/'.</summary>
 		public Transform Find(string name)

@@ -13,31 +13,17 @@ namespace UnityEngine
 
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 
-		public static Vector2 one { get { return new Vector2(1f, 1f); } }
-
-		public static Vector2 up { get { return new Vector2(0f, 1f); } }
-
-		public static Vector2 right { get { return new Vector2(1f, 0f); } }
-
 		public float sqrMagnitude { get { return this.x * this.x + this.y * this.y; } }
 
 		public float magnitude { get { return (float)Math.Sqrt(this.sqrMagnitude); } }
 
 		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
 
-		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 
-		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
-
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-
-		public static Vector2 operator *(float d, Vector2 a) { return a * d; }
-
-		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 
 		public static bool operator ==(Vector2 lhs, Vector2 rhs) { return (lhs - rhs).sqrMagnitude < 9.99999944E-11f; }
 

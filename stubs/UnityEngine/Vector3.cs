@@ -12,23 +12,11 @@ namespace UnityEngine
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
-		public Vector3(float x, float y) : this(x, y, 0f) { }
-
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
-
-		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-
-		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
-
-		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
-
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 
 		public float sqrMagnitude { get { return this.x * this.x + this.y * this.y + this.z * this.z; } }
 
@@ -38,23 +26,11 @@ namespace UnityEngine
 
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
-		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-
-		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
-
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
-
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 

@@ -56,11 +56,6 @@ namespace SdkCore
 			return new MultiTypeValue(value);
 		}
 
-		public static implicit operator MultiTypeValue(float value)
-		{
-			return new MultiTypeValue((double)value);
-		}
-
 		public static implicit operator MultiTypeValue(double value)
 		{
 			return new MultiTypeValue(value);

@@ -57,13 +57,6 @@ namespace Facebook.Unity
 				callback(new LoginResult(AccessToken.CurrentAccessToken));
 		}
 
-		/// <summary>Forgets the login, on the device too.</summary>
-		public static void LogOut()
-		{
-			AccessToken.CurrentAccessToken = null;
-			System.IO.File.Delete(FB.TokenFile);
-		}
-
 		public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
 		{
 			FB.LoggedAppEvents.Add((logEvent, valueToSum, parameters == null ? new Dictionary<string, object>() : new Dictionary<string, object>(parameters)));

@@ -5,8 +5,5 @@ namespace Firebase.Messaging
 
 	public sealed class FirebaseMessage
 	{
-		public string From { get; set; }
-
-		public IDictionary<string, string> Data { get; set; } = new Dictionary<string, string>();
 	}
 }

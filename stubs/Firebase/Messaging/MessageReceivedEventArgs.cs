@@ -5,11 +5,6 @@ namespace Firebase.Messaging
 
 	public sealed class MessageReceivedEventArgs : EventArgs
 	{
-		public MessageReceivedEventArgs(FirebaseMessage message)
-		{
-			this.Message = message;
-		}
-
 		public FirebaseMessage Message { get; private set; }
 	}
 }

@@ -12,12 +12,6 @@ namespace GooglePlayGames.BasicApi
 		{
 			private bool enableSavedGames;
 
-			public Builder EnableSavedGames()
-			{
-				this.enableSavedGames = true;
-				return this;
-			}
-
 			public PlayGamesClientConfiguration Build()
 			{
 				return new PlayGamesClientConfiguration { EnableSavedGames = this.enableSavedGames };

@@ -3,6 +3,5 @@ namespace GooglePlayGames.BasicApi
 {
 	public class PlayerStats
 	{
-		public int NumberOfSessions { get; set; }
 	}
 }

@@ -3,8 +3,5 @@ namespace UnityEngine.EventSystems
 {
 	public abstract class AbstractEventData
 	{
-		public virtual bool used { get; private set; }
-
-		public virtual void Use() { this.used = true; }
 	}
 }

@@ -6,7 +6,5 @@ namespace UnityEngine.EventSystems
 		private readonly EventSystem eventSystem;
 
 		public BaseEventData(EventSystem eventSystem) { this.eventSystem = eventSystem; }
-
-		public BaseInputModule currentInputModule { get { return this.eventSystem != null ? this.eventSystem.currentInputModule : null; } }
 	}
 }

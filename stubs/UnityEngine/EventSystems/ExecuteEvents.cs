@@ -13,8 +13,6 @@ namespace UnityEngine.EventSystems
 
 		public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (handler, data) => handler.OnPointerUp((PointerEventData)data);
 
-		public static EventFunction<IEndDragHandler> endDragHandler { get; } = (handler, data) => handler.OnEndDrag((PointerEventData)data);
-
 		/// <summary>Calls the function on each active, enabled component of the target that implements T; true when there was one.</summary>
 		public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
 		{
@@ -58,17 +56,6 @@ namespace UnityEngine.EventSystems
 				return false;
 			data.pointerPress = handler;
 			return ExecuteEvents.Execute(handler, data, ExecuteEvents.pointerClickHandler);
-		}
-
-		/// <summary>Ends a drag on the object that moved the pointer by delta in its last frame. False when nothing took it.</summary>
-		public static bool EndDrag(GameObject target, Vector2 delta)
-		{
-			GameObject handler = ExecuteEvents.GetEventHandler<IEndDragHandler>(target);
-			if (handler == null)
-				return false;
-			PointerEventData data = ExecuteEvents.Pointer(target);
-			data.delta = delta;
-			return ExecuteEvents.Execute(handler, data, ExecuteEvents.endDragHandler);
 		}
 
 		/// <summary>The mouse pointer's data over the target, kept as its last data by the current pointer input module.</summary>

@@ -8,8 +8,6 @@ namespace UnityEngine.Events
 	{
 		private readonly List<Delegate> listeners = new List<Delegate>();
 
-		public void RemoveAllListeners() { this.listeners.Clear(); }
-
 		internal void Add(Delegate call) { this.listeners.Add(call); }
 
 		/// <summary>Removes the first listener equal to the call (a method group compares equal to the same method on the same target).</summary>

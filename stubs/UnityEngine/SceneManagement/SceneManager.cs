@@ -5,8 +5,6 @@ namespace UnityEngine.SceneManagement
 	{
 		private static Scene active = new Scene(string.Empty);
 
-		public static Scene GetActiveScene() { return SceneManager.active; }
-
 		public static void LoadScene(string sceneName) { SceneManager.active = new Scene(sceneName); }
 
 		/// <summary>Loads at once: the operation returned is already done.</summary>

@@ -3,8 +3,5 @@ namespace GooglePlayGames.BasicApi.Events
 {
 	public interface IEvent
 	{
-		string Id { get; }
-
-		ulong CurrentCount { get; }
 	}
 }

@@ -3,6 +3,5 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 {
 	public class Invitation
 	{
-		public string InvitationId { get; set; }
 	}
 }

@@ -3,6 +3,5 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 {
 	public class TurnBasedMatch
 	{
-		public string MatchId { get; set; }
 	}
 }

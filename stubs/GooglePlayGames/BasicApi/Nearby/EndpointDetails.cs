@@ -3,6 +3,5 @@ namespace GooglePlayGames.BasicApi.Nearby
 {
 	public struct EndpointDetails
 	{
-		public string EndpointId { get; set; }
 	}
 }

@@ -3,6 +3,5 @@ namespace GooglePlayGames.BasicApi.SavedGame
 {
 	public struct SavedGameMetadataUpdate
 	{
-		public string UpdatedDescription { get; set; }
 	}
 }
