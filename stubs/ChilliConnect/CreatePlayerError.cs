@@ -8,7 +8,6 @@ namespace ChilliConnect
 	{
 		public enum Error
 		{
-			InvalidRequest,
 		}
 
 		public Error ErrorCode { get; private set; }

@@ -4,12 +4,5 @@ namespace Firebase
 	public enum DependencyStatus
 	{
 		Available,
-		UnavailableDisabled,
-		UnavailableInvalid,
-		UnavailableMissing,
-		UnavailablePermission,
-		UnavailableUpdaterequired,
-		UnavailableUpdating,
-		UnavailableOther
 	}
 }

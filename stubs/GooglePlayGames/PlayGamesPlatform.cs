@@ -10,7 +10,6 @@ namespace GooglePlayGames
 	public class PlayGamesPlatform
 	{
 		private static PlayGamesPlatform instance;
-		private static PlayGamesClientConfiguration configuration = PlayGamesClientConfiguration.DefaultConfiguration;
 		private readonly Dictionary<string, PlayGamesAchievement> achievements = new Dictionary<string, PlayGamesAchievement>();
 		private bool authenticated;
 
@@ -24,9 +23,9 @@ namespace GooglePlayGames
 			get { return PlayGamesPlatform.instance ?? (PlayGamesPlatform.instance = new PlayGamesPlatform()); }
 		}
 
+		/// <summary>The configuration changes nothing here.</summary>
 		public static void InitializeInstance(PlayGamesClientConfiguration configuration)
 		{
-			PlayGamesPlatform.configuration = configuration;
 		}
 
 		public static PlayGamesPlatform Activate()

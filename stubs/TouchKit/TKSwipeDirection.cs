@@ -6,7 +6,4 @@ public enum TKSwipeDirection
 	Right = 1 << 1,
 	Up = 1 << 2,
 	Down = 1 << 3,
-	Horizontal = Left | Right,
-	Vertical = Up | Down,
-	All = Horizontal | Vertical
 }

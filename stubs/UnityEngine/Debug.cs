@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	using System;
 
-	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+	public enum LogType { Error = 0, Warning = 2, Log = 3, Exception = 4 }
 
 	public sealed class Debug
 	{

@@ -1,5 +1,5 @@
 // Stand-in of the Unity engine (not the engine): how a texture is sampled.
 namespace UnityEngine
 {
-	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
+	public enum FilterMode { Bilinear = 1 }
 }

@@ -1,5 +1,5 @@
 // Stand-in of the Unity engine (not the engine): keys (the ones the game reads).
 namespace UnityEngine
 {
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 }

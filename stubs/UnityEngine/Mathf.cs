@@ -5,10 +5,6 @@ namespace UnityEngine
 
 	public struct Mathf
 	{
-		public const float PI = (float)Math.PI;
-		public const float Infinity = float.PositiveInfinity;
-		public const float Epsilon = float.Epsilon;
-
 		public static float Clamp(float value, float min, float max) { return value < min ? min : (value > max ? max : value); }
 
 		public static int Clamp(int value, int min, int max) { return value < min ? min : (value > max ? max : value); }

@@ -1,5 +1,5 @@
 // Stand-in of the Unity engine (not the engine): whether physics queries hit triggers.
 namespace UnityEngine
 {
-	public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
+	public enum QueryTriggerInteraction { UseGlobal = 0 }
 }

@@ -1,5 +1,5 @@
 // Stand-in of the Unity engine (not the engine): the phase of a touch.
 namespace UnityEngine
 {
-	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+	public enum TouchPhase { Ended = 3, Canceled = 4 }
 }

@@ -5,9 +5,6 @@ namespace Facebook.Unity
 	{
 		public AppLinkResult(string url) : base("{\"url\":\"" + url + "\"}", null)
 		{
-			this.Url = url;
 		}
-
-		public string Url { get; private set; }
 	}
 }

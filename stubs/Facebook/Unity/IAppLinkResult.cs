@@ -3,6 +3,5 @@ namespace Facebook.Unity
 {
 	public interface IAppLinkResult : IResult
 	{
-		string Url { get; }
 	}
 }

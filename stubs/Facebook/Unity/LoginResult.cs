@@ -5,9 +5,6 @@ namespace Facebook.Unity
 	{
 		public LoginResult(AccessToken accessToken) : base("{\"access_token\":\"" + accessToken.TokenString + "\",\"user_id\":\"" + accessToken.UserId + "\"}", null)
 		{
-			this.AccessToken = accessToken;
 		}
-
-		public AccessToken AccessToken { get; private set; }
 	}
 }

@@ -3,11 +3,5 @@ namespace GooglePlayGames.BasicApi
 {
 	public enum CommonStatusCodes
 	{
-		Success = 0,
-		SignInRequired = 4,
-		NetworkError = 7,
-		InternalError = 8,
-		Canceled = 16,
-		Timeout = 15
 	}
 }

@@ -5,16 +5,12 @@ namespace GooglePlayGames.BasicApi
 	{
 		public static readonly PlayGamesClientConfiguration DefaultConfiguration = new Builder().Build();
 
-		public bool EnableSavedGames { get; private set; }
-
 		/// <summary>Makes a configuration.</summary>
 		public class Builder
 		{
-			private bool enableSavedGames;
-
 			public PlayGamesClientConfiguration Build()
 			{
-				return new PlayGamesClientConfiguration { EnableSavedGames = this.enableSavedGames };
+				return new PlayGamesClientConfiguration();
 			}
 		}
 	}

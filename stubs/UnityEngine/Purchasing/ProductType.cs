@@ -5,6 +5,5 @@ namespace UnityEngine.Purchasing
 	{
 		Consumable,
 		NonConsumable,
-		Subscription
 	}
 }

@@ -3,13 +3,8 @@ namespace UnityEngine.Purchasing
 {
 	public enum PurchaseFailureReason
 	{
-		PurchasingUnavailable,
 		ExistingPurchasePending,
 		ProductUnavailable,
-		SignatureInvalid,
-		UserCancelled,
 		PaymentDeclined,
-		DuplicateTransaction,
-		Unknown
 	}
 }

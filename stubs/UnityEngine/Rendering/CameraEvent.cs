@@ -1,5 +1,5 @@
 // Stand-in of the Unity engine (not the engine): where in a camera's rendering a command buffer runs.
 namespace UnityEngine.Rendering
 {
-	public enum CameraEvent { BeforeImageEffectsOpaque = 12, AfterImageEffectsOpaque = 13 }
+	public enum CameraEvent { AfterImageEffectsOpaque = 13 }
 }
