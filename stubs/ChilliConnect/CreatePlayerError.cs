@@ -8,13 +8,6 @@ namespace ChilliConnect
 	{
 		public enum Error
 		{
-			InvalidRequest,
-		}
-
-		internal CreatePlayerError(Error errorCode, string errorDescription)
-		{
-			this.ErrorCode = errorCode;
-			this.ErrorDescription = errorDescription;
 		}
 
 		public Error ErrorCode { get; private set; }

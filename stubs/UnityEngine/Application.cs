@@ -4,11 +4,9 @@ namespace UnityEngine
 	using System;
 	using System.Collections.Generic;
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
-	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-
-	public enum SystemLanguage { English = 10, Unknown = 42 }
+	public enum NetworkReachability { NotReachable = 0, ReachableViaLocalAreaNetwork = 2 }
 
 	public sealed class Application
 	{
@@ -30,12 +28,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static string temporaryCachePath { get { return System.IO.Path.Combine(Application.persistentPath, "cache"); } }
-
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
-
-		public static string streamingAssetsPath { get { return System.IO.Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		/// <summary>The device is an Android phone unless a test says otherwise.</summary>
@@ -52,14 +44,6 @@ namespace UnityEngine
 		public static string identifier { get; set; } = "com.example.storygame";
 
 		public static string version { get; set; } = "1.0.0";
-
-		public static string productName { get; set; } = "Story Game";
-
-		public static string companyName { get; set; } = "Example";
-
-		public static bool runInBackground { get; set; }
-
-		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 
 		/// <summary>The URLs the game asked to open, newest last (nothing is opened).</summary>
 		public static readonly List<string> OpenedUrls = new List<string>();
