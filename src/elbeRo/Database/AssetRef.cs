@@ -31,11 +31,6 @@ namespace elbeRo.Database
 			this.id = asset ? asset.Id : IdAsset.InvalidId;
 		}
 
-		public string Id
-		{
-			get { return id; }
-		}
-
 		/// <summary>
 		/// Null for the invalid id or an id no database holds.
 		/// </summary>

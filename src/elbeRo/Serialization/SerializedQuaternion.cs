@@ -40,10 +40,5 @@ namespace elbeRo.Serialization
 		{
 			return new SerializedQuaternion(value);
 		}
-
-		public static implicit operator Quaternion(SerializedQuaternion value)
-		{
-			return value.ToQuaternion();
-		}
 	}
 }

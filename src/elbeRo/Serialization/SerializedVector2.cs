@@ -32,10 +32,5 @@ namespace elbeRo.Serialization
 		{
 			return new SerializedVector2(value);
 		}
-
-		public static implicit operator Vector2(SerializedVector2 value)
-		{
-			return value.ToVector2();
-		}
 	}
 }

@@ -36,10 +36,5 @@ namespace elbeRo.Serialization
 		{
 			return new SerializedVector3(value);
 		}
-
-		public static implicit operator Vector3(SerializedVector3 value)
-		{
-			return value.ToVector3();
-		}
 	}
 }

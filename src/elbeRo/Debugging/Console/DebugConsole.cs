@@ -15,14 +15,6 @@ namespace elbeRo.Debugging.Console
 		private string[] names;
 		private int selected;
 
-		/// <summary>
-		/// The consoles found, in the order of their tabs.
-		/// </summary>
-		public IConsole[] Consoles
-		{
-			get { return this.consoles; }
-		}
-
 		private void Awake ()
 		{
 			List<IConsole> found = new List<IConsole>();
