@@ -1,6 +1,5 @@
 using GarneNia.StorySystem.Nodes;
 using elbeRo;
-using elbeRo.Extensions;
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.Audio;
 using StoryTime.StoryStateMachine;

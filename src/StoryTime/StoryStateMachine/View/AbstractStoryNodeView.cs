@@ -1,5 +1,4 @@
 using elbeRo.General;
-using elbeRo.Extensions;
 using elbeRo.UI.Transition;
 using StoryTime.StoryStateMachine.Choices;
 using StoryTime.StoryStateMachine.Nodes;
