@@ -31,7 +31,7 @@ namespace GarneNia.StorySystem.Nodes
             if ((type & Type.Show) != 0)
             {
                 // The story runtime is paused until the shutter animation finishes. base.OnEnter
-                // is deferred to the callback, and when Show is not set it is never called.
+                // is deferred to the callback.
                 Runtime.Pause();
                 ShutterMask.Instance.Show(OnShutterActivated);
             }
@@ -46,8 +46,7 @@ namespace GarneNia.StorySystem.Nodes
         {
             if ((type & Type.Hide) != 0)
             {
-                // base.OnExit runs only from the hide callback, and when Hide is not set it is
-                // never called.
+                // base.OnExit runs from the hide callback.
                 Runtime.Pause();
                 ShutterMask.Instance.Hide(OnShutterDeactivated);
             }
