@@ -1,7 +1,6 @@
 // Stand-in of the Unity engine (not the engine): the application's facts; the host and the tests set its folders.
 namespace UnityEngine
 {
-	using System;
 	using System.Collections.Generic;
 
 	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }

@@ -2,7 +2,6 @@
 namespace UnityEngine
 {
 	using System.Collections.Generic;
-	using System.Linq;
 	using UnityEngine.Rendering;
 
 	public sealed class Camera : Behaviour

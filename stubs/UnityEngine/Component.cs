@@ -1,7 +1,6 @@
 // Stand-in of the Unity engine (not the engine): a component of a game object.
 namespace UnityEngine
 {
-	using System;
 	using System.Collections.Generic;
 
 	public class Component : Object

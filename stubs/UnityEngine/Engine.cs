@@ -1,7 +1,6 @@
 // Stand-in of the Unity engine (not the engine): the player loop. The host and the tests run the game one frame a call.
 namespace UnityEngine
 {
-	using System;
 	using System.Collections.Generic;
 	using System.Linq;
 

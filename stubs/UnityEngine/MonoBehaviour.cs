@@ -4,7 +4,6 @@ namespace UnityEngine
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;
-	using System.Linq;
 
 	public class MonoBehaviour : Behaviour
 	{

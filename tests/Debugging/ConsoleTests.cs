@@ -21,7 +21,6 @@ namespace Tests.Debugging
 	{
 		public ConsoleTests()
 		{
-			ChilliConnect.ChilliConnectServer.Reset();
 			SceneWiring.AddComponent<DebugConsole>(new GameObject("DebugConsole"));
 		}
 

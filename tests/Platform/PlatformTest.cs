@@ -8,7 +8,6 @@ namespace Tests.Platform
 	using GarneNia.Player;
 	using GarneNia.UI.Dialogs;
 	using UnityEngine;
-	using UnityEngine.Purchasing;
 
 	/// <summary>A fresh BaaS server and an unpaying store; the player logs in through the game's requests.</summary>
 	public abstract class PlatformTest : GameTest
@@ -24,12 +23,6 @@ namespace Tests.Platform
 				File.Copy(file, Path.Combine(Resources.Root, Path.GetFileName(file)));
 			foreach (string file in Directory.GetFiles(Path.Combine(dir.FullName, "tests", "Platform", "Resources")))
 				File.Copy(file, Path.Combine(Resources.Root, Path.GetFileName(file)), true);
-			global::ChilliConnect.ChilliConnectServer.Reset();
-			Store.PaymentsSucceed = false;
-			ChilliConnectManager.ChilliConnectId = null;
-			ChilliConnectManager.ChilliConnectSecret = null;
-			ChilliConnectManager.ChilliConnectEconomyVersion = null;
-			ChilliConnectManager.SessionStarted = false;
 			GameObject manager = new GameObject("MenuManager");
 			SceneWiring.AddComponent<MenuManager>(manager);
 			SceneWiring.AddComponent<ProgressDialog>(new GameObject("ProgressDialog"));

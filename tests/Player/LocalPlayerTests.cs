@@ -5,7 +5,6 @@ namespace Tests.Player
 	using GarneNia.Platform.ChilliConnect;
 	using GarneNia.Platform.Data;
 	using GarneNia.Player;
-	using GarneNia.StorySystem;
 	using GarneNia.UI.Dialogs;
 	using StoryTime.Characters;
 	using StoryTime.StoryStateMachine;

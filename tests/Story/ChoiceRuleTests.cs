@@ -4,7 +4,6 @@ namespace Tests.Story
 	using GarneNia.Platform.Data;
 	using GarneNia.Player;
 	using GarneNia.StorySystem.Views;
-	using StoryTime.StoryStateMachine;
 	using UnityEngine;
 	using UnityEngine.UI;
 	using Xunit;

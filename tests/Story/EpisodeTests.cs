@@ -1,11 +1,9 @@
 namespace Tests.Story
 {
 	using System.Linq;
-	using GarneNia.Platform;
 	using GarneNia.Platform.Data;
 	using GarneNia.Player;
 	using StoryTime.StoryStateMachine;
-	using StoryTime.StoryStateMachine.Choices;
 	using StoryTime.StoryStateMachine.Nodes;
 	using UnityEngine;
 	using Xunit;

@@ -5,7 +5,6 @@ namespace Tests.Story
 	using System.Linq;
 	using System.Reflection;
 	using elbeRo.UI.Window;
-	using GarneNia.Platform.ChilliConnect;
 	using GarneNia.Platform.Notifications;
 	using GarneNia.Platform.Social;
 	using GarneNia.Platform;
@@ -37,7 +36,6 @@ namespace Tests.Story
 			}
 
 			Resources.Root = Path.Combine(dir.FullName, "src", "Resources");
-			ChilliConnect.ChilliConnectServer.Reset();
 			this.Manager = new GameObject("MenuManager");
 			SceneWiring.AddComponent<MenuManager>(this.Manager);
 			this.View = this.AddDialog<DialogBoxSingle>("DialogBoxSingle");
@@ -54,12 +52,6 @@ namespace Tests.Story
 			SceneWiring.AddComponent<NotificationsManager>(new GameObject("NotificationsManager"));
 			SceneWiring.AddComponent<AchievementsManager>(new GameObject("AchievementsManager"));
 			SceneWiring.AddComponent<BackgroundManager>(new GameObject("BackgroundManager"));
-
-			// The BaaS credentials of an earlier test's player are kept in statics.
-			foreach (string field in new[] { "chilliConnectId", "chilliConnectSecret" })
-			{
-				typeof(ChilliConnectManager).GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-			}
 
 			LocalPlayer.Instance.Load();
 			this.RunUntil(() => LocalPlayer.Instance.IsInitialized, 30f);

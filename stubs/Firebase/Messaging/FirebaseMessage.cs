@@ -1,8 +1,6 @@
-// Stand-in of the Firebase SDK (not Firebase): a push message, its sender and data.
+// Stand-in of the Firebase SDK (not Firebase): a push message (the game reads nothing of it).
 namespace Firebase.Messaging
 {
-	using System.Collections.Generic;
-
 	public sealed class FirebaseMessage
 	{
 	}
