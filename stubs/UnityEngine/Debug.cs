@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine (not the engine): the log, written to standard error and raised as Application.logMessageReceived.
+// Stand-in of the Unity engine (not the engine): the log, raised as Application.logMessageReceived (the host writes it to a file).
 namespace UnityEngine
 {
 	using System;
@@ -8,9 +8,6 @@ namespace UnityEngine
 	public sealed class Debug
 	{
 		public static bool isDebugBuild { get { return true; } }
-
-		/// <summary>Whether the log is also written to standard error (the host turns it on).</summary>
-		public static bool WriteToConsole { get; set; }
 
 		public static void Log(object message) { Debug.Write(LogType.Log, message); }
 
@@ -26,8 +23,6 @@ namespace UnityEngine
 		{
 			string text = message == null ? "Null" : message.ToString();
 			string stackTrace = message is Exception e ? e.StackTrace ?? string.Empty : string.Empty;
-			if (Debug.WriteToConsole)
-				Console.Error.WriteLine("[" + type + "] " + text);
 			Application.RaiseLog(text, stackTrace, type);
 		}
 	}
