@@ -1,5 +1,7 @@
 // Stand-in of the ChilliConnect BaaS SDK and server: player accounts, logins and links.
 using System;
+using System.Linq;
+using System.Net.Mail;
 
 namespace ChilliConnect
 {
@@ -162,8 +164,8 @@ namespace ChilliConnect
 		}
 
 		/// <summary>
-		/// Sets the details given (null ones are kept). A user name or email another player has is
-		/// refused.
+		/// Sets the details given (null ones are kept). An empty user name, email or password, an email
+		/// that is no address, and a user name or email another player has are refused.
 		/// </summary>
 		public void SetPlayerDetails(SetPlayerDetailsRequestDesc desc, Action<SetPlayerDetailsRequest, SetPlayerDetailsResponse> successCallback, Action<SetPlayerDetailsRequest, SetPlayerDetailsError> errorCallback)
 		{
@@ -171,6 +173,15 @@ namespace ChilliConnect
 				() =>
 				{
 					ServerPlayer player = this.sdk.Player;
+					if (new[] { desc.UserName, desc.Email, desc.Password }.Any(value => value != null && value.Trim().Length == 0))
+					{
+						throw new InvalidOperationException("A user name, email or password is empty.");
+					}
+					MailAddress address;
+					if (desc.Email != null && !MailAddress.TryCreate(desc.Email, out address))
+					{
+						throw new InvalidOperationException("The email " + desc.Email + " is no address.");
+					}
 					if (desc.UserName != null && ChilliConnectServer.FindPlayer(p => p != player && p.UserName == desc.UserName) != null)
 					{
 						throw new InvalidOperationException("The user name " + desc.UserName + " is taken.");
