@@ -1,0 +1,48 @@
+namespace Tests.Start
+{
+	using System.Collections.Generic;
+	using System.Linq;
+	using GarneNia.Player;
+	using UnityEngine;
+	using Scene = Host.Scene;
+	using Screen = Host.Screen;
+
+	/// <summary>The host's first scene, built and run as the program does it, used through what a player sees.</summary>
+	public abstract class HostTest : GameTest
+	{
+		protected HostTest()
+		{
+			Scene.Build();
+			this.Wait(12f);
+		}
+
+		public override void Dispose()
+		{
+			LocalPlayer.Instance.Shutdown();
+			base.Dispose();
+		}
+
+		protected void Wait(float seconds)
+		{
+			Engine.Run(seconds, 1f / 30f);
+		}
+
+		/// <summary>Clicks the button of that name on screen and waits half a second, as the host does.</summary>
+		protected void Click(string name)
+		{
+			Xunit.Assert.True(Screen.Click(name), name);
+			this.Wait(0.5f);
+		}
+
+		protected void Type(string input, string text)
+		{
+			Xunit.Assert.True(Screen.Type(input, text), input);
+		}
+
+		/// <summary>The lines of the screen, trimmed.</summary>
+		protected List<string> Look()
+		{
+			return Screen.Look().Select(line => line.Trim()).ToList();
+		}
+	}
+}
