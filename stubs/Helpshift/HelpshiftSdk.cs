@@ -2,6 +2,7 @@
 namespace Helpshift
 {
 	using System.Collections.Generic;
+	using System.Linq;
 
 	public class HelpshiftSdk
 	{
@@ -45,6 +46,7 @@ namespace Helpshift
 		public void showFAQsWithMeta(Dictionary<string, object> meta)
 		{
 			this.FAQsShown.Add(new Dictionary<string, object>(meta));
+			UnityEngine.Debug.Log("Helpshift: FAQs shown with " + string.Join(", ", meta.Select(entry => entry.Key + "=" + entry.Value)));
 		}
 
 		public void showAlertToRateAppWithURL(string url)

@@ -44,10 +44,14 @@ namespace UnityEngine
 
 		public static string version { get; set; } = "1.0.0";
 
-		/// <summary>The URLs the game asked to open, newest last (nothing is opened).</summary>
+		/// <summary>The URLs the game asked to open, newest last (nothing is opened; the log tells of each).</summary>
 		public static readonly List<string> OpenedUrls = new List<string>();
 
-		public static void OpenURL(string url) { Application.OpenedUrls.Add(url); }
+		public static void OpenURL(string url)
+		{
+			Application.OpenedUrls.Add(url);
+			Debug.Log("Application.OpenURL: " + url);
+		}
 
 		public static void CaptureScreenshot(string filename) { System.IO.File.WriteAllBytes(System.IO.Path.Combine(Application.persistentPath, filename), new byte[0]); }
 

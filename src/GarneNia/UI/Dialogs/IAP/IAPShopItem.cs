@@ -82,8 +82,8 @@ namespace GarneNia.UI.Dialogs.IAP
 		{
 			base.Awake();
 
-			// The click handler is added in Awake and taken off in OnReturnedToPool, so the two
-			// must stay paired when this entry is pooled.
+			// The click handler is added once, in Awake, and stays for the entry's life: a pooled
+			// entry is taken out again without a second Awake.
 			UGUIEventListener.Get(this.buyButton).onPointerClick += this.HandleBuyButtonClickEvent;
 		}
 
@@ -98,8 +98,6 @@ namespace GarneNia.UI.Dialogs.IAP
 		/// </summary>
 		private void OnReturnedToPool()
 		{
-			UGUIEventListener.Get(this.buyButton).onPointerClick -= this.HandleBuyButtonClickEvent;
-
 			this.Item = null;
 		}
 
