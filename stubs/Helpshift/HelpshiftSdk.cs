@@ -2,7 +2,6 @@
 namespace Helpshift
 {
 	using System.Collections.Generic;
-	using System.Linq;
 
 	public class HelpshiftSdk
 	{
@@ -46,7 +45,7 @@ namespace Helpshift
 		public void showFAQsWithMeta(Dictionary<string, object> meta)
 		{
 			this.FAQsShown.Add(new Dictionary<string, object>(meta));
-			UnityEngine.Debug.Log("Helpshift: FAQs shown with " + string.Join(", ", meta.Select(entry => entry.Key + "=" + entry.Value)));
+			UnityEngine.Debug.Log("Helpshift: FAQs shown with the metadata " + string.Join(", ", meta.Keys));
 		}
 
 		public void showAlertToRateAppWithURL(string url)
