@@ -45,6 +45,7 @@ namespace Helpshift
 		public void showFAQsWithMeta(Dictionary<string, object> meta)
 		{
 			this.FAQsShown.Add(new Dictionary<string, object>(meta));
+			UnityEngine.Debug.Log("Helpshift: FAQs shown with the metadata " + string.Join(", ", meta.Keys));
 		}
 
 		public void showAlertToRateAppWithURL(string url)
