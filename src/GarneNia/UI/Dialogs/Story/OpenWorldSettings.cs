@@ -20,7 +20,7 @@ namespace GarneNia.UI.Dialogs.Story
 		/// Keys are prefixed with uniqueName so that each world keeps its own flags.
 		/// </summary>
 		private const string FirstTimeVisitedKey = "FirstTimeVisited";
-		private const string FirstTimeExitAvailableKey = "FirstTimeVisited";
+		private const string FirstTimeExitAvailableKey = "FirstTimeExitAvailable";
 
 		[SerializeField]
 		[VerifyNotNullOrEmpty]
@@ -68,7 +68,7 @@ namespace GarneNia.UI.Dialogs.Story
 			set
 			{
 				firstTimeExitAvailable = value;
-				PlayerPrefs.SetInt(uniqueName + FirstTimeVisitedKey, value ? 0 : 1);
+				PlayerPrefs.SetInt(uniqueName + FirstTimeExitAvailableKey, value ? 0 : 1);
 			}
 		}
 
@@ -107,7 +107,7 @@ namespace GarneNia.UI.Dialogs.Story
 		public void Load()
 		{
 			firstTimeVisited = PlayerPrefs.GetInt(uniqueName + FirstTimeVisitedKey, 0) == 0;
-			FirstTimeExitAvailable = PlayerPrefs.GetInt(uniqueName + FirstTimeVisitedKey, 0) == 0;
+			FirstTimeExitAvailable = PlayerPrefs.GetInt(uniqueName + FirstTimeExitAvailableKey, 0) == 0;
 		}
 	}
 }
