@@ -8,7 +8,6 @@ namespace Host
 	using System.Globalization;
 	using System.IO;
 	using System.Linq;
-	using GarneNia.Debugging;
 	using UnityEngine;
 
 	public static class Program
@@ -22,8 +21,6 @@ namespace Host
 			File.WriteAllText(log, string.Empty);
 			Application.logMessageReceived += (condition, stackTrace, type) => File.AppendAllText(log, type + ": " + condition + Environment.NewLine + (type == LogType.Exception ? stackTrace + Environment.NewLine : string.Empty));
 			Engine.Reset();
-			// A player's build: the game's debug-build shortcuts (every episode shown playable and unlocked for free) are off.
-			FDebug.IsDebugBuild = false;
 			Scene.Build();
 			Engine.Frame(Program.FrameTime);
 			Console.WriteLine("Commands: look, click NAME, type NAME TEXT, wait SECONDS, quit. The game's log: " + log);

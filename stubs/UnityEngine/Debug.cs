@@ -7,7 +7,11 @@ namespace UnityEngine
 
 	public sealed class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
+		/// <summary>
+		/// A player's build: the game's debug-build shortcuts (episodes unlocked for free, fast-forward, ...) are off.
+		/// Only a test's own call makes it a development build.
+		/// </summary>
+		public static bool isDebugBuild { get; set; }
 
 		public static void Log(object message) { Debug.Write(LogType.Log, message); }
 

@@ -17,6 +17,9 @@ namespace Tests.Story
 		[Fact]
 		public void ALongPressPlaysTheEpisodeOnItsOwnAndTheButtonsSetTheSpeed()
 		{
+			// A development build: fast-forward is a debug-build tool.
+			UnityEngine.Debug.isDebugBuild = true;
+			GarneNia.Debugging.FDebug.IsDebugBuild = true;
 			FastForwardControllerView controls = this.AddView<FastForwardControllerView>("fastForward");
 			this.AddNodeViews(controls);
 			GameObject pause = StoryTest.Get<GameObject>(controls, "pauseButton");
