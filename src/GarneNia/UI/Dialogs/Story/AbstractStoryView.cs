@@ -299,7 +299,7 @@ namespace GarneNia.UI.Dialogs.Story
 			LocalPlayer.Instance.StopEpisode(runtime);
 		}
 
-		private void InitializeViews()
+		protected void InitializeViews()
 		{
 			using(var storyRuntimeNodeViews = CachedList<IStoryRuntimeNodeView>.Get())
 			{

@@ -117,6 +117,7 @@ namespace GarneNia.UI.Dialogs.Story
 				GameObject speechBubbleGameObject = GameObjectPool.Instantiate(speechBubblePrefab, speechBubbleLayoutGroup.transform);
 				MessengerSpeechBubble speechBubble = speechBubbleGameObject.GetComponent<MessengerSpeechBubble>();
 				speechBubble.gameObject.SetActive(true);
+				InitializeViews();
 				speechBubble.OnStoryNodeEnter(textNode, null, onCompleted);
 				speechBubbles.Add(speechBubble);
 
@@ -130,6 +131,7 @@ namespace GarneNia.UI.Dialogs.Story
 			GameObject speechBubbleGameObject = GameObjectPool.Instantiate(speechBubblePrefab, speechBubbleLayoutGroup.transform);
 			MessengerSpeechBubble speechBubble = speechBubbleGameObject.GetComponent<MessengerSpeechBubble>();
 			speechBubble.gameObject.SetActive(true);
+			InitializeViews();
 			speechBubble.OnStoryNodeEnter(choice.Parent, null, onCompleted);
 			speechBubble.OnStoryChoiceSelected(choice);
 			speechBubbles.Add(speechBubble);
