@@ -1,5 +1,6 @@
 namespace Tests.Story
 {
+	using System.Collections.Generic;
 	using System.Linq;
 	using GarneNia.Character;
 	using GarneNia.Platform;
@@ -21,8 +22,8 @@ namespace Tests.Story
 	/// <summary>
 	/// Jobs 14, 16-25: the second episode through its dialogs: shutter, background and music, parameters from the
 	/// first episode and global ones, name entry with the profanity check, the introduction card, skins,
-	/// customization, the timed choice left to run out, the open world with a ticket location, logic on the
-	/// relationship, and the finish.
+	/// customization, the timed choice left to run out, a chat in the messenger, an image choice, a line in the single
+	/// story view, the open world with a ticket location, logic on the relationship, and the finish.
 	/// </summary>
 	public sealed class SecondEpisodeTests : StoryTest
 	{
@@ -78,7 +79,22 @@ namespace Tests.Story
 			this.Type("InputMessageBox", "Biscuit");
 			Assert.Equal("The puppy wags its tail: Biscuit.", ((ITextNode)runtime.State).GetLocalizedText());
 
+			List<string> shownIn = new List<string>();
+			runtime.OnStateEnter += (r, state, last) => shownIn.Add(state.UniqueName + " " + runtime.View.Name);
+			this.RunUntil(() => runtime.State.UniqueName == "e2_photo", 5f);
+			Assert.Equal(4, this.Manager.transform.Find("MessengerStoryView").GetComponentsInChildren<MessengerSpeechBubble>(true).Length);
+			ImageChoiceDialog photos = (ImageChoiceDialog)MenuManager.Instance.GetModalDialog("ImageChoiceDialog");
+			Assert.Equal("Which photo do you send?", StoryTest.Get<Text>(photos, "text").text);
+			ExecuteEvents.Click(photos.GetComponentsInChildren<ImageChoiceButton>().Single(b => b.Choice.UniqueName == "e2_c_photo_sea").gameObject);
+			ExecuteEvents.Click(StoryTest.Get<GameObject>(photos, "confirmButton"));
 			this.RunUntil(() => runtime.State.UniqueName == "e2_town", 5f);
+			Assert.Equal(new[]
+			{
+				"e2_chat MessengerStoryView", "e2_chat_buzz MessengerStoryView", "e2_chat_alex MessengerStoryView",
+				"e2_chat_reply MessengerStoryView", "e2_chat_scroll MessengerStoryView", "e2_photo_view ImageChoiceDialog",
+				"e2_photo ImageChoiceDialog", "e2_photo_sent SingleStoryRuntimeView", "e2_photo_reply SingleStoryRuntimeView",
+				"e2_back DialogBoxSingle", "e2_town OpenWorldView",
+			}, shownIn);
 			int tickets = LocalPlayer.Instance.Record.Tickets;
 			OpenWorldCharacterThumbnail alexAtThePier = pier.GetComponentInChildren<OpenWorldCharacterThumbnail>();
 			Assert.NotNull(alexAtThePier);

@@ -22,7 +22,7 @@ namespace Tests.Story
 	using ChoiceView = GarneNia.StorySystem.Views.ChoiceView;
 
 	/// <summary>
-	/// The first scene as far as stories need it (the menu manager with the story view and the dialogs, the
+	/// The first scene as far as stories need it (the menu manager with the story views and the dialogs, the
 	/// background manager), then a player logged in to the BaaS stand-in with the shipped bundles loaded.
 	/// </summary>
 	public abstract class StoryTest : GameTest
@@ -42,6 +42,7 @@ namespace Tests.Story
 			this.SetViewControllers();
 			CharacterGroupList characters = StoryTest.Get<CharacterGroupList>(this.View, "characterGroupList");
 			SceneWiring.AddComponent<CharacterGroupListItem>(StoryTest.Get<GameObject>(characters, "characterPrefab"));
+			this.AddStoryViews();
 			this.AddDialog<ShutterMask>("ShutterMask");
 			this.AddDialog<ProgressDialog>("ProgressDialog");
 			this.AddDialog<MessageBoxDialog>("MessageBoxDialog");
@@ -72,6 +73,27 @@ namespace Tests.Story
 			GameObject go = new GameObject(name);
 			go.transform.SetParent(this.Manager.transform);
 			return SceneWiring.AddComponent<T>(go);
+		}
+
+		/// <summary>
+		/// The other story views that the story switches to, as the scene holds them, with no node views: the single story
+		/// view with its character bar, the messenger with its speech bubbles, the image choices with their buttons.
+		/// </summary>
+		private void AddStoryViews()
+		{
+			SingleStoryRuntimeView single = this.AddDialog<SingleStoryRuntimeView>("SingleStoryRuntimeView");
+			StoryTest.Set(single, "viewControllers", new ViewController[0]);
+			SceneWiring.AddComponent<CharacterGroupListItem>(StoryTest.Get<GameObject>(StoryTest.Get<CharacterGroupList>(single, "characterGroupList"), "characterPrefab"));
+			MessengerStoryView messenger = this.AddDialog<MessengerStoryView>("MessengerStoryView");
+			StoryTest.Set(messenger, "viewControllers", new ViewController[0]);
+			foreach (string bubble in new[] { "speechBubblePrefab", "speechBubblePlayerPrefab", "speechBubbleNarratorPrefab" })
+			{
+				StoryTest.Set(SceneWiring.AddComponent<MessengerSpeechBubble>(StoryTest.Get<GameObject>(messenger, bubble)), "viewController", StoryTest.Controller("Narration NPC Player"));
+			}
+			ImageChoiceDialog images = this.AddDialog<ImageChoiceDialog>("ImageChoiceDialog");
+			StoryTest.Set(images, "viewControllers", new ViewController[0]);
+			SceneWiring.AddComponent<ImageChoiceButton>(StoryTest.Get<GameObject>(images, "choiceButtonPrefab"));
+			SceneWiring.AddComponent<PremiumImageChoiceButton>(StoryTest.Get<GameObject>(images, "premiumChoiceButtonPrefab"));
 		}
 
 		/// <summary>
