@@ -20,17 +20,17 @@ namespace UnityEngine.UI
 
 		public Vector2 velocity { get; set; }
 
-		/// <summary>The scroll position from (0, 0), left and bottom, to (1, 1), right and top; a change raises onValueChanged.</summary>
+		/// <summary>The scroll position from (0, 0), left and bottom, to (1, 1), right and top; setting it moves the content there, a change raises onValueChanged.</summary>
 		public Vector2 normalizedPosition
 		{
 			get { return this.position; }
 			set
 			{
-				if (this.position == value)
-					return;
+				bool changed = this.position != value;
 				this.position = value;
 				this.MoveContent();
-				this.onValueChanged.Invoke(value);
+				if (changed)
+					this.onValueChanged.Invoke(value);
 			}
 		}
 
@@ -48,19 +48,25 @@ namespace UnityEngine.UI
 
 		public virtual void StopMovement() { this.velocity = Vector2.zero; }
 
-		/// <summary>Shifts the content by the part of it that is wider or taller than the view, as the position says.</summary>
+		/// <summary>Keeps the content where the position says while its layout changes its size.</summary>
+		private void LateUpdate()
+		{
+			this.MoveContent();
+		}
+
+		/// <summary>
+		/// Moves the content, a child of the view, so that its left edge meets the view's at 0 and its right edge at 1, its
+		/// top edge the view's at 1 and its bottom edge at 0 (along the axes where it is larger than the view).
+		/// </summary>
 		private void MoveContent()
 		{
 			if (this.content == null)
 				return;
 			Rect view = ((RectTransform)this.transform).rect;
 			Rect rect = this.content.rect;
-			Vector2 anchored = this.content.anchoredPosition;
-			if (rect.width > view.width)
-				anchored.x = -this.position.x * (rect.width - view.width);
-			if (rect.height > view.height)
-				anchored.y = (1f - this.position.y) * (rect.height - view.height);
-			this.content.anchoredPosition = anchored;
+			this.content.anchoredPosition = new Vector2(
+				view.x - rect.x - this.position.x * Mathf.Max(0f, rect.width - view.width),
+				view.y + view.height - rect.y - rect.height + (1f - this.position.y) * Mathf.Max(0f, rect.height - view.height));
 		}
 	}
 }
