@@ -191,7 +191,7 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; } = true;
 
-		public float progress { get { return this.isDone ? 1f : 0f; } }
+		public float progress { get; internal set; } = 1f;
 
 	}
 }

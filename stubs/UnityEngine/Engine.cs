@@ -20,10 +20,11 @@ namespace UnityEngine
 
 		internal static void ScheduleDestroy(Object obj, float delay) { Engine.PendingDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + delay)); }
 
-		/// <summary>Runs one frame: Start, Update, coroutines and Invoke, LateUpdate, then the deferred Destroy calls.</summary>
+		/// <summary>Runs one frame: the scene load under way, Start, Update, coroutines and Invoke, LateUpdate, then the deferred Destroy calls.</summary>
 		public static void Frame(float deltaTime)
 		{
 			Time.Advance(deltaTime);
+			SceneManagement.SceneManager.Step();
 			MonoBehaviour[] behaviours = Engine.ActiveBehaviours();
 			foreach (MonoBehaviour b in behaviours)
 			{

@@ -33,6 +33,9 @@ namespace UnityEngine
 		/// <summary>False for an object kept outside the scene (a prefab): it gets no messages.</summary>
 		internal bool InScene { get; private set; }
 
+		/// <summary>Kept with DontDestroyOnLoad: a scene load leaves the object (a root) in place.</summary>
+		internal bool KeptOnLoad { get; set; }
+
 		public GameObject gameObject { get { return this; } }
 
 		public Transform transform { get { return (Transform)this.Components[0]; } }

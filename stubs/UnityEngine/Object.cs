@@ -52,7 +52,13 @@ namespace UnityEngine
 				obj.DestroyNow();
 		}
 
-		public static void DontDestroyOnLoad(Object target) { }
+		/// <summary>Keeps the target's root game object when a scene load removes the objects of the scene it leaves.</summary>
+		public static void DontDestroyOnLoad(Object target)
+		{
+			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+			if (go != null)
+				go.transform.root.gameObject.KeptOnLoad = true;
+		}
 
 		internal virtual void DestroyNow() { this.destroyed = true; }
 

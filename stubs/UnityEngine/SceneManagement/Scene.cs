@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine (not the engine): a scene, known by its name (the host builds the one scene there is).
+// Stand-in of the Unity engine (not the engine): a scene, known by its name.
 namespace UnityEngine.SceneManagement
 {
 	public struct Scene
