@@ -6,11 +6,13 @@ namespace ChilliConnect
 {
 	/// <summary>
 	/// Metrics sessions. The server keeps the events of every session; events sent while no session
-	/// runs are refused.
+	/// runs are refused. A refresh opens the ended session again (the game ends its session when the
+	/// app is paused and refreshes it when the app comes back).
 	/// </summary>
 	public sealed class Metrics
 	{
 		private string sessionId;
+		private bool ended;
 
 		internal Metrics()
 		{
@@ -27,6 +29,7 @@ namespace ChilliConnect
 				return;
 			}
 			this.sessionId = desc.UserId + "/" + desc.AppVersion + "/" + Guid.NewGuid().ToString("N");
+			this.ended = false;
 			ChilliConnectServer.MetricsSessions.Add(this.sessionId, new List<MetricsEvent>());
 			successCallback(new StartSessionRequest());
 		}
@@ -37,7 +40,7 @@ namespace ChilliConnect
 				() =>
 				{
 					List<MetricsEvent> events = this.Session();
-					this.sessionId = null;
+					this.ended = true;
 					return events;
 				},
 				events => successCallback(),
@@ -47,7 +50,11 @@ namespace ChilliConnect
 		public void RefreshSession(Action successCallback, Action<RefreshSessionError> errorCallback)
 		{
 			ChilliConnectServer.Run(
-				() => this.Session(),
+				() =>
+				{
+					this.ended = false;
+					return this.Session();
+				},
 				events => successCallback(),
 				error => errorCallback(new RefreshSessionError(error)));
 		}
@@ -94,7 +101,7 @@ namespace ChilliConnect
 		private List<MetricsEvent> Session()
 		{
 			List<MetricsEvent> events;
-			if (this.sessionId == null || !ChilliConnectServer.MetricsSessions.TryGetValue(this.sessionId, out events))
+			if (this.sessionId == null || this.ended || !ChilliConnectServer.MetricsSessions.TryGetValue(this.sessionId, out events))
 			{
 				throw new InvalidOperationException("No metrics session is running.");
 			}

@@ -36,7 +36,7 @@ namespace UnityEngine
 
 		public static bool isPlaying { get { return true; } }
 
-		public static bool isMobilePlatform { get { return false; } }
+		public static bool isMobilePlatform { get { return Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer; } }
 
 		public static int targetFrameRate { get; set; } = -1;
 

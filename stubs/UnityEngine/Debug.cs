@@ -9,7 +9,7 @@ namespace UnityEngine
 	{
 		/// <summary>
 		/// A player's build: the game's debug-build shortcuts (episodes unlocked for free, fast-forward, ...) are off.
-		/// Only a test's own call makes it a development build.
+		/// The host's development switch or a test's own call makes it a development build.
 		/// </summary>
 		public static bool isDebugBuild { get; set; }
 

@@ -32,6 +32,8 @@ namespace UnityEngine
 
 		public static void Label(string text, params GUILayoutOption[] options) { GUI.Show("Label", text); }
 
+		public static string TextField(string text, params GUILayoutOption[] options) { return GUI.Edit(text); }
+
 		/// <summary>A row of buttons, one for each text; returns the index clicked in this pass, or the one selected before.</summary>
 		public static int SelectionGrid(int selected, string[] texts, int xCount, params GUILayoutOption[] options)
 		{

@@ -28,5 +28,17 @@ namespace UnityEngine
 
 		/// <summary>Releases a key: GetKeyUp sees it during the next frame.</summary>
 		public static void ReleaseKey(KeyCode key) { Input.KeysReleased[key] = Time.frameCount + 1; }
+
+		/// <summary>Releases a virtual button: GetButtonUp sees it during the next frame.</summary>
+		public static void ReleaseButton(string buttonName) { Input.ButtonsReleased[buttonName] = Time.frameCount + 1; }
+
+		/// <summary>Holds the left mouse button down at the position while the held frames run, then lets it go.</summary>
+		internal static void HoldMouse(Vector3 position, System.Action held)
+		{
+			Input.mousePosition = position;
+			Input.MouseButtons[0] = true;
+			held();
+			Input.MouseButtons[0] = false;
+		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine (not the engine): sends events to the handlers on an object; Click and EndDrag are the pointer gestures that the host and the tests make.
+// Stand-in of the Unity engine (not the engine): sends events to the handlers on an object; Click, Press (a held click) and EndDrag are the pointer gestures that the host and the tests make.
 namespace UnityEngine.EventSystems
 {
 	using System.Collections.Generic;
@@ -46,16 +46,24 @@ namespace UnityEngine.EventSystems
 		/// Clicks the object as a pointer would: down and up, then the click, each going to the object itself or to its
 		/// nearest parent with a handler of that event. False when nothing took the click.
 		/// </summary>
-		public static bool Click(GameObject target)
+		public static bool Click(GameObject target) { return ExecuteEvents.Press(target, null); }
+
+		/// <summary>
+		/// Presses the object as a pointer would: down, then the frames that hold it (the left mouse button down over
+		/// it; none for a click), up, then the click, each going to the object itself or to its nearest parent with a
+		/// handler of that event. False when nothing took the click (nor, when held, the press).
+		/// </summary>
+		public static bool Press(GameObject target, System.Action held)
 		{
 			PointerEventData data = ExecuteEvents.Pointer(target);
-			ExecuteEvents.Execute(ExecuteEvents.GetEventHandler<IPointerDownHandler>(target), data, ExecuteEvents.pointerDownHandler);
+			bool pressed = ExecuteEvents.Execute(ExecuteEvents.GetEventHandler<IPointerDownHandler>(target), data, ExecuteEvents.pointerDownHandler);
+			if (held != null)
+				Input.HoldMouse(target.transform.position, held);
 			ExecuteEvents.Execute(ExecuteEvents.GetEventHandler<IPointerUpHandler>(target), data, ExecuteEvents.pointerUpHandler);
 			GameObject handler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
-			if (handler == null)
-				return false;
 			data.pointerPress = handler;
-			return ExecuteEvents.Execute(handler, data, ExecuteEvents.pointerClickHandler);
+			bool clicked = handler != null && ExecuteEvents.Execute(handler, data, ExecuteEvents.pointerClickHandler);
+			return clicked || (held != null && pressed);
 		}
 
 		/// <summary>The mouse pointer's data over the target, kept as its last data by the current pointer input module.</summary>

@@ -16,10 +16,11 @@ namespace Facebook.Unity.Example
 			return GUILayout.Button(label);
 		}
 
-		/// <summary>Shows the label with the text; the engine stand-in has no IMGUI text field, so the text stays as it is.</summary>
+		/// <summary>Shows the label and after it a text field that holds the text.</summary>
 		protected void LabelAndTextField(string label, ref string text)
 		{
-			GUILayout.Label(label + text);
+			GUILayout.Label(label);
+			text = GUILayout.TextField(text);
 		}
 	}
 }
