@@ -1,6 +1,7 @@
 // The start: plays the part that Unity plays for the game. It sets the data folders, builds the objects of the
-// game's first scene, runs frames and reads typed commands on standard input, one a line; after each command it
-// prints what changed on screen.
+// game's first scene (the loader, which loads the main scene), runs frames and reads typed commands on standard
+// input, one a line; after each command it prints what changed on screen. Switches: --development makes it a
+// development build; --facebook-example starts the Facebook SDK's example scene instead of the game.
 namespace Host
 {
 	using System;
@@ -9,6 +10,7 @@ namespace Host
 	using System.IO;
 	using System.Linq;
 	using UnityEngine;
+	using UnityEngine.SceneManagement;
 
 	public static class Program
 	{
@@ -16,14 +18,21 @@ namespace Host
 
 		public static int Main(string[] args)
 		{
+			string[] switches = args.Where(a => a.StartsWith("--")).ToArray();
+			args = args.Except(switches).ToArray();
+			Debug.isDebugBuild = switches.Contains("--development");
 			Application.persistentDataPath = args.Length > 0 ? Path.GetFullPath(args[0]) : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "story-game");
 			string log = Path.Combine(Application.persistentDataPath, "log.txt");
 			File.WriteAllText(log, string.Empty);
 			Application.logMessageReceived += (condition, stackTrace, type) => File.AppendAllText(log, type + ": " + condition + Environment.NewLine + (type == LogType.Exception ? stackTrace + Environment.NewLine : string.Empty));
 			Engine.Reset();
-			Scene.Build();
+			SceneManager.Builds["Main"] = Scene.Build;
+			if (switches.Contains("--facebook-example"))
+				Scenes.BuildExample();
+			else
+				Scenes.BuildLoader();
 			Engine.Frame(Program.FrameTime);
-			Console.WriteLine("Commands: look, click NAME, type NAME TEXT, wait SECONDS, quit. The game's log: " + log);
+			Console.WriteLine("Commands: look, click NAME, type NAME TEXT, hold NAME SECONDS, wait SECONDS, back, pause, resume, quit. The game's log: " + log);
 			List<string> screen = Screen.Look();
 			Program.Print(screen);
 			string line;
@@ -46,7 +55,23 @@ namespace Host
 						break;
 					case "type":
 						if (words.Length < 3 || !Screen.Type(words[1], words[2]))
-							Console.WriteLine("usage: type NAME TEXT (NAME: an input on screen)");
+							Console.WriteLine("usage: type NAME TEXT (NAME: an input or an IMGUI text field on screen)");
+						break;
+					case "hold":
+						float held;
+						if (words.Length < 3 || !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out held))
+							Console.WriteLine("usage: hold NAME SECONDS");
+						else if (!Screen.Hold(words[1], () => Engine.Run(held, Program.FrameTime)))
+							Console.WriteLine("nothing to hold by that name");
+						break;
+					case "back":
+						// The back key: Escape, which is also the Cancel button.
+						Input.ReleaseKey(KeyCode.Escape);
+						Input.ReleaseButton("Cancel");
+						break;
+					case "pause":
+					case "resume":
+						Engine.Broadcast("OnApplicationPause", words[0] == "pause");
 						break;
 					case "wait":
 						float seconds;

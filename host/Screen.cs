@@ -8,23 +8,21 @@ namespace Host
 	using UnityEngine.UI;
 
 	/// <summary>
-	/// What a player would see: the active menus and dialogs with their texts, buttons, toggles and inputs, and
-	/// the IMGUI controls of the last pass. Buttons and inputs are named as their game objects are.
+	/// What a player would see: the active menus and dialogs with their texts, buttons, toggles and inputs (before
+	/// there is a MenuManager, the scene's objects: the loader, the SDK's example screens), and the IMGUI controls of
+	/// the last pass. Buttons and inputs are named as their game objects are.
 	/// </summary>
 	public static class Screen
 	{
 		public static List<string> Look()
 		{
 			List<string> lines = new List<string>();
-			if (MenuManager.Instance != null)
+			foreach (Transform window in Screen.Windows())
 			{
-				foreach (Transform window in MenuManager.Instance.transform)
+				if (window.gameObject.activeInHierarchy)
 				{
-					if (window.gameObject.activeInHierarchy)
-					{
-						lines.Add("[" + window.name + "]");
-						Screen.Describe(window, lines, 1);
-					}
+					lines.Add("[" + window.name + "]");
+					Screen.Describe(window, lines, 1);
 				}
 			}
 			GUI.BeginPass();
@@ -45,7 +43,7 @@ namespace Host
 		{
 			if (target.GetComponent<IPointerClickHandler>() == null && target.GetComponent<InputField>() == null)
 				return string.Empty;
-			List<Transform> same = MenuManager.Instance.GetComponentsInChildren<Transform>().Where(t => t.name == target.name).ToList();
+			List<Transform> same = Screen.Objects().Where(t => t.name == target.name).ToList();
 			return same.Count > 1 ? " #" + (same.IndexOf(target) + 1) : string.Empty;
 		}
 
@@ -84,25 +82,45 @@ namespace Host
 			return GUI.Controls.Any(c => c.Label == name || name.StartsWith(c.Label + "#"));
 		}
 
-		/// <summary>Types the text into the active input of that name.</summary>
+		/// <summary>Types the text into the active input of that name, else into the IMGUI text field of that name.</summary>
 		public static bool Type(string name, string text)
 		{
 			GameObject target = Screen.Find(name);
 			InputField input = target != null ? target.GetComponent<InputField>() : null;
 			if (input == null)
-				return false;
+			{
+				GUI.Type(name, text);
+				GUI.BeginPass();
+				Engine.Broadcast("OnGUI");
+				return GUI.Controls.Any(c => c.Kind == "TextField" && c.Label == name);
+			}
 			input.text = text;
 			return true;
 		}
 
+		/// <summary>Presses the active object of that name and holds it while the held frames run, then lets it go.</summary>
+		public static bool Hold(string name, System.Action held)
+		{
+			GameObject target = Screen.Find(name);
+			return target != null && ExecuteEvents.Press(target, held);
+		}
+
+		/// <summary>The windows on screen: the MenuManager's, or before there is one the scene's root objects that are not hidden.</summary>
+		private static IEnumerable<Transform> Windows()
+		{
+			if (MenuManager.Instance != null)
+				return MenuManager.Instance.transform.Cast<Transform>();
+			return Engine.Roots.Where(r => r.hideFlags == 0).Select(r => r.transform);
+		}
+
+		private static IEnumerable<Transform> Objects() { return Screen.Windows().SelectMany(w => w.GetComponentsInChildren<Transform>()); }
+
 		/// <summary>The active object of that name on screen ("name#2": the second one that look lists).</summary>
 		private static GameObject Find(string name)
 		{
-			if (MenuManager.Instance == null)
-				return null;
 			string[] parts = name.Split('#');
 			int index;
-			List<GameObject> found = MenuManager.Instance.GetComponentsInChildren<Transform>()
+			List<GameObject> found = Screen.Objects()
 				.Where(t => t.name == parts[0] && t.gameObject.activeInHierarchy)
 				.Select(t => t.gameObject).ToList();
 			if (parts.Length > 1 && int.TryParse(parts[1], out index))
