@@ -17,6 +17,7 @@ namespace Host
 		public static int Main(string[] args)
 		{
 			Application.persistentDataPath = args.Length > 0 ? Path.GetFullPath(args[0]) : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "story-game");
+			ChilliConnect.ChilliConnectServer.Open(args.Length > 1 ? Path.GetFullPath(args[1]) : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "story-game-server.json"));
 			string log = Path.Combine(Application.persistentDataPath, "log.txt");
 			File.WriteAllText(log, string.Empty);
 			Application.logMessageReceived += (condition, stackTrace, type) => File.AppendAllText(log, type + ": " + condition + Environment.NewLine + (type == LogType.Exception ? stackTrace + Environment.NewLine : string.Empty));

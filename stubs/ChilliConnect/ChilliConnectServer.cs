@@ -1,8 +1,9 @@
-// Stand-in of the ChilliConnect BaaS server: in process, state in memory, catalog from Catalog.json.
+// Stand-in of the ChilliConnect BaaS server: in process, state in memory and in a file, catalog from Catalog.json.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Text.Json;
 using SdkCore;
 using SdkCore.MiniJSON;
 
@@ -11,6 +12,8 @@ namespace ChilliConnect
 	/// <summary>
 	/// The server behind the SDK stand-in. It holds the players, the redeemed receipts and the metrics
 	/// sessions in memory and serves the catalog read from Catalog.json (copied beside the program).
+	/// Once opened on a file, it keeps the players and receipts there too, so every start that opens
+	/// the file finds them.
 	/// </summary>
 	public static class ChilliConnectServer
 	{
@@ -19,10 +22,13 @@ namespace ChilliConnect
 		private static readonly Dictionary<string, List<MetricsEvent>> metricsSessions = new Dictionary<string, List<MetricsEvent>>();
 		private static Dictionary<string, object> catalog;
 		private static int itemCount;
+		private static readonly JsonSerializerOptions fileOptions = new JsonSerializerOptions { Converters = { new MultiTypeValueConverter() } };
+		private static string file;
 
 		/// <summary>
-		/// Forgets every player, receipt and metrics session and rereads the catalog. SDK objects that
-		/// were logged in are logged out by this, as their player no longer exists.
+		/// Forgets every player, receipt and metrics session and rereads the catalog; an opened file is
+		/// emptied too. SDK objects that were logged in are logged out by this, as their player no
+		/// longer exists.
 		/// </summary>
 		public static void Reset()
 		{
@@ -31,6 +37,30 @@ namespace ChilliConnect
 			metricsSessions.Clear();
 			catalog = null;
 			itemCount = 0;
+			Save();
+		}
+
+		/// <summary>
+		/// Keeps the server in the file from now on: the players, receipts and item count are read from
+		/// it when it exists (in place of those held), else written to it, and written after each request.
+		/// </summary>
+		public static void Open(string path)
+		{
+			file = path;
+			if (!File.Exists(file))
+			{
+				Save();
+				return;
+			}
+			using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(file)))
+			{
+				JsonElement state = document.RootElement;
+				players.Clear();
+				players.AddRange(state.GetProperty("Players").Deserialize<List<ServerPlayer>>(fileOptions));
+				redeemedReceipts.Clear();
+				redeemedReceipts.UnionWith(state.GetProperty("RedeemedReceipts").Deserialize<List<string>>(fileOptions));
+				itemCount = state.GetProperty("ItemCount").GetInt32();
+			}
 		}
 
 		internal static string CatalogVersion
@@ -69,6 +99,7 @@ namespace ChilliConnect
 		{
 			ServerPlayer player = new ServerPlayer(Guid.NewGuid().ToString(), Guid.NewGuid().ToString("N"));
 			players.Add(player);
+			Save();
 			return player;
 		}
 
@@ -228,7 +259,8 @@ namespace ChilliConnect
 
 		/// <summary>
 		/// Runs server work and answers its result or, when the work throws InvalidOperationException,
-		/// its message. The answers run outside the guard, so the game's own exceptions pass through.
+		/// its message. What the server holds is saved before the answer. The answers run outside the
+		/// guard, so the game's own exceptions pass through.
 		/// </summary>
 		internal static void Run<T>(Func<T> work, Action<T> answer, Action<string> fail)
 		{
@@ -242,6 +274,7 @@ namespace ChilliConnect
 			{
 				error = exception.Message;
 			}
+			Save();
 			if (error == null)
 			{
 				answer(result);
@@ -249,6 +282,17 @@ namespace ChilliConnect
 			else
 			{
 				fail(error);
+			}
+		}
+
+		/// <summary>
+		/// Writes the players, receipts and item count to the server's file, when it has one.
+		/// </summary>
+		private static void Save()
+		{
+			if (file != null)
+			{
+				File.WriteAllText(file, JsonSerializer.Serialize(new { Players = players, RedeemedReceipts = redeemedReceipts, ItemCount = itemCount }, fileOptions));
 			}
 		}
 

@@ -1,4 +1,5 @@
 // Stand-in of the ChilliConnect BaaS SDK, written from the game's calls.
+using System.Text.Json.Serialization;
 using SdkCore;
 
 namespace ChilliConnect
@@ -8,6 +9,7 @@ namespace ChilliConnect
 	/// </summary>
 	public sealed class PlayerInventoryItem
 	{
+		[JsonConstructor]
 		internal PlayerInventoryItem(string itemId, string key, string name, MultiTypeValue instanceData)
 		{
 			this.ItemId = itemId;

@@ -1,13 +1,15 @@
 // Stand-in of the ChilliConnect BaaS server: one player's account, balances, inventory and cloud data.
 using System;
 using System.Collections.Generic;
+using System.Text.Json.Serialization;
 using SdkCore;
 
 namespace ChilliConnect
 {
 	/// <summary>
 	/// A player as the server stand-in keeps it. Balance and inventory changes check what the player
-	/// holds and throw InvalidOperationException with the reason when they cannot be made.
+	/// holds and throw InvalidOperationException with the reason when they cannot be made. The
+	/// server's file holds its properties.
 	/// </summary>
 	internal sealed class ServerPlayer
 	{
@@ -35,20 +37,28 @@ namespace ChilliConnect
 		public bool HasStartingInventory { get; set; }
 
 		/// <summary>Linked devices as "platform/device id".</summary>
+		[JsonInclude]
 		public List<string> Devices { get; private set; }
 
 		/// <summary>When the current regeneration period of each regenerating currency began.</summary>
+		[JsonInclude]
 		public Dictionary<string, DateTime> RegenerationStarts { get; private set; }
 
+		[JsonInclude]
 		public List<PlayerInventoryItem> Inventory { get; private set; }
+		[JsonInclude]
 		public Dictionary<string, MultiTypeValue> Data { get; private set; }
+		[JsonInclude]
 		public Dictionary<string, string> Attachments { get; private set; }
 
 		/// <summary>Push token by service.</summary>
+		[JsonInclude]
 		public Dictionary<string, string> PushTokens { get; private set; }
 
+		[JsonInclude]
 		public List<string> RedeemedCodes { get; private set; }
 
+		[JsonInclude]
 		private Dictionary<string, int> Balances { get; set; }
 
 		public int GetBalance(string currencyKey)

@@ -69,6 +69,14 @@ namespace SdkCore
 			return value == null ? null : new MultiTypeValue(value);
 		}
 
+		/// <summary>
+		/// The value held: a bool, long, double, string, MultiTypeList or MultiTypeDictionary.
+		/// </summary>
+		internal object Content
+		{
+			get { return this.value; }
+		}
+
 		public bool IsNumber()
 		{
 			return this.value is bool || this.value is long || this.value is double;

@@ -1,0 +1,64 @@
+namespace Tests.Start
+{
+	using System.Collections.Generic;
+	using System.IO;
+	using ChilliConnect;
+	using GarneNia.Platform.ChilliConnect;
+	using GarneNia.Player;
+	using UnityEngine;
+	using Xunit;
+	using Scene = Host.Scene;
+
+	/// <summary>Starts of the host that share one server file, as starts of the program do.</summary>
+	public sealed class SecondStartTests : HostTest
+	{
+		private readonly string server;
+
+		public SecondStartTests()
+		{
+			this.server = Path.Combine(this.DataPath, "server.json");
+			ChilliConnectServer.Open(this.server);
+		}
+
+		[Fact]
+		public void ASecondStartLogsInTheSamePlayerAndResumesTheSavedNode()
+		{
+			this.Click("Player");
+			this.Click("+ 10 Gems");
+			this.Click("playButton#1");
+			this.Wait(5f);
+			this.Click("blocker");
+			this.Click("choiceButton(Clone)#2");
+			this.Click("blocker");
+			this.Click("blocker");
+			this.Click("closeButton");
+			string id = ChilliConnectManager.ChilliConnectId;
+
+			this.Restart(this.DataPath);
+
+			List<string> screen = this.Look();
+			Assert.Equal(id, ChilliConnectManager.ChilliConnectId);
+			Assert.DoesNotContain("[MessageBoxDialog]", screen);
+			Assert.Contains("text progressText: 56%", screen);
+			this.Click("playButton#1");
+			this.Wait(5f);
+			screen = this.Look();
+			Assert.Contains("text text: What do you say to Alex?", screen);
+			Assert.Contains("text gems: 20", screen);
+			Assert.Contains("text tickets: 3", screen);
+		}
+
+		/// <summary>Quits and starts the host again on that data folder with the same server file, as a new process.</summary>
+		private void Restart(string dataPath)
+		{
+			LocalPlayer.Instance.Shutdown();
+			Engine.Reset();
+			StaticState.Reset();
+			Application.persistentDataPath = dataPath;
+			Engine.Reset();
+			ChilliConnectServer.Open(this.server);
+			Scene.Build();
+			this.Wait(12f);
+		}
+	}
+}
