@@ -93,15 +93,22 @@ namespace ChilliConnect
 				error => errorCallback(new LinkMobileDeviceIdRequest(), new LinkMobileDeviceIdError(error)));
 		}
 
+		/// <summary>
+		/// Takes a device off the player it is linked to, which after a switch of accounts is not the
+		/// logged-in one. A device linked to nobody is refused.
+		/// </summary>
 		public void UnlinkMobileDeviceId(string deviceId, string platform, Action<UnlinkMobileDeviceIdRequest, UnlinkMobileDeviceIdResponse> successCallback, Action<UnlinkMobileDeviceIdRequest, UnlinkMobileDeviceIdError> errorCallback)
 		{
 			ChilliConnectServer.Run(
 				() =>
 				{
-					if (!this.sdk.Player.Devices.Remove(DeviceKey(deviceId, platform)))
+					string device = DeviceKey(deviceId, platform);
+					ServerPlayer linked = ChilliConnectServer.FindPlayer(p => p.Devices.Contains(device));
+					if (linked == null)
 					{
-						throw new InvalidOperationException("Device " + DeviceKey(deviceId, platform) + " is not linked to the player.");
+						throw new InvalidOperationException("Device " + device + " is not linked to a player.");
 					}
+					linked.Devices.Remove(device);
 					return new UnlinkMobileDeviceIdResponse(deviceId);
 				},
 				response => successCallback(new UnlinkMobileDeviceIdRequest(), response),

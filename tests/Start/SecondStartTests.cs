@@ -48,6 +48,25 @@ namespace Tests.Start
 			Assert.Contains("text tickets: 3", screen);
 		}
 
+		[Fact]
+		public void FacebookLoginOnASecondDeviceMovesItToThePlayerOfTheFacebookAccount()
+		{
+			this.Click("optionsButton");
+			this.Click("facebookButton");
+			this.Wait(5f);
+			string id = ChilliConnectManager.ChilliConnectId;
+			string second = Path.Combine(this.DataPath, "second");
+			this.Restart(second);
+			Assert.NotEqual(id, ChilliConnectManager.ChilliConnectId);
+
+			this.Click("optionsButton");
+			this.Click("facebookButton");
+			this.Wait(5f);
+			this.Restart(second);
+
+			Assert.Equal(id, ChilliConnectManager.ChilliConnectId);
+		}
+
 		/// <summary>Quits and starts the host again on that data folder with the same server file, as a new process.</summary>
 		private void Restart(string dataPath)
 		{
