@@ -1,4 +1,4 @@
-// Stand-in of the Google Play Games plug-in (not Play Games): sign-in answers success for the local player; achievement progress is kept in memory; sign out.
+// Stand-in of the Google Play Games plug-in (not Play Games): sign-in answers success for the local player; achievement progress and scores are kept in memory; the screens shown are kept and logged; sign out.
 namespace GooglePlayGames
 {
 	using System;
@@ -11,6 +11,7 @@ namespace GooglePlayGames
 	{
 		private static PlayGamesPlatform instance;
 		private readonly Dictionary<string, PlayGamesAchievement> achievements = new Dictionary<string, PlayGamesAchievement>();
+		private readonly Dictionary<string, long> scores = new Dictionary<string, long>();
 		private bool authenticated;
 
 		private PlayGamesPlatform()
@@ -22,6 +23,9 @@ namespace GooglePlayGames
 		{
 			get { return PlayGamesPlatform.instance ?? (PlayGamesPlatform.instance = new PlayGamesPlatform()); }
 		}
+
+		/// <summary>The screens shown ("achievements", "leaderboards"), oldest first.</summary>
+		public List<string> Shown { get; } = new List<string>();
 
 		/// <summary>The configuration changes nothing here.</summary>
 		public static void InitializeInstance(PlayGamesClientConfiguration configuration)
@@ -65,6 +69,33 @@ namespace GooglePlayGames
 		public void LoadAchievements(Action<IAchievement[]> callback)
 		{
 			callback(this.achievements.Values.Cast<IAchievement>().ToArray());
+		}
+
+		/// <summary>Keeps the best score of each leaderboard; the callback gets false when nobody is signed in.</summary>
+		public void ReportScore(long score, string board, Action<bool> callback)
+		{
+			if (this.authenticated)
+			{
+				long best;
+				this.scores[board] = this.scores.TryGetValue(board, out best) ? Math.Max(best, score) : score;
+			}
+
+			if (callback != null)
+				callback(this.authenticated);
+		}
+
+		/// <summary>The achievements screen, listing the progress kept.</summary>
+		public void ShowAchievementsUI()
+		{
+			this.Shown.Add("achievements");
+			UnityEngine.Debug.Log("Play Games: achievements shown: " + string.Join(", ", this.achievements.Values.Select(a => a.id + " " + a.percentCompleted + "%")));
+		}
+
+		/// <summary>The leaderboards screen, listing the best scores kept.</summary>
+		public void ShowLeaderboardUI()
+		{
+			this.Shown.Add("leaderboards");
+			UnityEngine.Debug.Log("Play Games: leaderboards shown: " + string.Join(", ", this.scores.Select(s => s.Key + " " + s.Value)));
 		}
 
 		public void SignOut()

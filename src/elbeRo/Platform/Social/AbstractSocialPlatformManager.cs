@@ -6,8 +6,8 @@ using UnityEngine;
 namespace elbeRo.Platform.Social
 {
 	/// <summary>
-	/// Signs the player in to Play Games and reports achievement progress there; the achievements
-	/// the platform holds are loaded after sign-in and after each report.
+	/// Signs the player in to Play Games, reports achievement progress and scores there and shows its
+	/// screens; the achievements the platform holds are loaded after sign-in and after each report.
 	/// </summary>
 	public abstract class AbstractSocialPlatformManager : ISocialManager
 	{
@@ -102,13 +102,9 @@ namespace elbeRo.Platform.Social
 			});
 		}
 
-		/// <summary>
-		/// Play Games leaderboards are not used by the game: the score is not sent.
-		/// </summary>
 		public void ReportScore(long score, string leaderboardID, Action<bool> onSuccess = null)
 		{
-			Debug.LogWarning("Social: no leaderboard to report the score " + score + " to " + leaderboardID);
-			onSuccess?.Invoke(false);
+			PlayGamesPlatform.Instance.ReportScore(score, leaderboardID, onSuccess);
 		}
 
 		public UnityEngine.SocialPlatforms.IAchievement GetAchievement(string achievementId)
@@ -118,12 +114,12 @@ namespace elbeRo.Platform.Social
 
 		public void ShowDefaultAchievementUI()
 		{
-			Debug.Log("Social: achievements UI");
+			PlayGamesPlatform.Instance.ShowAchievementsUI();
 		}
 
 		public void ShowDefaultLeaderboardUI()
 		{
-			Debug.Log("Social: leaderboard UI");
+			PlayGamesPlatform.Instance.ShowLeaderboardUI();
 		}
 
 		public void ShowDefaultChallengesUI()

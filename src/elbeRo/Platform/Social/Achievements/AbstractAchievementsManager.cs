@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using elbeRo.EventSystems;
+using elbeRo.EventSystems.Events;
 using elbeRo.Singleton;
 using UnityEngine;
 
@@ -73,6 +75,9 @@ namespace elbeRo.Platform.Social.Achievements
 			this.socialManager.Initialize(this, this.socialSettings, success => this.AuthenticationComplete(success, onComplete));
 		}
 
+		/// <summary>
+		/// Signs in; once signed in, sends the reports held back while signed out.
+		/// </summary>
 		public void Authenticate(Action<bool> onComplete)
 		{
 			if (this.socialManager == null)
@@ -81,7 +86,15 @@ namespace elbeRo.Platform.Social.Achievements
 				return;
 			}
 
-			this.socialManager.Authenticate(success => this.AuthenticationComplete(success, onComplete));
+			this.socialManager.Authenticate(success =>
+			{
+				if (success)
+				{
+					this.CheckPendingAchievements();
+				}
+
+				this.AuthenticationComplete(success, onComplete);
+			});
 		}
 
 		/// <summary>
@@ -134,7 +147,8 @@ namespace elbeRo.Platform.Social.Achievements
 
 		/// <summary>
 		/// Reports percentCompleted (0 to 100) under the achievement's report id; while signed out, or
-		/// when the report fails, it is kept pending.
+		/// when the report fails, it is kept pending. A report sent raises AchievementEvent, completed
+		/// when it took the achievement to 100.
 		/// </summary>
 		public void ReportAchievement(string id, float percentCompleted, bool displayNotification = true)
 		{
@@ -152,12 +166,22 @@ namespace elbeRo.Platform.Social.Achievements
 				return;
 			}
 
+			bool completes = percentCompleted >= 100f && !this.socialManager.IsAchievementCompleted(achievement.AchievementsReportId);
 			this.socialManager.ReportAchievementProgress(achievement.AchievementsReportId, percentCompleted, displayNotification, (success, reportId, progress, notify) =>
 			{
 				if (success && this.pendingReports.TryGetValue(id, out float pending) && pending == percentCompleted)
 				{
 					this.pendingReports.Remove(id);
 					achievement.IsReportPending = false;
+				}
+
+				if (success)
+				{
+					EventSystem.Instance.SendEvent<AchievementEvent>(e =>
+					{
+						e.AchievementId = id;
+						e.Completed = completes;
+					});
 				}
 			});
 		}
