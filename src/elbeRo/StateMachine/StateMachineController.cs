@@ -25,6 +25,12 @@ namespace elbeRo.StateMachine
 		private IStateMachineRuntime runtime;
 
 		/// <summary>
+		/// The asset a runtime copy was made from; null in the asset itself.
+		/// </summary>
+		[NonSerialized]
+		private StateMachineController asset;
+
+		/// <summary>
 		/// The asset's name unless a subclass keeps an id of its own.
 		/// </summary>
 		public virtual string Id
@@ -75,6 +81,28 @@ namespace elbeRo.StateMachine
 		}
 
 		/// <summary>
+		/// The asset, for the asset and for each runtime copy of it.
+		/// </summary>
+		private StateMachineController Asset
+		{
+			get { return (object)asset != null ? asset : this; }
+		}
+
+		/// <summary>
+		/// A runtime copy equals its asset, so the lists that hold the asset find the copy too.
+		/// </summary>
+		public override bool Equals(object other)
+		{
+			StateMachineController controller = other as StateMachineController;
+			return (object)controller != null ? (Object)Asset == controller.Asset : base.Equals(other);
+		}
+
+		public override int GetHashCode()
+		{
+			return (object)asset != null ? asset.GetHashCode() : base.GetHashCode();
+		}
+
+		/// <summary>
 		/// The runtime copy: clones of the parameters (live values start from the defaults) and of
 		/// the whole graph, whose objects refer to the cloned parameters.
 		/// </summary>
@@ -83,6 +111,7 @@ namespace elbeRo.StateMachine
 			StateMachineController clone = Object.Instantiate(this);
 			clone.name = name;
 			clone.hideFlags = hideFlags;
+			clone.asset = Asset;
 			for (int i = 0; i < parameters.Count; ++i)
 			{
 				if (parameters[i] != null)
