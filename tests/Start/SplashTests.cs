@@ -1,6 +1,7 @@
 namespace Tests.Start
 {
 	using System.Collections.Generic;
+	using Helpshift;
 	using Xunit;
 
 	public sealed class SplashTests : HostTest
@@ -15,6 +16,12 @@ namespace Tests.Start
 			Assert.Contains("text seasonNameText: Rain and Sun", screen);
 			Assert.Contains("text storyNameText: A rainy morning", screen);
 			Assert.Contains("text gems: 10", screen);
+		}
+
+		[Fact]
+		public void StartInstallsTheSupportDeskWithTheAppsSettings()
+		{
+			Assert.Equal("local-support-app", HelpshiftSdk.getInstance().AppId);
 		}
 	}
 }
