@@ -129,7 +129,7 @@ namespace GarneNia.Platform.BaaS.Requests
             // record, ends up marked as purchased.
             foreach (PlayerInventoryItem item in response.Items)
             {
-                string itemKey = item.GetInstanceDataString("InstanceKey");
+                string itemKey = item.GetInstanceDataString("itemkey");
                 SpecialOfferRecord specialOffer;
 
                 // For an unknown key, an offer record is added only if its metadata has the
