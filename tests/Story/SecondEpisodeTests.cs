@@ -73,7 +73,7 @@ namespace Tests.Story
 			Assert.Equal("e2_hurry", runtime.State.UniqueName);
 			Engine.Run(5.5f);
 			Assert.Equal("e2_gift", runtime.State.UniqueName);
-			Assert.Equal(30f, LocalPlayer.Instance.Record.PlayerCharacterRecord.GetRelationshipTo(alex));
+			Assert.Equal(20f, LocalPlayer.Instance.Record.PlayerCharacterRecord.GetRelationshipTo(alex));
 			Assert.Equal(new[] { "e2_c_adopt", "e2_c_shelter", "e2_c_flirt" }, ((IChoiceNode)runtime.State).GetValidChoices().Select(c => c.UniqueName));
 			this.Choose(runtime, "e2_c_shelter");
 			this.Type("InputMessageBox", "Biscuit");

@@ -39,10 +39,10 @@ namespace GarneNia.Player
         private string stringValue;
 
         /// <summary>
-        /// A plain object field. Whether it survives serialization depends on its runtime type
-        /// being known to the serializer.
+        /// Not saved, as in a story's parameter records: the value is an engine object, which the
+        /// saved record cannot hold, so it is null after loading.
         /// </summary>
-        [SerializeField, DataMember]
+        [SerializeField]
         private object objectValue;
 
         public GlobalParameterRecord(string key)
