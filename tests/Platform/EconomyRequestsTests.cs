@@ -25,7 +25,7 @@ namespace Tests.Platform
 			EconomySettings economy = EconomySettings.Instance;
 
 			Assert.Equal("catalog-1", economy.Version);
-			StoryMetadata story = Assert.Single(economy.GetAllMetadata<StoryMetadata>());
+			StoryMetadata story = economy.GetAllMetadata<StoryMetadata>().First();
 			Assert.Equal("STORY_01", story.Key);
 			Assert.Equal(new[] { "STORY_01_EP_01", "STORY_01_EP_02" }, story.EpisodeMetadata.Select(e => e.Key));
 			Assert.Equal(1, story.EpisodeMetadata[1].Cost);

@@ -53,6 +53,7 @@ namespace GarneNia.UI.Menus
 
         [SerializeField, VerifyNotNull, Header("Misc")] private GameObject optionsButton;
         [SerializeField, VerifyNotNull] private EpisodeList episodeList;
+        [SerializeField, VerifyNotNull] private ComingSoonList comingSoonList;
 
         [SerializeField, VerifyNotNull] private AudioObject storyHubMusic;
 
@@ -268,9 +269,12 @@ namespace GarneNia.UI.Menus
         private void SelectSeason(SeasonItem seasonItem)
         {
             StoryMetadata season = seasonItem.Season;
+            // A season announced before it has episodes shows its description in the coming soon list.
+            bool comingSoon = season.EpisodeMetadata.Count == 0;
 
-            episodeList.gameObject.SetActive(true);
-            episodeList.SetSeason(season);
+            comingSoonList.gameObject.SetActive(comingSoon);
+            episodeList.gameObject.SetActive(!comingSoon);
+            (comingSoon ? (AbstractSeasonContent)comingSoonList : episodeList).SetSeason(season);
         }
 
         /// <summary>
