@@ -2,14 +2,18 @@ namespace Host
 {
 	using System.Collections.Generic;
 	using System.Linq;
+	using elbeRo.EffectSystem;
 	using elbeRo.UI.Window;
+	using GarneNia.Character;
+	using GarneNia.StorySystem.Views;
 	using UnityEngine;
 	using UnityEngine.EventSystems;
 	using UnityEngine.UI;
 
 	/// <summary>
-	/// What a player would see: the active menus and dialogs with their texts, buttons, toggles and inputs, and
-	/// the IMGUI controls of the last pass. Buttons and inputs are named as their game objects are.
+	/// What a player would see: the active menus and dialogs with their texts, buttons, toggles, inputs, avatars and
+	/// particles, the effects that play, and the IMGUI controls of the last pass. Buttons and inputs are named as their
+	/// game objects are.
 	/// </summary>
 	public static class Screen
 	{
@@ -27,6 +31,7 @@ namespace Host
 					}
 				}
 			}
+			lines.AddRange(Object.FindObjectsOfType<EffectComponent>().Select(e => "effect " + e.name));
 			GUI.BeginPass();
 			Engine.Broadcast("OnGUI");
 			lines.AddRange(GUI.Controls.Select(c => "gui " + c + Screen.Occurrence(c)));
@@ -68,8 +73,31 @@ namespace Host
 					lines.Add(indent + "button " + name);
 				if (text != null && !string.IsNullOrEmpty(text.text))
 					lines.Add(indent + "text " + child.name + ": " + text.text);
+				AvatarView avatar = child.GetComponent<AvatarView>();
+				if (avatar != null && avatar.CurrentCharacter != null)
+					lines.Add(indent + "avatar " + child.name + ": " + Screen.Avatar(avatar));
+				ParticleSystem particles = child.GetComponent<ParticleSystem>();
+				int count = particles != null ? particles.GetParticles(new ParticleSystem.Particle[100]) : 0;
+				if (count > 0)
+					lines.Add(indent + "particles " + child.name + ": " + count);
 				Screen.Describe(child, lines, depth + 1);
 			}
+		}
+
+		/// <summary>The character an avatar view shows, in its skin and expression, and the sprite of each slot (with its colour where it is not white).</summary>
+		private static string Avatar(AvatarView view)
+		{
+			ICharacterRecord character = view.CurrentCharacter;
+			IEnumerable<string> slots = view.AvatarInstance.transform.Cast<Transform>().Select(slot =>
+			{
+				Image image = slot.GetComponentInChildren<Image>();
+				SpriteRenderer renderer = slot.GetComponentInChildren<SpriteRenderer>();
+				Sprite sprite = image != null ? image.sprite : renderer != null ? renderer.sprite : null;
+				Color color = image != null ? image.color : renderer != null ? renderer.color : Color.white;
+				return slot.name + " " + (sprite != null ? sprite.name : "none") + (color != Color.white ? " " + color : string.Empty);
+			});
+			string flipped = view.AvatarInstance.transform.localScale.x < 0f ? ", flipped" : string.Empty;
+			return character.GetLocalizedName() + " (" + character.SkinName + ", " + character.ExpressionName + flipped + "): " + string.Join(", ", slots);
 		}
 
 		/// <summary>Clicks the active object of that name (a button or toggle), else the IMGUI control of that label.</summary>

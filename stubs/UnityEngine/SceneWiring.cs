@@ -8,8 +8,9 @@ namespace UnityEngine
 	/// <summary>
 	/// Unity fills a component's references from the scene before Awake. AddComponent does that here: a null
 	/// field of a GameObject or Component type gets a new child object named after the field (a field named as a
-	/// prefab gets an object outside the scene, which gets no messages), and an art field (Sprite, Texture2D, AudioClip,
-	/// Material, ...) a blank placeholder. The new components are wired the same way, a few levels deep.
+	/// prefab gets an object outside the scene, which gets no messages), an art field (Sprite, Texture2D, AudioClip,
+	/// Material, ...) a blank placeholder, and an asset field (a ScriptableObject: a sound, settings) a blank asset
+	/// named after the field. The new components are wired the same way, a few levels deep.
 	/// </summary>
 	public static class SceneWiring
 	{
@@ -55,6 +56,12 @@ namespace UnityEngine
 					if (!prefab)
 						child.transform.SetParent(component.transform, false);
 					field.SetValue(component, added != null ? (object)added : child);
+				}
+				else if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract)
+				{
+					ScriptableObject asset = ScriptableObject.CreateInstance(type);
+					asset.name = field.Name;
+					field.SetValue(component, asset);
 				}
 				else
 				{

@@ -4,8 +4,8 @@ namespace elbeRo.Audio
 	using UnityEngine;
 
 	/// <summary>
-	/// Plays sounds as objects of their own and mutes or stops them by category. Whether a
-	/// category is muted is kept in PlayerPrefs.
+	/// Plays sounds as objects of their own, naming each in the log, and mutes or stops them by
+	/// category. Whether a category is muted is kept in PlayerPrefs.
 	/// </summary>
 	public static class AudioManager
 	{
@@ -100,6 +100,7 @@ namespace elbeRo.Audio
 			component.Mute = AudioManager.GetIsMuted(audio.CategoryId);
 			component.Play(audio, fadeIn);
 			AudioManager.Playing.Add(component);
+			Debug.Log("AudioManager: plays " + audio.name + " (" + audio.CategoryId + ")");
 			return component;
 		}
 
