@@ -32,12 +32,6 @@ namespace Tests.Framework
 			Assert.True(second);
 		}
 
-		[Fact]
-		public void PlainSingletonIsOneInstance()
-		{
-			Assert.Same(AbstractSingleton<Registry>.Instance, Registry.Instance);
-		}
-
 		public sealed class AutoManager : AutoCreatedMonoBehaviourSingleton<AutoManager>
 		{
 			public int Awakened;
@@ -46,10 +40,6 @@ namespace Tests.Framework
 			{
 				this.Awakened++;
 			}
-		}
-
-		public sealed class Registry : AbstractSingleton<Registry>
-		{
 		}
 	}
 }

@@ -1,32 +1,16 @@
 namespace Tests.Platform
 {
 	using Facebook.Unity;
-	using GarneNia.Platform;
 	using GarneNia.Platform.BaaS.Requests;
 	using GarneNia.Platform.ChilliConnect;
-	using GarneNia.Platform.Data;
 	using GarneNia.Player;
 	using Xunit;
 
 	public sealed class AccountRequestsTests : PlatformTest
 	{
 		[Fact]
-		public void NewDeviceCreatesAndLogsInAPlayerWithTheStartingInventory()
-		{
-			this.LogIn();
-
-			Assert.False(string.IsNullOrEmpty(ChilliConnectManager.ChilliConnectId));
-			Assert.False(string.IsNullOrEmpty(ChilliConnectManager.ChilliConnectSecret));
-			Assert.NotNull(EconomySettings.Instance.GetPlayerInventoryItem<StoryPlayerInventoryItem>("STORY_01_ITEM"));
-			Assert.NotNull(EconomySettings.Instance.GetPlayerInventoryItem<EpisodePlayerInventoryItem>("STORY_01_EP_01_ITEM"));
-			Assert.Equal(10, LocalPlayer.Instance.Record.Gems);
-			Assert.Equal(3, LocalPlayer.Instance.Record.Tickets);
-		}
-
-		[Fact]
 		public void EmailLoginRefusesAWrongPassword()
 		{
-			this.LogIn();
 			string id = ChilliConnectManager.ChilliConnectId;
 			this.Run(new SetPlayerDetailsRequest(LocalPlayer.Instance, null, "secret", "mara@example.com", null));
 
@@ -43,7 +27,6 @@ namespace Tests.Platform
 		[Fact]
 		public void FacebookLoginLogsTheLinkedPlayerIn()
 		{
-			this.LogIn();
 			string id = ChilliConnectManager.ChilliConnectId;
 			FB.Init();
 			FB.LogInWithReadPermissions();

@@ -2,7 +2,6 @@ namespace Tests.Platform
 {
 	using GarneNia.Platform.Social;
 	using GooglePlayGames;
-	using UnityEngine;
 	using Xunit;
 
 	public sealed class AchievementsManagerTests : PlatformTest
@@ -10,30 +9,17 @@ namespace Tests.Platform
 		[Fact]
 		public void TrackedProgressIsReportedClampedToItsTarget()
 		{
-			AchievementsManager manager = SceneWiring.AddComponent<AchievementsManager>(new GameObject("AchievementsManager"));
-			this.RunFrames(1);
+			AchievementsManager manager = AchievementsManager.Instance;
 			Assert.True(manager.IsAuthenticated);
 
-			AchievementsManager.TrackAchievement("EpisodeFinished", 1);
-			Assert.Equal(100.0 / 3, this.Reported(), 3);
-			Assert.False(manager.HasUnlockedAchievement("ThreeEpisodes"));
+			AchievementsManager.TrackAchievement("met_alex", 5);
 
-			AchievementsManager.TrackAchievement("EpisodeFinished", 5);
-			Assert.Equal(3f, ((AchievementSettings)manager.Achievements[0]).Progress);
-			Assert.Equal(100.0, this.Reported());
-			Assert.True(manager.HasUnlockedAchievement("ThreeEpisodes"));
-		}
-
-		private double Reported()
-		{
+			AchievementSettings metAlex = (AchievementSettings)manager.Achievements[1];
+			Assert.Equal(1f, metAlex.Progress);
+			Assert.True(manager.HasUnlockedAchievement(metAlex.AchievementsId));
 			double percent = -1;
-			PlayGamesPlatform.Instance.LoadAchievements(all =>
-			{
-				foreach (var achievement in all)
-					if (achievement.id == "achievement_three_episodes")
-						percent = achievement.percentCompleted;
-			});
-			return percent;
+			PlayGamesPlatform.Instance.LoadAchievements(all => percent = System.Linq.Enumerable.Single(all, a => a.id == metAlex.AchievementsReportId).percentCompleted);
+			Assert.Equal(100.0, percent);
 		}
 	}
 }

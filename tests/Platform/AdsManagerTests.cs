@@ -1,7 +1,8 @@
 namespace Tests.Platform
 {
-	using GarneNia.Platform.Ads;
-	using GarneNia.Platform.BaaS.Requests;
+	using System.Linq;
+	using GarneNia.Platform;
+	using GarneNia.Platform.Data;
 	using GarneNia.Player;
 	using UnityEngine.Advertisements;
 	using Xunit;
@@ -9,24 +10,19 @@ namespace Tests.Platform
 	public sealed class AdsManagerTests : PlatformTest
 	{
 		[Fact]
-		public void WatchedAdIsReportedAndTheCallersRewardIsGranted()
+		public void TheFinishDialogsAdDoublesTheEpisodesReward()
 		{
-			this.LogIn();
-			Assert.NotNull(AdsManager.Instance);
-			this.RunFrames(1);
-			int gems = LocalPlayer.Instance.Record.Gems;
-			ShowResult? shown = null;
+			EpisodeMetadata first = EconomySettings.Instance.GetMetadata<EpisodeMetadata>("STORY_01_EP_01");
+			LocalPlayer.Instance.StartEpisode(first);
+			first.PlayerEpisodeRecord.SetCurrentNodeToLastNode();
+			LocalPlayer.Instance.FinishEpisode(first);
+			this.Wait(2f);
+			Assert.Equal(12, LocalPlayer.Instance.Record.Gems);
 
-			AdsManager.ShowUnityAd(result =>
-			{
-				shown = result;
-				if (result == ShowResult.Finished)
-					RequestManager.SendRequest(new AddCurrencyBalanceRequest(LocalPlayer.Instance, Currency.Gems, 5));
-			}, "rewardedVideo");
-			this.RunUntil(() => LocalPlayer.Instance.Record.Gems == gems + 5);
+			this.Click("doubleRewardButton");
 
-			Assert.Equal(ShowResult.Finished, shown);
-			Assert.Equal("rewardedVideo", Advertisement.Shown[Advertisement.Shown.Count - 1]);
+			Assert.Equal("episodeComplete", Advertisement.Shown.Last());
+			Assert.Equal(14, LocalPlayer.Instance.Record.Gems);
 		}
 	}
 }

@@ -10,7 +10,6 @@ namespace Tests.Platform
 		[Fact]
 		public void CloudSaveAndLoadRoundTripThePlayerRecord()
 		{
-			this.LogIn();
 			LocalPlayer.Instance.SetName("Mara");
 			LocalPlayer.Instance.Record.GlobalParameters.SetInt("trust", 4);
 			this.Run(new SetPlayerDataRequest(LocalPlayer.Instance));

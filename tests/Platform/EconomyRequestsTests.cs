@@ -19,8 +19,6 @@ namespace Tests.Platform
 		[Fact]
 		public void CatalogSyncFillsTheEconomySettingsAndItsCache()
 		{
-			this.LogIn();
-
 			EconomySettings.ResetInstance();
 			EconomySettings economy = EconomySettings.Instance;
 
@@ -39,7 +37,6 @@ namespace Tests.Platform
 		[Fact]
 		public void UnlockingAnEpisodeSpendsTicketsAndAddsTheItem()
 		{
-			this.LogIn();
 			EpisodeMetadata second = Episode("STORY_01_EP_02");
 			Assert.False(second.IsEpisodeUnlocked);
 
@@ -52,7 +49,6 @@ namespace Tests.Platform
 		[Fact]
 		public void PremiumChoiceWithTooFewGemsFailsWithTheServersError()
 		{
-			this.LogIn();
 			PremiumChoiceMetadata choice = EconomySettings.Instance.GetMetadata<PremiumChoiceMetadata>("PC_STORY_01_IMAGE");
 
 			PurchasePremiumChoiceRequest request = new PurchasePremiumChoiceRequest(LocalPlayer.Instance, choice);
@@ -66,7 +62,6 @@ namespace Tests.Platform
 		[Fact]
 		public void TicketsReplenishOnceTheirTimeHasPassed()
 		{
-			this.LogIn();
 			this.Run(new UnlockEpisodeRequest(LocalPlayer.Instance, Episode("STORY_01_EP_02")));
 
 			this.Run(new ReplenishCurrencyRequest(LocalPlayer.Instance, Currency.Tickets));

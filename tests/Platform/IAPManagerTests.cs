@@ -11,7 +11,6 @@ namespace Tests.Platform
 		[Fact]
 		public void GemPackIsRefusedUnpaidThenGrantedOncePaid()
 		{
-			this.LogIn();
 			IAPManager store = IAPManager.Instance;
 			Assert.True(store.IsInitialized());
 			Assert.True(store.TryGetItemByKey("GEMS_PACK_SMALL", out IAPItem pack));
@@ -21,7 +20,7 @@ namespace Tests.Platform
 			store.OnPurchaseCompleteEvent += (product, redeemed) => results.Add("complete " + redeemed);
 
 			store.Purchase(pack);
-			this.RunFrames(10);
+			this.Wait(1f);
 
 			Assert.Equal(new[] { "failed gems_pack_small" }, results);
 			Assert.Equal(gems, LocalPlayer.Instance.Record.Gems);

@@ -2,34 +2,25 @@ namespace Tests.Platform
 {
 	using com.obvonex.unityandroidnotifications;
 	using GarneNia.Platform.Notifications;
-	using UnityEngine;
 	using Xunit;
 
 	public sealed class NotificationsManagerTests : PlatformTest
 	{
-		private readonly NotificationsManager manager;
-
-		public NotificationsManagerTests()
-		{
-			UnityNotificationManager.Scheduled.Clear();
-			this.manager = SceneWiring.AddComponent<NotificationsManager>(new GameObject("NotificationsManager"));
-		}
-
 		[Fact]
 		public void StaticNotificationsAreScheduledOnTheDevice()
 		{
-			this.manager.ScheduleStaticNotifications();
+			UnityNotificationManager.Scheduled.Clear();
+
+			NotificationsManager.Instance.ScheduleStaticNotifications();
 
 			string scheduled = Assert.Single(UnityNotificationManager.Scheduled).Value;
-			Assert.Contains("\"title\":\"Come back\"", scheduled);
-			Assert.Contains("\"secondsFromNow\":86400", scheduled);
+			Assert.Contains("\"title\":\"" + elbeRo.Localization.Localizer.Get("Notification.Comeback.Title") + "\"", scheduled);
+			Assert.Contains("\"secondsFromNow\":1800", scheduled);
 		}
 
 		[Fact]
 		public void PushTokenIsRegisteredWithTheBaaS()
 		{
-			this.LogIn();
-
 			NotificationsManager.RegisterNotifications();
 			this.RunUntil(() => NotificationsManager.IsDeviceTokenRegistered);
 

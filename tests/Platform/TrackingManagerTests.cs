@@ -11,11 +11,9 @@ namespace Tests.Platform
 		[Fact]
 		public void BufferedEventsReachTheBaaSAtTheThreshold()
 		{
-			this.LogIn();
-
 			for (int i = 0; i < 19; i++)
 				TrackingManager.AddChilliConnectEvent("SCREENSHOTTAKEN", new Dictionary<string, string>());
-			this.RunFrames(5);
+			this.Wait(0.5f);
 			Assert.Equal(0, this.RecordedEvents());
 
 			TrackingManager.AddChilliConnectEvent("SCREENSHOTTAKEN", new Dictionary<string, string>());

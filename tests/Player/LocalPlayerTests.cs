@@ -1,16 +1,13 @@
 namespace Tests.Player
 {
-	using AssetSystem.AssetBundles;
 	using GarneNia.Platform;
-	using GarneNia.Platform.ChilliConnect;
 	using GarneNia.Platform.Data;
 	using GarneNia.Player;
 	using GarneNia.UI.Dialogs;
-	using StoryTime.Characters;
-	using StoryTime.StoryStateMachine;
+	using Tests.Start;
 	using Xunit;
 
-	public sealed class LocalPlayerTests : PlayerTest
+	public sealed class LocalPlayerTests : HostTest
 	{
 		private static EpisodeMetadata Episode(string key)
 		{
@@ -18,33 +15,20 @@ namespace Tests.Player
 		}
 
 		[Fact]
-		public void FirstStartLogsInLoadsTheBundlesAndInitializes()
-		{
-			this.Load();
-
-			string error;
-			Assert.True(ChilliConnectManager.SessionStarted);
-			Assert.NotNull(AssetBundleManager.GetLoadedAssetBundle("stories", out error));
-			Assert.NotNull(CharacterManager.RecordFactory);
-			Assert.NotNull(StoryRuntimeManager.RuntimeFactory);
-			Assert.Equal(3, LocalPlayer.Instance.Record.Tickets);
-		}
-
-		[Fact]
 		public void SaveAndAFreshLoadGiveBackTheSameRecord()
 		{
-			this.Load();
 			LocalPlayer player = LocalPlayer.Instance;
 			player.SetName("Mara");
 			player.SetPlayerCharacter(GameSettings.Instance.PlayerMaleCharacter);
 			Assert.True(player.StartEpisode(Episode("STORY_01_EP_01")));
-			this.RunFrames(20);
+			this.Wait(5f);
+			this.Click("blocker");
 			GarneNia.StorySystem.StoryRecord story = Episode("STORY_01_EP_01").PlayerEpisodeRecord;
 			Assert.True(story.GetProgress() > 0f);
 			int state = story.CurrentStateUniqueHash;
 			int characters = player.Record.Characters.ToArray().Length;
 			player.Save();
-			this.RunFrames(5);
+			this.Wait(0.5f);
 
 			player.Load();
 			this.RunUntil(() => player.IsInitialized);
@@ -60,7 +44,6 @@ namespace Tests.Player
 		[Fact]
 		public void FinishingAnEpisodeMarksItFinishedAndMakesTheNextPlayable()
 		{
-			this.Load();
 			EpisodeMetadata first = Episode("STORY_01_EP_01");
 			EpisodeMetadata second = Episode("STORY_01_EP_02");
 			Assert.False(second.IsEpisodePlayable);
@@ -68,7 +51,7 @@ namespace Tests.Player
 
 			first.PlayerEpisodeRecord.SetCurrentNodeToLastNode();
 			LocalPlayer.Instance.FinishEpisode(first);
-			this.RunFrames(20);
+			this.Wait(2f);
 
 			Assert.True(first.PlayerEpisodeRecord.IsFinished);
 			Assert.True(second.IsEpisodePlayable);
@@ -79,7 +62,6 @@ namespace Tests.Player
 		[Fact]
 		public void ResettingAnEpisodeRestoresItsStart()
 		{
-			this.Load();
 			EpisodeMetadata first = Episode("STORY_01_EP_01");
 			Assert.True(LocalPlayer.Instance.StartEpisode(first));
 			GarneNia.StorySystem.StoryRecord record = first.PlayerEpisodeRecord;

@@ -1,5 +1,6 @@
 namespace Tests.Start
 {
+	using System;
 	using System.Collections.Generic;
 	using System.Linq;
 	using GarneNia.Player;
@@ -25,6 +26,16 @@ namespace Tests.Start
 		protected void Wait(float seconds)
 		{
 			Engine.Run(seconds, 1f / 30f);
+		}
+
+		/// <summary>Runs frames until the condition holds, for at most the seconds given.</summary>
+		protected void RunUntil(Func<bool> condition, float seconds = 60f)
+		{
+			for (float t = 0f; !condition(); t += 0.1f)
+			{
+				Xunit.Assert.True(t < seconds, "still waiting after " + seconds + " s");
+				Engine.Frame(0.1f);
+			}
 		}
 
 		/// <summary>Clicks the button of that name on screen and waits half a second, as the host does.</summary>

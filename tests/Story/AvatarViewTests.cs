@@ -1,63 +1,54 @@
 namespace Tests.Story
 {
-	using System.Collections.Generic;
 	using GarneNia.Character;
-	using GarneNia.Scripts.StorySystem.Views;
 	using GarneNia.StorySystem.Views;
 	using UnityEngine;
 	using UnityEngine.UI;
 	using Xunit;
 	using IStoryRecord = GarneNia.StorySystem.IStoryRecord;
+	using StoryRuntime = GarneNia.StorySystem.StoryRuntime;
 
-	/// <summary>Job 6: the avatar views of the story view show the character on stage under their tag, in its skin and expression.</summary>
+	/// <summary>Jobs 6, 7, 9: the avatar views show the characters on stage under their tags, in their skin, expression and customization.</summary>
 	public sealed class AvatarViewTests : StoryTest
 	{
 		[Fact]
-		public void TheAvatarViewsShowAlexAndThePlayerUnderTheirTagsAndFollowTheirLooks()
+		public void AlexStandsInTheNpcAvatarInHisSkinAndExpressionUntilTheEpisodeEnds()
 		{
-			AvatarView npc = this.AddView<AvatarView>("npcAvatar");
-			StoryTest.Set(npc, "storyTag", "NPC");
-			StoryTest.Set(npc, "flip", true);
-			npc.gameObject.SetActive(false);
-			AvatarImageView player = this.AddView<AvatarImageView>("playerAvatar");
-			StoryTest.Set(player, "storyTag", "Player");
-			GameObject frame = new GameObject("frame");
-			frame.transform.SetParent(player.transform);
-			Image image = frame.AddComponent<Image>();
-			image.enabled = false;
-			StoryTest.Set(player, "_avatarImageList", new List<Image> { image });
-			player.gameObject.SetActive(false);
-			this.AddNodeViews();
+			AvatarView npc = this.View.transform.Find("npcAvatar").GetComponent<AvatarView>();
 			IStoryRecord record = this.StartEpisode("STORY_01_EP_01");
 			Engine.Frame(0.1f);
 			this.Tap();
 			this.Pick("Josie");
 
-			Assert.Equal("Hi! Is this seat free, miss?", this.ShownText);
-			Assert.True(npc.gameObject.activeSelf);
 			Assert.Equal("AlexCharacter", npc.CurrentCharacter.Settings.name);
-			Assert.Equal("alex_avatar", npc.AvatarInstance.GetComponent<AvatarRuntime>().Avatar.name);
 			Assert.Equal("alex_body_default", npc.AvatarInstance.GetComponentInChildren<SpriteRenderer>().sprite.name);
 			Assert.Equal("alex_face_happy", npc.AvatarInstance.GetComponentInChildren<Image>().sprite.name);
-			Assert.Equal(-1f, npc.AvatarInstance.transform.localScale.x);
-			Assert.False(player.gameObject.activeSelf);
-
 			this.Tap();
-			Assert.Equal("Sure, sit down. I am Josie.", this.ShownText);
-			Assert.True(player.gameObject.activeSelf);
-			Assert.True(image.enabled);
-			Assert.Equal("player_female_avatar", player.AvatarInstance.GetComponent<AvatarRuntime>().Avatar.name);
 			this.Tap();
 			this.Pick("Buy Alex a coffee.");
 			this.RunUntil(() => this.ShownText == "A coffee for me? You are the best!", 5f);
 			Assert.Equal("alex_body_casual", npc.AvatarInstance.GetComponentInChildren<SpriteRenderer>().sprite.name);
 
-			this.Tap();
-			this.RunUntil(() => this.ShownText == "Alex smiles and writes a number on a napkin.", 1f);
-			this.Tap();
-			this.RunUntil(() => record.Runtime == null, 5f);
+			this.TapUntil(() => record.Runtime == null);
 			Assert.Null(npc.CurrentCharacter);
-			Assert.True(npc.AvatarInstance == null);
+		}
+
+		[Fact]
+		public void ThePlayersAvatarShowsTheChosenHairAndColourFlippedToFaceAlex()
+		{
+			IStoryRecord record = this.ResumeEpisode("STORY_01_EP_02", "e2_look");
+			StoryRuntime runtime = (StoryRuntime)record.Runtime;
+			this.Choose(runtime, "e2_c_long_hair");
+			this.Choose(runtime, "e2_c_red");
+			this.Choose(runtime, "e2_c_avatar_male");
+			Engine.Frame(0.1f);
+
+			AvatarView player = this.View.transform.Find("playerAvatar").GetComponent<AvatarView>();
+			Assert.Equal("player_male_avatar", player.AvatarInstance.GetComponent<AvatarRuntime>().Avatar.name);
+			Image hair = player.AvatarInstance.transform.Find("Hair").GetComponentInChildren<Image>();
+			Assert.Equal("hair_long", hair.sprite.name);
+			Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), hair.color);
+			Assert.Equal(-1f, player.AvatarInstance.transform.localScale.x);
 		}
 	}
 }

@@ -15,7 +15,8 @@ namespace Tests.Story
 		{
 			StoryRecord record = (StoryRecord)this.StartEpisode("STORY_01_EP_02");
 			StoryRuntime runtime = (StoryRuntime)record.Runtime;
-			this.RunUntil(() => runtime.State.UniqueName == "e2_name", 5f);
+			this.RunUntil(() => runtime.State.UniqueName == "e2_beach", 5f);
+			this.Tap();
 
 			Background beach = BackgroundManager.Current;
 			Transform root = BackgroundManager.Instance.transform.Find("root");

@@ -21,7 +21,8 @@ namespace Tests.Story
 			this.Choose(runtime, "e2_c_long_hair");
 			this.Choose(runtime, "e2_c_red");
 			this.Choose(runtime, "e2_c_avatar_male");
-			Engine.Run(5.5f);
+			this.RunUntil(() => runtime.State.UniqueName == "e2_wet", 6f);
+			this.Tap();
 			Assert.Equal("e2_gift", runtime.State.UniqueName);
 			Assert.Equal("player_female_avatar", LocalPlayer.LoadRecord().PlayerCharacterRecord.Avatar.name);
 
@@ -36,10 +37,9 @@ namespace Tests.Story
 		[Fact]
 		public void ATimedChoiceShowsItsCountdownAndTakesTheDefaultAtZero()
 		{
-			TimedChoiceView timer = this.AddView<TimedChoiceView>("timer");
-			this.AddNodeViews(timer);
 			IStoryRecord record = this.ResumeEpisode("STORY_01_EP_02", "e2_hurry");
 			Engine.Frame(0.1f);
+			TimedChoiceView timer = this.View.GetComponentInChildren<TimedChoiceView>();
 			Text seconds = StoryTest.Get<Text>(timer, "timeText");
 			Image progress = StoryTest.Get<Image>(timer, "timeProgress");
 

@@ -1,80 +1,67 @@
 namespace Tests.Story
 {
-	using GarneNia.Character;
-	using GarneNia.Platform;
-	using GarneNia.Platform.Data;
+	using System.Linq;
+	using elbeRo.Audio;
+	using elbeRo.EffectSystem;
 	using GarneNia.Player;
-	using StoryTime.StoryStateMachine;
+	using GarneNia.UI.Dialogs.Story;
 	using UnityEngine;
 	using UnityEngine.EventSystems;
 	using Xunit;
-	using IStoryRecord = GarneNia.StorySystem.IStoryRecord;
 	using StoryRuntime = GarneNia.StorySystem.StoryRuntime;
 
-	/// <summary>Jobs 1, 4, 5, 13: lines shown in the story view, gendered for the chosen player character; choices.</summary>
+	/// <summary>Jobs 5, 10, 12, 13, 15: lines and their sounds, an answer's affinity and relationship with their particles, a premium choice refused.</summary>
 	public sealed class DialogueTests : StoryTest
 	{
 		[Fact]
-		public void TheStoryViewShowsEachLineForTheChosenCharacterAndOffersTheChoices()
+		public void ATapAndAChoicePlayTheirSounds()
 		{
-			this.AddNodeViews();
-			EpisodeMetadata episode = EconomySettings.Instance.GetMetadata<EpisodeMetadata>("STORY_01_EP_01");
-			IStoryRecord record = LocalPlayer.Instance.Record.Stories.LoadOrCreateRecord(episode);
-			StoryRuntimeManager.StartStory(record);
+			this.StartEpisode("STORY_01_EP_01");
 			Engine.Frame(0.1f);
 
-			Assert.Equal("A rainy morning. The cafe smells of coffee.", this.ShownText);
-			this.Tap();
-			Assert.Equal("Who are you today?", this.ShownText);
-			Assert.Equal(new[] { "Josie", "Joe" }, this.ShownChoices);
-			this.Pick("Joe");
-			Assert.Equal("Hi! Is this seat free, mister?", this.ShownText);
-			Assert.Equal("Alex", this.ShownName);
-			this.Tap();
-			Assert.Equal("Sure, sit down. I am Joe.", this.ShownText);
-			this.Tap();
-			Assert.Equal(new[] { "Nice umbrella!", "You are dripping on my table.", "Buy Alex a coffee." }, this.ShownChoices);
-
-			// The premium choice costs 5 of the 10 gems the player starts with; the BaaS sells it.
-			this.Pick("Buy Alex a coffee.");
-			this.RunUntil(() => this.ShownText == "A coffee for me? You are the best!", 5f);
-			Assert.Equal(5, LocalPlayer.Instance.Record.Gems);
-			StoryRuntime runtime = (StoryRuntime)record.Runtime;
-			ICharacterRecord alex = (ICharacterRecord)runtime.FindFirstCharacter(c => c.Tag == "NPC").Record;
-			Assert.Equal("Casual", alex.SkinName);
-			Assert.Equal("Happy", alex.ExpressionName);
-			Assert.True(LocalPlayer.Instance.Record.PlayerCharacterRecord.IsPlayer);
-			Assert.Equal(20f, LocalPlayer.Instance.Record.PlayerCharacterRecord.GetRelationshipTo(alex));
-			Assert.Equal(3, runtime.StoryController.GetInt("affinity"));
-
-			this.Tap();
-			this.RunUntil(() => this.ShownText == "Alex smiles and writes a number on a napkin.", 1f);
-			this.Tap();
-			this.RunUntil(() => record.Runtime == null, 5f);
-			Assert.True(((GarneNia.StorySystem.StoryRecord)record).IsFinished);
-			Assert.Equal(1, LocalPlayer.Instance.Record.GlobalParameters.GetInt("met_alex"));
+			ExecuteEvents.Click(StoryTest.Get<GameObject>(this.View, "blocker"));
+			Assert.Contains("tapSfx", Object.FindObjectsOfType<AudioObjectComponent>().Select(s => s.Audio.name));
+			Engine.Frame(0.1f);
+			ExecuteEvents.Click(this.View.GetComponentInChildren<TextChoiceButton>().gameObject);
+			Assert.Contains("defaultChoiceSfx", Object.FindObjectsOfType<AudioObjectComponent>().Select(s => s.Audio.name));
 		}
 
 		[Fact]
-		public void APremiumChoiceTheGemsDoNotCoverIsRefusedWithAMessage()
+		public void ARudeAnswerDropsAffinityAndRelationshipWithTheirParticlesAndAlexThinks()
 		{
-			this.AddNodeViews();
-			LocalPlayer.Instance.SetGems(3);
 			GarneNia.StorySystem.IStoryRecord record = this.StartEpisode("STORY_01_EP_01");
-			StoryRuntime runtime = (StoryRuntime)record.Runtime;
 			Engine.Frame(0.1f);
 			this.Tap();
 			this.Pick("Josie");
 			this.Tap();
 			this.Tap();
 
+			this.Pick("You are dripping on my table.");
+
+			Assert.Equal("Oh. Sorry.", this.ShownText);
+			Assert.True(this.View.transform.Find("bubbles/thinkingBubble").gameObject.activeSelf);
+			Assert.Equal(0, ((StoryRuntime)record.Runtime).StoryController.GetInt("affinity"));
+			ParticleSystem negative = this.View.GetComponentInChildren<AffinityView>().NegativeAffinityPS;
+			Assert.Equal(12, negative.GetParticles(new ParticleSystem.Particle[20]));
+			GarneNia.Character.ICharacterRecord alex = (GarneNia.Character.ICharacterRecord)((StoryRuntime)record.Runtime).FindFirstCharacter(c => c.Tag == "NPC").Record;
+			Assert.Equal(-10f, LocalPlayer.Instance.Record.PlayerCharacterRecord.GetRelationshipTo(alex));
+			Assert.Equal(new[] { "fx_ui_relation_decrease", "fx_ui_relation_decrease" }, Object.FindObjectsOfType<EffectComponent>().Select(e => e.name));
+		}
+
+		[Fact]
+		public void APremiumChoiceTheGemsDoNotCoverIsRefusedWithAMessage()
+		{
+			LocalPlayer.Instance.SetGems(3);
+			GarneNia.StorySystem.IStoryRecord record = this.ResumeEpisode("STORY_01_EP_01", "e1_question");
+			Engine.Frame(0.1f);
+
 			this.Pick("Buy Alex a coffee.");
 			Engine.Run(1f);
 
-			Assert.Equal("e1_question", runtime.State.UniqueName);
+			Assert.Equal("e1_question", record.Runtime.State.UniqueName);
 			Assert.Equal(3, LocalPlayer.Instance.Record.Gems);
-			Assert.Equal(elbeRo.Localization.Localizer.Get("MessageBox.Message.InsufficientGems"), this.Manager.transform.Find("MessageBoxDialog/messageText").GetComponent<UnityEngine.UI.Text>().text);
-			ExecuteEvents.Click(this.Manager.transform.Find("MessageBoxDialog/buttonLayoutGroup").GetChild(1).gameObject);
+			Assert.Contains("text messageText: " + elbeRo.Localization.Localizer.Get("MessageBox.Message.InsufficientGems"), this.Look());
+			this.Click("buttonPrefab(Clone)#2");
 			this.Pick("Nice umbrella!");
 			this.RunUntil(() => this.ShownText == "Thanks! It was my grandmother's.", 1f);
 		}

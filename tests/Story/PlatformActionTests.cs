@@ -4,7 +4,6 @@ namespace Tests.Story
 	using System.Linq;
 	using System.Reflection;
 	using ChilliConnect;
-	using GarneNia.Platform.Ads;
 	using GarneNia.Platform.Social;
 	using GarneNia.Platform.Tracking;
 	using GarneNia.UI.Dialogs;
@@ -13,7 +12,6 @@ namespace Tests.Story
 	using UnityEngine.Advertisements;
 	using Xunit;
 	using IStoryRecord = GarneNia.StorySystem.IStoryRecord;
-	using StoryRuntime = GarneNia.StorySystem.StoryRuntime;
 
 	/// <summary>Job 26: the ad, achievement, tracking event and rate dialog the episodes' nodes ask for.</summary>
 	public sealed class PlatformActionTests : StoryTest
@@ -21,18 +19,17 @@ namespace Tests.Story
 		[Fact]
 		public void TheFirstEpisodeShowsItsAdTracksItsEventAndMeetingAlex()
 		{
-			SceneWiring.AddComponent<AdsManager>(new GameObject("AdsManager"));
-			Engine.Frame(0.1f);
 			IStoryRecord record = this.StartEpisode("STORY_01_EP_01");
-			StoryRuntime runtime = (StoryRuntime)record.Runtime;
 
 			Assert.Equal(new[] { "preEpisode" }, Advertisement.Shown);
 			Assert.Contains("ADWATCHED", PlatformActionTests.Tracked().Select(e => e.Type));
 			Engine.Frame(0.1f);
-			this.Choose(runtime, "e1_c_female");
-			this.RunUntil(() => runtime.State.UniqueName == "e1_question", 5f);
-			this.Choose(runtime, "e1_c_kind");
-			this.RunUntil(() => record.Runtime == null, 10f);
+			this.Tap();
+			this.Pick("Josie");
+			this.Tap();
+			this.Tap();
+			this.Pick("Nice umbrella!");
+			this.TapUntil(() => record.Runtime == null);
 
 			MetricsEventDesc tracked = PlatformActionTests.Tracked().Last(e => e.Type == "episode_choice");
 			Assert.Equal("cafe", tracked.Parameters["answer"]);
@@ -44,8 +41,6 @@ namespace Tests.Story
 		[Fact]
 		public void TheSecondEpisodeEndsWithTheRateDialogOnceAndTheAfterEpisodeAd()
 		{
-			SceneWiring.AddComponent<AdsManager>(new GameObject("AdsManager"));
-			Engine.Frame(0.1f);
 			int alerts = HelpshiftSdk.getInstance().RateAppAlertsShown.Count;
 			IStoryRecord record = this.ResumeEpisode("STORY_01_EP_02", "e2_end");
 			this.RunUntil(() => record.Runtime == null, 5f);

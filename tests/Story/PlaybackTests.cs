@@ -20,8 +20,7 @@ namespace Tests.Story
 			// A development build: fast-forward is a debug-build tool.
 			UnityEngine.Debug.isDebugBuild = true;
 			GarneNia.Debugging.FDebug.IsDebugBuild = true;
-			FastForwardControllerView controls = this.AddView<FastForwardControllerView>("fastForward");
-			this.AddNodeViews(controls);
+			FastForwardControllerView controls = this.View.transform.Find("fastForward").GetComponent<FastForwardControllerView>();
 			GameObject pause = StoryTest.Get<GameObject>(controls, "pauseButton");
 			GameObject forward = StoryTest.Get<GameObject>(controls, "fastForwardButton");
 			Text speed = StoryTest.Get<Text>(controls, "fastForwardSpeedText");

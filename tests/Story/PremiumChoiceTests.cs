@@ -1,7 +1,6 @@
 namespace Tests.Story
 {
 	using GarneNia.Platform;
-	using GarneNia.Platform.Ads;
 	using GarneNia.Platform.BaaS.Requests;
 	using GarneNia.Platform.Data;
 	using GarneNia.Player;
@@ -17,8 +16,6 @@ namespace Tests.Story
 		[Fact]
 		public void APremiumChoiceWithAnAdIsShownTheAdThenBoughtAndTaken()
 		{
-			SceneWiring.AddComponent<AdsManager>(new GameObject("AdsManager"));
-			this.AddNodeViews();
 			bool paid = false;
 			RequestManager.SendRequest(new AddCurrencyBalanceRequest(LocalPlayer.Instance, GarneNia.Player.Currency.Gems, 5), request => paid = true);
 			this.RunUntil(() => paid, 5f);
@@ -39,8 +36,6 @@ namespace Tests.Story
 		[Fact]
 		public void APremiumChoiceTheTicketsDoNotCoverIsRefusedWithAMessage()
 		{
-			SceneWiring.AddComponent<AdsManager>(new GameObject("AdsManager"));
-			this.AddNodeViews();
 			LocalPlayer.Instance.SetGems(20);
 			LocalPlayer.Instance.SetTickets(0);
 			IStoryRecord record = this.ResumeEpisode("STORY_01_EP_02", "e2_gift");
@@ -52,7 +47,7 @@ namespace Tests.Story
 			Assert.Equal("e2_gift", record.Runtime.State.UniqueName);
 			Assert.Empty(Advertisement.Shown);
 			Assert.Equal(20, LocalPlayer.Instance.Record.Gems);
-			Assert.Equal(elbeRo.Localization.Localizer.Get("MessageBox.Message.InsufficientTickets"), this.Manager.transform.Find("MessageBoxDialog/messageText").GetComponent<Text>().text);
+			Assert.Equal(elbeRo.Localization.Localizer.Get("MessageBox.Message.InsufficientTickets"), this.Manager.Find("MessageBoxDialog/messageText").GetComponent<Text>().text);
 			Assert.Null(EconomySettings.Instance.GetPlayerInventoryItem<PremiumChoicePlayerInventoryItem>("PC_STORY_01_IMAGE_ITEM"));
 		}
 	}
