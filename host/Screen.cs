@@ -73,6 +73,9 @@ namespace Host
 				AvatarView avatar = child.GetComponent<AvatarView>();
 				if (avatar != null && avatar.CurrentCharacter != null)
 					lines.Add(indent + "avatar " + child.name + ": " + Screen.Avatar(avatar));
+				BlurEffectView blur = child.GetComponent<BlurEffectView>();
+				if (blur != null && blur.Node != null)
+					lines.Add(indent + "blur " + child.name);
 				ParticleSystem particles = child.GetComponent<ParticleSystem>();
 				int count = particles != null ? particles.GetParticles(new ParticleSystem.Particle[100]) : 0;
 				if (count > 0)
