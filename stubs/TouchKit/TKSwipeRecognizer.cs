@@ -17,9 +17,6 @@ public class TKSwipeRecognizer : TKAbstractGestureRecognizer
 
 	public event Action<TKSwipeRecognizer> gestureRecognizedEvent;
 
-	/// <summary>The direction of the last swipe recognized.</summary>
-	public TKSwipeDirection completedSwipeDirection { get; private set; }
-
 	internal override void TouchEnded(Vector2 position)
 	{
 		float dx = position.x - this.startPoint.x;
@@ -30,7 +27,6 @@ public class TKSwipeRecognizer : TKAbstractGestureRecognizer
 		TKSwipeDirection direction = horizontal ? (dx < 0f ? TKSwipeDirection.Left : TKSwipeDirection.Right) : (dy < 0f ? TKSwipeDirection.Down : TKSwipeDirection.Up);
 		if (along >= this.minimumDistance && across <= this.allowedVariance && (this.swipesToDetect & direction) != 0)
 		{
-			this.completedSwipeDirection = direction;
 			this.gestureRecognizedEvent?.Invoke(this);
 		}
 	}

@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine (not the engine): an asset bundle is a data file of named objects, each written like a Resources data file.
+// Stand-in of the Unity engine (not the engine): an asset bundle is a data file of named objects, each written like a Resources data file (the bundle "name" is the file "name.json").
 namespace UnityEngine
 {
 	using System;
@@ -18,6 +18,7 @@ namespace UnityEngine
 
 		public static AssetBundle LoadFromFile(string path)
 		{
+			path += ".json";
 			if (!File.Exists(path))
 				return null;
 			return AssetBundle.LoadFromText(File.ReadAllText(path), Path.GetFileNameWithoutExtension(path));

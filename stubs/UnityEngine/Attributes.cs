@@ -11,33 +11,25 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
 	public class HeaderAttribute : PropertyAttribute
 	{
-		public readonly string header;
-
-		public HeaderAttribute(string header) { this.header = header; }
+		public HeaderAttribute(string header) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
 	public class TooltipAttribute : PropertyAttribute
 	{
-		public readonly string tooltip;
-
-		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
+		public TooltipAttribute(string tooltip) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
 	public sealed class AddComponentMenu : Attribute
 	{
-		public AddComponentMenu(string menuName) { this.componentMenu = menuName; }
-
-		public string componentMenu { get; private set; }
+		public AddComponentMenu(string menuName) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
 	public sealed class ContextMenu : Attribute
 	{
-		public readonly string menuItem;
-
-		public ContextMenu(string itemName) { this.menuItem = itemName; }
+		public ContextMenu(string itemName) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
@@ -46,16 +38,12 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
 	public sealed class HelpURLAttribute : Attribute
 	{
-		public HelpURLAttribute(string url) { this.URL = url; }
-
-		public string URL { get; private set; }
+		public HelpURLAttribute(string url) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0;
-
-		public RequireComponent(Type requiredComponent) { this.m_Type0 = requiredComponent; }
+		public RequireComponent(Type requiredComponent) { }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine (not the engine): Resources.Load reads the data files the game ships (one JSON object a file).
+// Stand-in of the Unity engine (not the engine): Resources.Load reads the data files the game ships (one JSON object a file; a TextAsset is a .txt file).
 namespace UnityEngine
 {
 	using System;
@@ -22,6 +22,11 @@ namespace UnityEngine
 		{
 			if (Resources.Loaded.TryGetValue(path, out Object cached) && cached)
 				return Resources.As(cached, systemTypeInstance);
+			if (systemTypeInstance == typeof(TextAsset))
+			{
+				string text = Path.Combine(Resources.Root, path + ".txt");
+				return File.Exists(text) ? new TextAsset(File.ReadAllText(text)) { name = Path.GetFileName(path) } : null;
+			}
 			string file = Path.Combine(Resources.Root, path + ".json");
 			if (!File.Exists(file))
 				return null;
@@ -30,8 +35,6 @@ namespace UnityEngine
 		}
 
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-
-		public static void UnloadAsset(Object assetToUnload) { }
 
 		internal static void Clear() { Resources.Loaded.Clear(); }
 

@@ -11,7 +11,7 @@ namespace UnityEngine
 
 		public static float unscaledDeltaTime { get; private set; }
 
-		public static float timeScale { get; set; } = 1f;
+		public static float timeScale { get; } = 1f;
 
 		public static int frameCount { get; private set; }
 
@@ -30,7 +30,6 @@ namespace UnityEngine
 		{
 			Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = 0f;
 			Time.frameCount = 0;
-			Time.timeScale = 1f;
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace AssetSystem.AssetBundles
 {
 	/// <summary>
 	/// Loads the content's asset bundles by name from the source address (a folder or a file://
-	/// address; each bundle is the file "name.json" there).
+	/// address; each bundle is the file of its name there).
 	/// </summary>
 	public static class AssetBundleManager
 	{
@@ -38,7 +38,7 @@ namespace AssetSystem.AssetBundles
 			}
 			errors.Remove(assetBundleName);
 			string path = GetPath(assetBundleName);
-			AssetBundle bundle = path != null && File.Exists(path) ? AssetBundle.LoadFromFile(path) : null;
+			AssetBundle bundle = path != null ? AssetBundle.LoadFromFile(path) : null;
 			if (bundle != null)
 			{
 				loaded[assetBundleName] = bundle;
@@ -81,7 +81,7 @@ namespace AssetSystem.AssetBundles
 				return null;
 			}
 			string folder = sourceURL.StartsWith("file://", StringComparison.Ordinal) ? new Uri(sourceURL).LocalPath : sourceURL;
-			return Path.Combine(folder, assetBundleName + ".json");
+			return Path.Combine(folder, assetBundleName);
 		}
 	}
 }

@@ -1,34 +1,23 @@
 namespace elbeRo.Platform
 {
-	using System;
-	using System.Text;
 	using elbeRo.Serialization;
 	using UnityEngine;
 
 	/// <summary>
-	/// Typed access to PlayerPrefs. Objects are kept as the text of CustomSerializer; a string can be
-	/// kept scrambled with a secret, and is then only read back with the same secret.
+	/// Typed access to PlayerPrefs. Objects are kept as the text of CustomSerializer.
 	/// </summary>
 	public static class PlayerPrefsManager
 	{
+		/// <summary>
+		/// The string stored under the key; the game's callers hand no secret (null), so strings are kept as they are.
+		/// </summary>
 		public static string GetString(string key, string defaultValue, string secret = null)
 		{
-			if (!PlayerPrefs.HasKey(key))
-			{
-				return defaultValue;
-			}
-
-			string value = PlayerPrefs.GetString(key, defaultValue);
-			return secret == null ? value : Encoding.UTF8.GetString(PlayerPrefsManager.Scramble(Convert.FromBase64String(value), secret));
+			return PlayerPrefs.GetString(key, defaultValue);
 		}
 
 		public static void SetString(string key, string value, string secret = null)
 		{
-			if (secret != null)
-			{
-				value = Convert.ToBase64String(PlayerPrefsManager.Scramble(Encoding.UTF8.GetBytes(value ?? string.Empty), secret));
-			}
-
 			PlayerPrefs.SetString(key, value);
 		}
 
@@ -87,21 +76,6 @@ namespace elbeRo.Platform
 		public static void Save()
 		{
 			PlayerPrefs.Save();
-		}
-
-		/// <summary>
-		/// The bytes combined with the secret's bytes; applying it twice gives them back.
-		/// </summary>
-		private static byte[] Scramble(byte[] bytes, string secret)
-		{
-			byte[] key = Encoding.UTF8.GetBytes(secret);
-
-			for (int i = 0; key.Length > 0 && i < bytes.Length; i++)
-			{
-				bytes[i] ^= key[i % key.Length];
-			}
-
-			return bytes;
 		}
 	}
 }

@@ -22,14 +22,11 @@ namespace elbeRo.Pooling
 		/// </summary>
 		public static CachedDictionary<TKey, TValue> Get()
 		{
-			lock (CachedDictionary<TKey, TValue>.pool)
+			if (CachedDictionary<TKey, TValue>.pool.Count > 0)
 			{
-				if (CachedDictionary<TKey, TValue>.pool.Count > 0)
-				{
-					CachedDictionary<TKey, TValue> dictionary = CachedDictionary<TKey, TValue>.pool.Pop();
-					dictionary.isPooled = false;
-					return dictionary;
-				}
+				CachedDictionary<TKey, TValue> dictionary = CachedDictionary<TKey, TValue>.pool.Pop();
+				dictionary.isPooled = false;
+				return dictionary;
 			}
 
 			return new CachedDictionary<TKey, TValue>();
@@ -40,17 +37,14 @@ namespace elbeRo.Pooling
 		/// </summary>
 		public void Dispose()
 		{
-			lock (CachedDictionary<TKey, TValue>.pool)
+			if (this.isPooled)
 			{
-				if (this.isPooled)
-				{
-					return;
-				}
-
-				this.Clear();
-				this.isPooled = true;
-				CachedDictionary<TKey, TValue>.pool.Push(this);
+				return;
 			}
+
+			this.Clear();
+			this.isPooled = true;
+			CachedDictionary<TKey, TValue>.pool.Push(this);
 		}
 	}
 }

@@ -22,14 +22,11 @@ namespace elbeRo.Pooling
 		/// </summary>
 		public static CachedList<T> Get()
 		{
-			lock (CachedList<T>.pool)
+			if (CachedList<T>.pool.Count > 0)
 			{
-				if (CachedList<T>.pool.Count > 0)
-				{
-					CachedList<T> list = CachedList<T>.pool.Pop();
-					list.isPooled = false;
-					return list;
-				}
+				CachedList<T> list = CachedList<T>.pool.Pop();
+				list.isPooled = false;
+				return list;
 			}
 
 			return new CachedList<T>();
@@ -40,17 +37,14 @@ namespace elbeRo.Pooling
 		/// </summary>
 		public void Dispose()
 		{
-			lock (CachedList<T>.pool)
+			if (this.isPooled)
 			{
-				if (this.isPooled)
-				{
-					return;
-				}
-
-				this.Clear();
-				this.isPooled = true;
-				CachedList<T>.pool.Push(this);
+				return;
 			}
+
+			this.Clear();
+			this.isPooled = true;
+			CachedList<T>.pool.Push(this);
 		}
 	}
 }

@@ -2,7 +2,6 @@ namespace elbeRo.ProfanityFilter
 {
 	using System;
 	using System.Collections.Generic;
-	using System.IO;
 	using System.Text.RegularExpressions;
 	using UnityEngine;
 
@@ -12,7 +11,7 @@ namespace elbeRo.ProfanityFilter
 	/// </summary>
 	public static class ProfanityFilter
 	{
-		private const string WordListName = "ProfanityFilter.txt";
+		private const string WordListName = "ProfanityFilter";
 
 		private static HashSet<string> words;
 
@@ -45,10 +44,10 @@ namespace elbeRo.ProfanityFilter
 				if (ProfanityFilter.words == null)
 				{
 					ProfanityFilter.words = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-					string file = Path.Combine(Resources.Root, ProfanityFilter.WordListName);
-					if (File.Exists(file))
+					TextAsset list = Resources.Load<TextAsset>(ProfanityFilter.WordListName);
+					if (list != null)
 					{
-						foreach (string line in File.ReadAllLines(file))
+						foreach (string line in list.text.Split('\n'))
 						{
 							if (line.Trim().Length > 0)
 							{
@@ -58,7 +57,7 @@ namespace elbeRo.ProfanityFilter
 					}
 					else
 					{
-						Debug.LogWarning("ProfanityFilter: the word list " + file + " is missing");
+						Debug.LogWarning("ProfanityFilter: the word list " + ProfanityFilter.WordListName + " is missing");
 					}
 				}
 

@@ -89,19 +89,16 @@ namespace elbeRo.Serialization
 
 		private static Type[] GetContracts(Assembly assembly)
 		{
-			lock (CustomSerializer.contractsByAssembly)
+			Type[] contracts;
+			if (!CustomSerializer.contractsByAssembly.TryGetValue(assembly, out contracts))
 			{
-				Type[] contracts;
-				if (!CustomSerializer.contractsByAssembly.TryGetValue(assembly, out contracts))
-				{
-					contracts = assembly.GetTypes()
-						.Where(t => !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters && t.IsDefined(typeof(DataContractAttribute), false))
-						.ToArray();
-					CustomSerializer.contractsByAssembly.Add(assembly, contracts);
-				}
-
-				return contracts;
+				contracts = assembly.GetTypes()
+					.Where(t => !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters && t.IsDefined(typeof(DataContractAttribute), false))
+					.ToArray();
+				CustomSerializer.contractsByAssembly.Add(assembly, contracts);
 			}
+
+			return contracts;
 		}
 	}
 }

@@ -14,9 +14,6 @@ namespace UnityEngine.Purchasing
 
 		internal List<ProductDefinition> Products { get; } = new List<ProductDefinition>();
 
-		/// <summary>The Google Play key that receipts are signed for.</summary>
-		internal string PublicKey { get; private set; } = string.Empty;
-
 		public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest)
 		{
 			return new ConfigurationBuilder(first);
@@ -35,9 +32,9 @@ namespace UnityEngine.Purchasing
 			return (T)(IStoreConfiguration)this;
 		}
 
+		/// <summary>The Google Play key; the stand-in signs no receipt, so it keeps none.</summary>
 		public void SetPublicKey(string key)
 		{
-			this.PublicKey = key ?? string.Empty;
 		}
 	}
 }

@@ -4,21 +4,18 @@ namespace UnityEngine.Purchasing
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
-	using System.Security.Cryptography;
 	using System.Text;
 	using System.Text.Json;
 
 	internal sealed class StoreController : IStoreController, IExtensionProvider, IAppleExtensions, IAmazonExtensions
 	{
 		private readonly IStoreListener listener;
-		private readonly string publicKey;
 		private readonly List<Product> pending = new List<Product>();
 		private readonly List<Product> owned = new List<Product>();
 
 		public StoreController(IStoreListener listener, ConfigurationBuilder builder)
 		{
 			this.listener = listener;
-			this.publicKey = builder.PublicKey;
 			this.products = new ProductCollection(builder.Products.Select(d => StoreController.List(d)).ToArray());
 		}
 
@@ -92,8 +89,8 @@ namespace UnityEngine.Purchasing
 
 		/// <summary>
 		/// The receipt as the platform's store words it: on Android the Payload holds the purchase
-		/// "json" and its "signature" (HMAC-SHA256 of the json under the Google Play key); elsewhere
-		/// it is the purchase json in base 64.
+		/// "json" and its "signature" (the stand-in signs nothing: the transaction id stands in its place, and
+		/// nothing verifies it); elsewhere it is the purchase json in base 64.
 		/// </summary>
 		private string Receipt(Product product)
 		{
@@ -106,17 +103,9 @@ namespace UnityEngine.Purchasing
 				{ "purchaseToken", product.transactionID }
 			});
 			bool android = Application.platform == RuntimePlatform.Android;
-			string payload;
-			if (android)
-			{
-				using (HMACSHA256 hmac = new HMACSHA256(Encoding.UTF8.GetBytes(this.publicKey)))
-				{
-					string signature = Convert.ToBase64String(hmac.ComputeHash(Encoding.UTF8.GetBytes(json)));
-					payload = JsonSerializer.Serialize(new Dictionary<string, string> { { "json", json }, { "signature", signature } });
-				}
-			}
-			else
-				payload = Convert.ToBase64String(Encoding.UTF8.GetBytes(json));
+			string payload = android
+				? JsonSerializer.Serialize(new Dictionary<string, string> { { "json", json }, { "signature", product.transactionID } })
+				: Convert.ToBase64String(Encoding.UTF8.GetBytes(json));
 
 			return JsonSerializer.Serialize(new Dictionary<string, string>
 			{
