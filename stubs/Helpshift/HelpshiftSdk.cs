@@ -1,4 +1,4 @@
-// Stand-in of the Helpshift support SDK (not Helpshift): keeps what the game hands it (install keys, push token, the FAQ screens asked for with their metadata, rate-app URLs).
+// Stand-in of the Helpshift support SDK (not Helpshift): keeps the app id it is installed with and the rate-app URLs; the FAQ screens asked for are written to the log.
 namespace Helpshift
 {
 	using System.Collections.Generic;
@@ -11,16 +11,7 @@ namespace Helpshift
 		{
 		}
 
-		public string ApiKey { get; private set; }
-
-		public string DomainName { get; private set; }
-
 		public string AppId { get; private set; }
-
-		public string DeviceToken { get; private set; }
-
-		/// <summary>The metadata of each FAQ screen shown, oldest first.</summary>
-		public List<Dictionary<string, object>> FAQsShown { get; } = new List<Dictionary<string, object>>();
 
 		/// <summary>The store URL of each rate-app alert shown, oldest first.</summary>
 		public List<string> RateAppAlertsShown { get; } = new List<string>();
@@ -32,19 +23,15 @@ namespace Helpshift
 
 		public void install(string apiKey, string domainName, string appId)
 		{
-			this.ApiKey = apiKey;
-			this.DomainName = domainName;
 			this.AppId = appId;
 		}
 
 		public void registerDeviceToken(string deviceToken)
 		{
-			this.DeviceToken = deviceToken;
 		}
 
 		public void showFAQsWithMeta(Dictionary<string, object> meta)
 		{
-			this.FAQsShown.Add(new Dictionary<string, object>(meta));
 			UnityEngine.Debug.Log("Helpshift: FAQs shown with the metadata " + string.Join(", ", meta.Keys));
 		}
 

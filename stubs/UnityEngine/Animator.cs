@@ -1,13 +1,8 @@
-// Stand-in of the Unity engine (not the engine): an animator that remembers the state it plays and the triggers set; nothing moves.
+// Stand-in of the Unity engine (not the engine): an animator; nothing moves, and the states played and triggers set are not kept (nothing reads them).
 namespace UnityEngine
 {
-	using System.Collections.Generic;
-
 	public class Animator : Behaviour
 	{
-		private readonly HashSet<string> triggers = new HashSet<string>();
-		private AnimatorStateInfo state;
-
 		/// <summary>The hash Unity gives a state or parameter name (the CRC-32 of its UTF-8 bytes).</summary>
 		public static int StringToHash(string name)
 		{
@@ -21,9 +16,9 @@ namespace UnityEngine
 			return (int)~crc;
 		}
 
-		public void Play(string stateName) { this.state = new AnimatorStateInfo(Animator.StringToHash(stateName)); }
+		public void Play(string stateName) { }
 
-		public void SetTrigger(string name) { this.triggers.Add(name); }
+		public void SetTrigger(string name) { }
 
 		/// <summary>The state machine behaviours of the controller's states: the stand-in has no controller, so there are none.</summary>
 		public T[] GetBehaviours<T>() where T : StateMachineBehaviour { return new T[0]; }

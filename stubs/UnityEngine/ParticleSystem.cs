@@ -36,32 +36,24 @@ namespace UnityEngine
 
 		public bool isPlaying { get; private set; }
 
-		public bool isPaused { get; private set; }
-
 		public EmissionModule emission { get { return new EmissionModule(this); } }
 
 		public void Play(bool withChildren = true)
 		{
 			foreach (ParticleSystem s in this.Systems(withChildren))
-			{
 				s.isPlaying = true;
-				s.isPaused = false;
-			}
 		}
 
 		public void Stop(bool withChildren = true)
 		{
 			foreach (ParticleSystem s in this.Systems(withChildren))
-				s.isPlaying = s.isPaused = false;
+				s.isPlaying = false;
 		}
 
 		public void Pause(bool withChildren = true)
 		{
 			foreach (ParticleSystem s in this.Systems(withChildren))
-			{
-				s.isPaused = s.isPlaying || s.isPaused;
 				s.isPlaying = false;
-			}
 		}
 
 		public void Clear(bool withChildren = true)
@@ -77,7 +69,7 @@ namespace UnityEngine
 				this.born.Add(new KeyValuePair<float, Particle>(Time.time, new Particle { position = this.transform.position, size = 1f }));
 		}
 
-		/// <summary>Ages the particles by t seconds at once (from none with restart) and leaves the systems paused, as Unity does.</summary>
+		/// <summary>Ages the particles by t seconds at once (from none with restart) and leaves the systems not playing (paused, as Unity does).</summary>
 		public void Simulate(float t, bool withChildren, bool restart, bool fixedTimeStep)
 		{
 			foreach (ParticleSystem s in this.Systems(withChildren))
@@ -87,7 +79,6 @@ namespace UnityEngine
 				for (int i = 0; i < s.born.Count; i++)
 					s.born[i] = new KeyValuePair<float, Particle>(s.born[i].Key - t, s.born[i].Value);
 				s.isPlaying = false;
-				s.isPaused = true;
 			}
 		}
 

@@ -8,7 +8,7 @@ namespace Facebook.Unity
 	public sealed class FB : ScriptableObject
 	{
 		/// <summary>The Facebook user id of the person at this device.</summary>
-		public static string LocalUserId { get; set; } = "100000000000001";
+		public static string LocalUserId { get; } = "100000000000001";
 
 		/// <summary>The app events logged, oldest first; a purchase is the event "fb_mobile_purchase".</summary>
 		public static readonly List<(string Name, float? ValueToSum, Dictionary<string, object> Parameters)> LoggedAppEvents = new List<(string, float?, Dictionary<string, object>)>();
@@ -19,9 +19,6 @@ namespace Facebook.Unity
 		{
 			get { return AccessToken.CurrentAccessToken != null && AccessToken.Find(AccessToken.CurrentAccessToken.TokenString) != null; }
 		}
-
-		/// <summary>The times the app was reported active.</summary>
-		public static int Activations { get; private set; }
 
 		/// <summary>Where the device keeps the login between runs.</summary>
 		private static string TokenFile
@@ -45,7 +42,6 @@ namespace Facebook.Unity
 
 		public static void ActivateApp()
 		{
-			FB.Activations++;
 		}
 
 		/// <summary>The local user accepts: a new token becomes AccessToken.CurrentAccessToken and the callback gets it.</summary>
