@@ -22,7 +22,7 @@ namespace UnityEngine
 				{
 					if (child != gameObject.transform)
 					{
-						child.SendMessage(GameObjectExtension.ParentBeingDeactivatedMessage);
+						child.SendMessage(ParentBeingDeactivatedMessage);
 					}
 				}
 			}

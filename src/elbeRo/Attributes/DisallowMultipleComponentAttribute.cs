@@ -1,7 +1,7 @@
+using System;
+
 namespace elbeRo.Attributes
 {
-	using System;
-
 	/// <summary>
 	/// Only one object of the given type may be added to the same owner (a behaviour list of a ScriptableObject).
 	/// </summary>
@@ -10,7 +10,7 @@ namespace elbeRo.Attributes
 	{
 		public DisallowMultipleComponentAttribute(Type type)
 		{
-			this.Type = type;
+			Type = type;
 		}
 
 		/// <summary>

@@ -1,8 +1,8 @@
+using System;
+using UnityEngine;
+
 namespace elbeRo.Attributes
 {
-	using System;
-	using UnityEngine;
-
 	/// <summary>
 	/// The inspector edits the enum field as a mask of flags.
 	/// </summary>

@@ -1,8 +1,8 @@
+using System;
+using UnityEngine;
+
 namespace elbeRo.Attributes
 {
-	using System;
-	using UnityEngine;
-
 	/// <summary>
 	/// The string field holds a Guid that the inspector shows read-only. Named with its suffix so [Guid] does not bind to System.Guid.
 	/// </summary>

@@ -1,8 +1,8 @@
+using System;
+using UnityEngine;
+
 namespace elbeRo.Attributes
 {
-	using System;
-	using UnityEngine;
-
 	/// <summary>
 	/// The inspector hides the field while the named bool field holds the given value.
 	/// </summary>
@@ -11,8 +11,8 @@ namespace elbeRo.Attributes
 	{
 		public HideIfAttribute(string fieldName, bool value)
 		{
-			this.FieldName = fieldName;
-			this.Value = value;
+			FieldName = fieldName;
+			Value = value;
 		}
 
 		/// <summary>

@@ -1,8 +1,8 @@
+using System;
+using UnityEngine;
+
 namespace elbeRo.Attributes
 {
-	using System;
-	using UnityEngine;
-
 	/// <summary>
 	/// The string field holds a localization key; the inspector shows its text.
 	/// </summary>

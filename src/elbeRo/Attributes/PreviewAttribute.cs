@@ -1,8 +1,8 @@
+using System;
+using UnityEngine;
+
 namespace elbeRo.Attributes
 {
-	using System;
-	using UnityEngine;
-
 	/// <summary>
 	/// The inspector shows a preview of the asset the field references.
 	/// </summary>
@@ -15,7 +15,7 @@ namespace elbeRo.Attributes
 
 		public PreviewAttribute(Type type)
 		{
-			this.Type = type;
+			Type = type;
 		}
 
 		/// <summary>

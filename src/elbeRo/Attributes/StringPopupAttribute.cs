@@ -1,8 +1,8 @@
+using System;
+using UnityEngine;
+
 namespace elbeRo.Attributes
 {
-	using System;
-	using UnityEngine;
-
 	/// <summary>
 	/// The inspector edits the string field with a popup of the given values.
 	/// </summary>
@@ -11,7 +11,7 @@ namespace elbeRo.Attributes
 	{
 		public StringPopupAttribute(params string[] values)
 		{
-			this.Values = values;
+			Values = values;
 		}
 
 		/// <summary>

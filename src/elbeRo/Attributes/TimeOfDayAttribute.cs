@@ -1,8 +1,8 @@
+using System;
+using UnityEngine;
+
 namespace elbeRo.Attributes
 {
-	using System;
-	using UnityEngine;
-
 	/// <summary>
 	/// The int field holds a time of day in seconds; the inspector edits it as hours and minutes.
 	/// </summary>

@@ -1,8 +1,8 @@
+using System;
+using UnityEngine;
+
 namespace elbeRo.Attributes
 {
-	using System;
-	using UnityEngine;
-
 	/// <summary>
 	/// The number field holds a time span in seconds; the inspector edits it as days, hours and minutes. Named with its suffix so [TimeSpan] does not bind to System.TimeSpan.
 	/// </summary>

@@ -1,8 +1,8 @@
+using System;
+using UnityEngine;
+
 namespace elbeRo.Attributes
 {
-	using System;
-	using UnityEngine;
-
 	/// <summary>
 	/// The inspector edits the string field with a popup of the names of the windows of the given type.
 	/// </summary>
@@ -11,7 +11,7 @@ namespace elbeRo.Attributes
 	{
 		public WindowFieldAttribute(Type type)
 		{
-			this.Type = type;
+			Type = type;
 		}
 
 		/// <summary>

@@ -1,8 +1,8 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 namespace elbeRo.Audio
 {
-	using System.Collections.Generic;
-	using UnityEngine;
-
 	/// <summary>
 	/// Plays sounds as objects of their own, naming each in the log, and mutes or stops them by
 	/// category. Whether a category is muted is kept in PlayerPrefs.
@@ -23,7 +23,7 @@ namespace elbeRo.Audio
 		/// </summary>
 		public static AudioObjectComponent Play(AudioObject audio, Transform parent = null)
 		{
-			return AudioManager.Play(audio, parent, 0f);
+			return Play(audio, parent, 0f);
 		}
 
 		/// <summary>
@@ -32,7 +32,7 @@ namespace elbeRo.Audio
 		public static AudioObjectComponent CrossFadeMusic(AudioObject audio, Transform parent = null)
 		{
 			AudioObjectComponent current = null;
-			foreach (AudioObjectComponent playing in AudioManager.Find(AudioManager.musicCategoryId))
+			foreach (AudioObjectComponent playing in Find(musicCategoryId))
 			{
 				if (playing.Audio == audio && current == null)
 				{
@@ -40,11 +40,11 @@ namespace elbeRo.Audio
 				}
 				else
 				{
-					playing.Fade(0f, AudioManager.CrossFadeDuration);
+					playing.Fade(0f, CrossFadeDuration);
 				}
 			}
 
-			return current ?? AudioManager.Play(audio, parent, AudioManager.CrossFadeDuration);
+			return current ?? Play(audio, parent, CrossFadeDuration);
 		}
 
 		/// <summary>
@@ -52,7 +52,7 @@ namespace elbeRo.Audio
 		/// </summary>
 		public static void StopCategory(string categoryId, bool immediate)
 		{
-			foreach (AudioObjectComponent playing in AudioManager.Find(categoryId))
+			foreach (AudioObjectComponent playing in Find(categoryId))
 			{
 				if (immediate)
 				{
@@ -60,7 +60,7 @@ namespace elbeRo.Audio
 				}
 				else
 				{
-					playing.Fade(0f, AudioManager.CrossFadeDuration);
+					playing.Fade(0f, CrossFadeDuration);
 				}
 			}
 		}
@@ -70,9 +70,9 @@ namespace elbeRo.Audio
 		/// </summary>
 		public static void Mute(string categoryId, bool mute)
 		{
-			PlayerPrefs.SetInt(AudioManager.MutedKey + categoryId, mute ? 1 : 0);
+			PlayerPrefs.SetInt(MutedKey + categoryId, mute ? 1 : 0);
 			PlayerPrefs.Save();
-			foreach (AudioObjectComponent playing in AudioManager.Find(categoryId))
+			foreach (AudioObjectComponent playing in Find(categoryId))
 			{
 				playing.Mute = mute;
 			}
@@ -80,7 +80,7 @@ namespace elbeRo.Audio
 
 		public static bool GetIsMuted(string categoryId)
 		{
-			return PlayerPrefs.GetInt(AudioManager.MutedKey + categoryId, 0) != 0;
+			return PlayerPrefs.GetInt(MutedKey + categoryId, 0) != 0;
 		}
 
 		private static AudioObjectComponent Play(AudioObject audio, Transform parent, float fadeIn)
@@ -97,17 +97,17 @@ namespace elbeRo.Audio
 			}
 
 			AudioObjectComponent component = go.AddComponent<AudioObjectComponent>();
-			component.Mute = AudioManager.GetIsMuted(audio.CategoryId);
+			component.Mute = GetIsMuted(audio.CategoryId);
 			component.Play(audio, fadeIn);
-			AudioManager.Playing.Add(component);
+			Playing.Add(component);
 			Debug.Log("AudioManager: plays " + audio.name + " (" + audio.CategoryId + ")");
 			return component;
 		}
 
 		private static List<AudioObjectComponent> Find(string categoryId)
 		{
-			AudioManager.Playing.RemoveAll(playing => !playing);
-			return AudioManager.Playing.FindAll(playing => playing.Audio.CategoryId == categoryId);
+			Playing.RemoveAll(playing => !playing);
+			return Playing.FindAll(playing => playing.Audio.CategoryId == categoryId);
 		}
 	}
 }

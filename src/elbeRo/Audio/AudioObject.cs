@@ -1,7 +1,7 @@
+using UnityEngine;
+
 namespace elbeRo.Audio
 {
-	using UnityEngine;
-
 	/// <summary>
 	/// A sound: the clips to pick from, its category (music, sfx) and whether it loops.
 	/// </summary>
@@ -24,7 +24,7 @@ namespace elbeRo.Audio
 		/// </summary>
 		public string CategoryId
 		{
-			get { return this.category.ToString(); }
+			get { return category.ToString(); }
 		}
 
 		/// <summary>
@@ -32,12 +32,12 @@ namespace elbeRo.Audio
 		/// </summary>
 		public bool Loop
 		{
-			get { return this.loopType != LoopType.None; }
+			get { return loopType != LoopType.None; }
 		}
 
 		public float Volume
 		{
-			get { return this.volume; }
+			get { return volume; }
 		}
 
 		/// <summary>
@@ -45,7 +45,7 @@ namespace elbeRo.Audio
 		/// </summary>
 		public AudioClip PickClip()
 		{
-			return this.clips.Length > 0 ? this.clips[Random.Range(0, this.clips.Length)] : null;
+			return clips.Length > 0 ? clips[Random.Range(0, clips.Length)] : null;
 		}
 	}
 }

@@ -1,7 +1,7 @@
+using UnityEngine;
+
 namespace elbeRo.Audio
 {
-	using UnityEngine;
-
 	/// <summary>
 	/// A playing sound. It destroys its game object when the clip is over or when it is stopped.
 	/// </summary>
@@ -32,7 +32,7 @@ namespace elbeRo.Audio
 		{
 			if (this)
 			{
-				Object.Destroy(this.gameObject);
+				Object.Destroy(gameObject);
 			}
 		}
 
@@ -41,10 +41,10 @@ namespace elbeRo.Audio
 		/// </summary>
 		internal void Play(AudioObject audio, float fadeIn)
 		{
-			this.Audio = audio;
-			this.Clip = audio.PickClip();
-			this.Volume = fadeIn > 0f ? 0f : audio.Volume;
-			this.Fade(audio.Volume, fadeIn);
+			Audio = audio;
+			Clip = audio.PickClip();
+			Volume = fadeIn > 0f ? 0f : audio.Volume;
+			Fade(audio.Volume, fadeIn);
 		}
 
 		/// <summary>
@@ -52,31 +52,31 @@ namespace elbeRo.Audio
 		/// </summary>
 		internal void Fade(float volume, float duration)
 		{
-			this.fadeTarget = volume;
-			this.fadeSpeed = duration > 0f ? Mathf.Abs(volume - this.Volume) / duration : float.MaxValue;
+			fadeTarget = volume;
+			fadeSpeed = duration > 0f ? Mathf.Abs(volume - Volume) / duration : float.MaxValue;
 		}
 
 		private void Update()
 		{
-			if (this.fadeTarget >= 0f)
+			if (fadeTarget >= 0f)
 			{
-				float step = this.fadeSpeed * Time.unscaledDeltaTime;
-				this.Volume = this.Volume < this.fadeTarget ? Mathf.Min(this.Volume + step, this.fadeTarget) : Mathf.Max(this.Volume - step, this.fadeTarget);
-				if (this.Volume == this.fadeTarget)
+				float step = fadeSpeed * Time.unscaledDeltaTime;
+				Volume = Volume < fadeTarget ? Mathf.Min(Volume + step, fadeTarget) : Mathf.Max(Volume - step, fadeTarget);
+				if (Volume == fadeTarget)
 				{
-					if (this.fadeTarget == 0f)
+					if (fadeTarget == 0f)
 					{
-						this.Stop();
+						Stop();
 					}
 
-					this.fadeTarget = -1f;
+					fadeTarget = -1f;
 				}
 			}
 
-			this.elapsed += Time.deltaTime;
-			if (!this.Audio.Loop && this.elapsed >= (this.Clip ? this.Clip.length : 0f))
+			elapsed += Time.deltaTime;
+			if (!Audio.Loop && elapsed >= (Clip ? Clip.length : 0f))
 			{
-				this.Stop();
+				Stop();
 			}
 		}
 	}

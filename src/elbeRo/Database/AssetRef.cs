@@ -28,7 +28,7 @@ namespace elbeRo.Database
 		public AssetRef(T asset)
 		{
 			this.asset = asset;
-			this.id = asset ? asset.Id : IdAsset.InvalidId;
+			id = asset ? asset.Id : IdAsset.InvalidId;
 		}
 
 		/// <summary>

@@ -1,8 +1,8 @@
+using System;
+using UnityEngine;
+
 namespace elbeRo.EffectSystem
 {
-	using System;
-	using UnityEngine;
-
 	/// <summary>
 	/// A playing effect. A non-looping one destroys itself when its time is over.
 	/// </summary>
@@ -20,7 +20,7 @@ namespace elbeRo.EffectSystem
 		/// </summary>
 		public void Destroy()
 		{
-			UnityEngine.Object.Destroy(this.gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 
 		/// <summary>
@@ -31,29 +31,29 @@ namespace elbeRo.EffectSystem
 			GameObject prefab = settings.PickEffect();
 			if (prefab)
 			{
-				UnityEngine.Object.Instantiate(prefab, this.transform);
+				UnityEngine.Object.Instantiate(prefab, transform);
 			}
 
-			this.remaining = settings.Loop ? -1f : settings.Duration;
+			remaining = settings.Loop ? -1f : settings.Duration;
 		}
 
 		private void Update()
 		{
-			if (this.remaining >= 0f)
+			if (remaining >= 0f)
 			{
-				this.remaining -= Time.deltaTime;
-				if (this.remaining < 0f)
+				remaining -= Time.deltaTime;
+				if (remaining < 0f)
 				{
-					this.Destroy();
+					Destroy();
 				}
 			}
 		}
 
 		private void OnDestroy()
 		{
-			if (this.OnDestroyed != null)
+			if (OnDestroyed != null)
 			{
-				this.OnDestroyed(this);
+				OnDestroyed(this);
 			}
 		}
 	}

@@ -1,7 +1,7 @@
+using UnityEngine;
+
 namespace elbeRo.EffectSystem
 {
-	using UnityEngine;
-
 	/// <summary>
 	/// Plays effects, given as settings or by the name of settings in Resources.
 	/// </summary>
@@ -19,7 +19,7 @@ namespace elbeRo.EffectSystem
 				return null;
 			}
 
-			return EffectManager.Play(settings, parent, position, rotation);
+			return Play(settings, parent, position, rotation);
 		}
 
 		/// <summary>

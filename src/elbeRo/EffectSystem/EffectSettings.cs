@@ -1,7 +1,7 @@
+using UnityEngine;
+
 namespace elbeRo.EffectSystem
 {
-	using UnityEngine;
-
 	/// <summary>
 	/// An effect: the prefabs to pick from, how long it plays and whether it loops.
 	/// </summary>
@@ -21,7 +21,7 @@ namespace elbeRo.EffectSystem
 		/// </summary>
 		public bool Loop
 		{
-			get { return this.loopType != LoopType.None; }
+			get { return loopType != LoopType.None; }
 		}
 
 		/// <summary>
@@ -29,7 +29,7 @@ namespace elbeRo.EffectSystem
 		/// </summary>
 		public float Duration
 		{
-			get { return this.duration; }
+			get { return duration; }
 		}
 
 		/// <summary>
@@ -37,7 +37,7 @@ namespace elbeRo.EffectSystem
 		/// </summary>
 		public GameObject PickEffect()
 		{
-			return this.effects.Length > 0 ? this.effects[Random.Range(0, this.effects.Length)] : null;
+			return effects.Length > 0 ? effects[Random.Range(0, effects.Length)] : null;
 		}
 	}
 }

@@ -1,10 +1,10 @@
+using System;
+using System.Collections.Generic;
+using elbeRo.EventSystems.Events;
+using elbeRo.Singleton;
+
 namespace elbeRo.EventSystems
 {
-	using System;
-	using System.Collections.Generic;
-	using elbeRo.EventSystems.Events;
-	using elbeRo.Singleton;
-
 	/// <summary>
 	/// Delivers game events by type: listeners register for an event type, SendEvent takes an event
 	/// of that type from a pool, lets the sender fill it, calls every listener at once and puts the
@@ -22,10 +22,10 @@ namespace elbeRo.EventSystems
 			where T : GameEvent
 		{
 			List<Delegate> list;
-			if (!this.listeners.TryGetValue(typeof(T), out list))
+			if (!listeners.TryGetValue(typeof(T), out list))
 			{
 				list = new List<Delegate>();
-				this.listeners.Add(typeof(T), list);
+				listeners.Add(typeof(T), list);
 			}
 
 			list.Add(listener);
@@ -38,7 +38,7 @@ namespace elbeRo.EventSystems
 			where T : GameEvent
 		{
 			List<Delegate> list;
-			if (this.listeners.TryGetValue(typeof(T), out list))
+			if (listeners.TryGetValue(typeof(T), out list))
 			{
 				list.Remove(listener);
 			}
@@ -50,7 +50,7 @@ namespace elbeRo.EventSystems
 		public void SendEvent<T>(Action<T> init = null)
 			where T : GameEvent, new()
 		{
-			T gameEvent = this.Take<T>();
+			T gameEvent = Take<T>();
 
 			if (init != null)
 			{
@@ -58,7 +58,7 @@ namespace elbeRo.EventSystems
 			}
 
 			List<Delegate> list;
-			if (this.listeners.TryGetValue(typeof(T), out list))
+			if (listeners.TryGetValue(typeof(T), out list))
 			{
 				// A listener may add or remove listeners while the event is delivered.
 				foreach (Delegate listener in list.ToArray())
@@ -68,17 +68,17 @@ namespace elbeRo.EventSystems
 			}
 
 			gameEvent.OnReturnedToPool();
-			this.pool[typeof(T)].Push(gameEvent);
+			pool[typeof(T)].Push(gameEvent);
 		}
 
 		private T Take<T>()
 			where T : GameEvent, new()
 		{
 			Stack<GameEvent> free;
-			if (!this.pool.TryGetValue(typeof(T), out free))
+			if (!pool.TryGetValue(typeof(T), out free))
 			{
 				free = new Stack<GameEvent>();
-				this.pool.Add(typeof(T), free);
+				pool.Add(typeof(T), free);
 			}
 
 			return free.Count > 0 ? (T)free.Pop() : new T();

@@ -1,7 +1,7 @@
+using System;
+
 namespace elbeRo.Exceptions
 {
-	using System;
-
 	/// <summary>
 	/// Thrown when code that only works in the editor, outside play mode, runs elsewhere.
 	/// </summary>

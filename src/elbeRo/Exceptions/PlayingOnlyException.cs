@@ -1,7 +1,7 @@
+using System;
+
 namespace elbeRo.Exceptions
 {
-	using System;
-
 	/// <summary>
 	/// Thrown when code that only works while the game plays runs outside play mode.
 	/// </summary>

@@ -1,8 +1,8 @@
+using System.Globalization;
+using UnityEngine;
+
 namespace elbeRo.Extensions
 {
-	using System.Globalization;
-	using UnityEngine;
-
 	/// <summary>
 	/// Extension methods for floats.
 	/// </summary>

@@ -1,8 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
 namespace elbeRo.Extensions
 {
-	using UnityEngine;
-	using UnityEngine.UI;
-
 	/// <summary>
 	/// Extension methods for UI images.
 	/// </summary>

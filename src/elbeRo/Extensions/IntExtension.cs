@@ -1,7 +1,7 @@
+using System.Globalization;
+
 namespace elbeRo.Extensions
 {
-	using System.Globalization;
-
 	/// <summary>
 	/// Extension methods for ints.
 	/// </summary>

@@ -1,8 +1,8 @@
+using System;
+using System.Collections.Generic;
+
 namespace elbeRo.Extensions
 {
-	using System;
-	using System.Collections.Generic;
-
 	/// <summary>
 	/// Extension methods for lists.
 	/// </summary>

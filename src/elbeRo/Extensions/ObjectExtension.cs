@@ -1,8 +1,8 @@
+using elbeRo.Serialization;
+using UnityEngine;
+
 namespace elbeRo.Extensions
 {
-	using elbeRo.Serialization;
-	using UnityEngine;
-
 	/// <summary>
 	/// Extension methods for objects.
 	/// </summary>

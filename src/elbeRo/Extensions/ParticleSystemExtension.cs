@@ -1,7 +1,7 @@
+using UnityEngine;
+
 namespace elbeRo.Extensions
 {
-	using UnityEngine;
-
 	/// <summary>
 	/// Extension methods for particle systems.
 	/// </summary>

@@ -1,9 +1,9 @@
+using System.Globalization;
+using System.Text.RegularExpressions;
+using elbeRo.Localization;
+
 namespace elbeRo.Extensions
 {
-	using System.Globalization;
-	using System.Text.RegularExpressions;
-	using elbeRo.Localization;
-
 	/// <summary>
 	/// Extension methods for strings.
 	/// </summary>

@@ -1,7 +1,7 @@
+using System;
+
 namespace elbeRo.Extensions
 {
-	using System;
-
 	/// <summary>
 	/// Extension methods for time spans.
 	/// </summary>
@@ -22,7 +22,7 @@ namespace elbeRo.Extensions
 				return span.Hours.ToString(format) + "h " + span.Minutes.ToString(format) + "m";
 			}
 
-			return Math.Max(0, span.Minutes).ToString(format) + "m " + Math.Max(0, span.Seconds).ToString(format) + "s";
+			return System.Math.Max(0, span.Minutes).ToString(format) + "m " + System.Math.Max(0, span.Seconds).ToString(format) + "s";
 		}
 	}
 }

@@ -1,9 +1,9 @@
+using System;
+using System.Linq;
+using System.Reflection;
+
 namespace elbeRo.Extensions
 {
-	using System;
-	using System.Linq;
-	using System.Reflection;
-
 	/// <summary>
 	/// Extension methods for types.
 	/// </summary>

@@ -1,10 +1,10 @@
+using System.Collections.Generic;
+using elbeRo.Pooling;
+using UnityEngine;
+using UnityEngine.UI;
+
 namespace elbeRo.Extensions
 {
-	using System.Collections.Generic;
-	using elbeRo.Pooling;
-	using UnityEngine;
-	using UnityEngine.UI;
-
 	/// <summary>
 	/// Extension methods for UI elements.
 	/// </summary>

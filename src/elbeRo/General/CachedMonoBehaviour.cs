@@ -1,7 +1,7 @@
+using UnityEngine;
+
 namespace elbeRo.General
 {
-	using UnityEngine;
-
 	/// <summary>
 	/// A MonoBehaviour that looks up its Transform, GameObject and RectTransform once and keeps them.
 	/// </summary>
@@ -23,12 +23,12 @@ namespace elbeRo.General
 		{
 			get
 			{
-				if (this.transformCache == null)
+				if (transformCache == null)
 				{
-					this.transformCache = this.transform;
+					transformCache = transform;
 				}
 
-				return this.transformCache;
+				return transformCache;
 			}
 		}
 
@@ -39,12 +39,12 @@ namespace elbeRo.General
 		{
 			get
 			{
-				if (this.gameObjectCache == null)
+				if (gameObjectCache == null)
 				{
-					this.gameObjectCache = this.gameObject;
+					gameObjectCache = gameObject;
 				}
 
-				return this.gameObjectCache;
+				return gameObjectCache;
 			}
 		}
 
@@ -55,7 +55,7 @@ namespace elbeRo.General
 		{
 			get
 			{
-				return this.cachedTransform as RectTransform;
+				return cachedTransform as RectTransform;
 			}
 		}
 
@@ -69,7 +69,7 @@ namespace elbeRo.General
 
 		protected virtual void OnApplicationQuit()
 		{
-			CachedMonoBehaviour.IsApplicationShuttingDown = true;
+			IsApplicationShuttingDown = true;
 		}
 	}
 }

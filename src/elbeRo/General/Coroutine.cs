@@ -1,9 +1,9 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
 namespace elbeRo.General
 {
-	using System;
-	using System.Collections;
-	using UnityEngine;
-
 	/// <summary>
 	/// A coroutine that any class can start: it runs on a hidden runner object that survives scene
 	/// loads, can be paused, continued and killed, and reports when it is done.
@@ -61,7 +61,7 @@ namespace elbeRo.General
 		/// </summary>
 		public static void WaitForEndOfFrame(Action action)
 		{
-			Coroutine.Create(Coroutine.InvokeAtEndOfFrame(action));
+			Create(InvokeAtEndOfFrame(action));
 		}
 
 		/// <summary>
@@ -69,14 +69,14 @@ namespace elbeRo.General
 		/// </summary>
 		public void Start()
 		{
-			if (this.started)
+			if (started)
 			{
 				return;
 			}
 
-			this.started = true;
-			this.IsRunning = true;
-			this.handle = Coroutine.GetRunner().StartCoroutine(this.Run());
+			started = true;
+			IsRunning = true;
+			handle = GetRunner().StartCoroutine(Run());
 		}
 
 		/// <summary>
@@ -84,20 +84,20 @@ namespace elbeRo.General
 		/// </summary>
 		public void KillCoroutine()
 		{
-			if (!this.IsRunning)
+			if (!IsRunning)
 			{
 				return;
 			}
 
-			this.killed = true;
-			this.IsRunning = false;
+			killed = true;
+			IsRunning = false;
 
-			if (Coroutine.runner != null && this.handle != null)
+			if (runner != null && handle != null)
 			{
-				Coroutine.runner.StopCoroutine(this.handle);
+				runner.StopCoroutine(handle);
 			}
 
-			this.Complete();
+			Complete();
 		}
 
 		/// <summary>
@@ -105,7 +105,7 @@ namespace elbeRo.General
 		/// </summary>
 		public void Pause()
 		{
-			this.IsPaused = true;
+			IsPaused = true;
 		}
 
 		/// <summary>
@@ -113,7 +113,7 @@ namespace elbeRo.General
 		/// </summary>
 		public void Continue()
 		{
-			this.IsPaused = false;
+			IsPaused = false;
 		}
 
 		/// <summary>
@@ -128,32 +128,32 @@ namespace elbeRo.General
 		{
 			yield return null;
 
-			while (this.IsRunning)
+			while (IsRunning)
 			{
-				if (this.IsPaused)
+				if (IsPaused)
 				{
 					yield return null;
 				}
-				else if (this.routine.MoveNext())
+				else if (routine.MoveNext())
 				{
-					yield return this.routine.Current;
+					yield return routine.Current;
 				}
 				else
 				{
-					this.IsRunning = false;
-					this.Complete();
+					IsRunning = false;
+					Complete();
 				}
 			}
 		}
 
 		private void Complete()
 		{
-			Action<bool> handler = this.OnJobComplete;
-			this.OnJobComplete = null;
+			Action<bool> handler = OnJobComplete;
+			OnJobComplete = null;
 
 			if (handler != null)
 			{
-				handler(this.killed);
+				handler(killed);
 			}
 		}
 
@@ -166,15 +166,15 @@ namespace elbeRo.General
 
 		private static Runner GetRunner()
 		{
-			if (Coroutine.runner == null)
+			if (runner == null)
 			{
 				GameObject go = new GameObject("Coroutines");
 				go.hideFlags = HideFlags.HideAndDontSave;
 				UnityEngine.Object.DontDestroyOnLoad(go);
-				Coroutine.runner = go.AddComponent<Runner>();
+				runner = go.AddComponent<Runner>();
 			}
 
-			return Coroutine.runner;
+			return runner;
 		}
 
 		/// <summary>

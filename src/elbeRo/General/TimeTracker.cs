@@ -1,7 +1,7 @@
+using System;
+
 namespace elbeRo.General
 {
-	using System;
-
 	/// <summary>
 	/// Measures the real time from its creation until it is disposed. The game only disposes it; it keeps nothing.
 	/// </summary>

@@ -1,9 +1,9 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
 namespace elbeRo.Localization
 {
-	using System;
-	using System.Collections.Generic;
-	using UnityEngine;
-
 	/// <summary>
 	/// The game's table of localized texts: a list of languages and, for each id, one text a
 	/// language. The game ships it in Resources.
@@ -25,7 +25,7 @@ namespace elbeRo.Localization
 		{
 			get
 			{
-				return this.entriesById != null;
+				return entriesById != null;
 			}
 		}
 
@@ -33,7 +33,7 @@ namespace elbeRo.Localization
 		{
 			get
 			{
-				return this.options;
+				return options;
 			}
 		}
 
@@ -42,17 +42,17 @@ namespace elbeRo.Localization
 		/// </summary>
 		public void Initialize()
 		{
-			this.entriesById = new Dictionary<string, LocalizationEntry>();
+			entriesById = new Dictionary<string, LocalizationEntry>();
 
-			for (int i = 0; i < this.entries.Count; i++)
+			for (int i = 0; i < entries.Count; i++)
 			{
-				this.entriesById[this.entries[i].Id] = this.entries[i];
+				entriesById[entries[i].Id] = entries[i];
 			}
 		}
 
 		public string[] GetAllLanguages()
 		{
-			return this.languages.ToArray();
+			return languages.ToArray();
 		}
 
 		/// <summary>
@@ -60,8 +60,8 @@ namespace elbeRo.Localization
 		/// </summary>
 		public string GetString(string id, string language)
 		{
-			LocalizationEntry entry = this.Find(id);
-			return entry != null ? entry.GetText(this.languages.IndexOf(language)) : null;
+			LocalizationEntry entry = Find(id);
+			return entry != null ? entry.GetText(languages.IndexOf(language)) : null;
 		}
 
 		/// <summary>
@@ -69,28 +69,28 @@ namespace elbeRo.Localization
 		/// </summary>
 		public string GetPluralString(string id, string language)
 		{
-			LocalizationEntry entry = this.Find(id);
+			LocalizationEntry entry = Find(id);
 			if (entry == null)
 			{
 				return null;
 			}
 
-			int index = this.languages.IndexOf(language);
+			int index = languages.IndexOf(language);
 			return entry.GetPlural(index) ?? entry.GetText(index);
 		}
 
 		public bool IsNullOrEmpty(string id, string language)
 		{
-			return string.IsNullOrEmpty(this.GetString(id, language));
+			return string.IsNullOrEmpty(GetString(id, language));
 		}
 
 		public string FindFirstId(Predicate<string> predicate)
 		{
-			for (int i = 0; i < this.entries.Count; i++)
+			for (int i = 0; i < entries.Count; i++)
 			{
-				if (predicate(this.entries[i].Id))
+				if (predicate(entries[i].Id))
 				{
-					return this.entries[i].Id;
+					return entries[i].Id;
 				}
 			}
 
@@ -99,24 +99,24 @@ namespace elbeRo.Localization
 
 		public void FindAllIds(IList<string> result, Predicate<string> predicate)
 		{
-			for (int i = 0; i < this.entries.Count; i++)
+			for (int i = 0; i < entries.Count; i++)
 			{
-				if (predicate(this.entries[i].Id))
+				if (predicate(entries[i].Id))
 				{
-					result.Add(this.entries[i].Id);
+					result.Add(entries[i].Id);
 				}
 			}
 		}
 
 		private LocalizationEntry Find(string id)
 		{
-			if (!this.IsInitialized)
+			if (!IsInitialized)
 			{
-				this.Initialize();
+				Initialize();
 			}
 
 			LocalizationEntry entry;
-			return id != null && this.entriesById.TryGetValue(id, out entry) ? entry : null;
+			return id != null && entriesById.TryGetValue(id, out entry) ? entry : null;
 		}
 	}
 }

@@ -1,9 +1,9 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
 namespace elbeRo.Localization
 {
-	using System;
-	using System.Collections.Generic;
-	using UnityEngine;
-
 	/// <summary>
 	/// The texts of one id, one a language in the order of the database's languages.
 	/// </summary>
@@ -23,7 +23,7 @@ namespace elbeRo.Localization
 		{
 			get
 			{
-				return this.id;
+				return id;
 			}
 		}
 
@@ -32,7 +32,7 @@ namespace elbeRo.Localization
 		/// </summary>
 		public string GetText(int languageIndex)
 		{
-			return LocalizationEntry.Get(this.texts, languageIndex);
+			return Get(texts, languageIndex);
 		}
 
 		/// <summary>
@@ -40,7 +40,7 @@ namespace elbeRo.Localization
 		/// </summary>
 		public string GetPlural(int languageIndex)
 		{
-			return LocalizationEntry.Get(this.plurals, languageIndex);
+			return Get(plurals, languageIndex);
 		}
 
 		private static string Get(List<string> list, int index)

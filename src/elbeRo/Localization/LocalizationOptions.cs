@@ -1,8 +1,8 @@
+using System;
+using UnityEngine;
+
 namespace elbeRo.Localization
 {
-	using System;
-	using UnityEngine;
-
 	/// <summary>
 	/// Settings of a localization database.
 	/// </summary>
@@ -19,7 +19,7 @@ namespace elbeRo.Localization
 		{
 			get
 			{
-				return this.defaultLanguage;
+				return defaultLanguage;
 			}
 		}
 	}

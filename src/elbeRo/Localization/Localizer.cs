@@ -1,7 +1,7 @@
+using UnityEngine;
+
 namespace elbeRo.Localization
 {
-	using UnityEngine;
-
 	/// <summary>
 	/// Looks texts up by id in the current language, in the localization database the game ships
 	/// in Resources. An id the database does not know is returned unchanged, so text that is
@@ -29,7 +29,7 @@ namespace elbeRo.Localization
 		{
 			get
 			{
-				ILocalizationDatabase db = Localizer.GetDatabase();
+				ILocalizationDatabase db = GetDatabase();
 				return db != null ? db.GetAllLanguages() : new string[0];
 			}
 		}
@@ -41,31 +41,31 @@ namespace elbeRo.Localization
 		{
 			get
 			{
-				if (string.IsNullOrEmpty(Localizer.currentLanguage))
+				if (string.IsNullOrEmpty(currentLanguage))
 				{
-					ILocalizationDatabase db = Localizer.GetDatabase();
+					ILocalizationDatabase db = GetDatabase();
 					if (db != null)
 					{
 						string[] languages = db.GetAllLanguages();
-						Localizer.currentLanguage = !string.IsNullOrEmpty(db.Options.DefaultLanguage) ? db.Options.DefaultLanguage : (languages.Length > 0 ? languages[0] : null);
+						currentLanguage = !string.IsNullOrEmpty(db.Options.DefaultLanguage) ? db.Options.DefaultLanguage : (languages.Length > 0 ? languages[0] : null);
 					}
 				}
 
-				return Localizer.currentLanguage;
+				return currentLanguage;
 			}
 
 			set
 			{
-				if (Localizer.currentLanguage == value)
+				if (currentLanguage == value)
 				{
 					return;
 				}
 
-				Localizer.currentLanguage = value;
+				currentLanguage = value;
 
 				foreach (Transform transform in Object.FindObjectsOfType<Transform>())
 				{
-					transform.SendMessage(Localizer.LocalizeMessage);
+					transform.SendMessage(LocalizeMessage);
 				}
 			}
 		}
@@ -80,29 +80,29 @@ namespace elbeRo.Localization
 				return id;
 			}
 
-			ILocalizationDatabase db = Localizer.GetDatabase();
+			ILocalizationDatabase db = GetDatabase();
 			if (db == null)
 			{
 				return id;
 			}
 
-			string text = db.GetString(id, Localizer.CurrentLanguage);
+			string text = db.GetString(id, CurrentLanguage);
 			return text ?? id;
 		}
 
 		private static ILocalizationDatabase GetDatabase()
 		{
-			if (Localizer.database == null)
+			if (database == null)
 			{
-				LocalizationDatabase loaded = Resources.Load<LocalizationDatabase>(Localizer.DatabaseResourceName);
+				LocalizationDatabase loaded = Resources.Load<LocalizationDatabase>(DatabaseResourceName);
 				if (loaded != null)
 				{
 					loaded.Initialize();
-					Localizer.database = loaded;
+					database = loaded;
 				}
 			}
 
-			return Localizer.database;
+			return database;
 		}
 	}
 }

@@ -1,9 +1,9 @@
+using System;
+using elbeRo.Singleton;
+using UnityEngine;
+
 namespace elbeRo.Platform
 {
-	using System;
-	using elbeRo.Singleton;
-	using UnityEngine;
-
 	/// <summary>
 	/// Watches Application.internetReachability and tells when it changes, and tells when the app
 	/// becomes active again after a pause.
@@ -24,15 +24,15 @@ namespace elbeRo.Platform
 
 		protected override void OnAwake()
 		{
-			this.reachability = Application.internetReachability;
+			reachability = Application.internetReachability;
 		}
 
 		private void Update()
 		{
-			if (Application.internetReachability != this.reachability)
+			if (Application.internetReachability != reachability)
 			{
-				this.reachability = Application.internetReachability;
-				this.OnInternetReachabilityChanged?.Invoke();
+				reachability = Application.internetReachability;
+				OnInternetReachabilityChanged?.Invoke();
 			}
 		}
 
@@ -40,7 +40,7 @@ namespace elbeRo.Platform
 		{
 			if (!paused)
 			{
-				this.OnBecameActive?.Invoke();
+				OnBecameActive?.Invoke();
 			}
 		}
 	}

@@ -1,8 +1,8 @@
+using elbeRo.Serialization;
+using UnityEngine;
+
 namespace elbeRo.Platform
 {
-	using elbeRo.Serialization;
-	using UnityEngine;
-
 	/// <summary>
 	/// Typed access to PlayerPrefs. Objects are kept as the text of CustomSerializer.
 	/// </summary>

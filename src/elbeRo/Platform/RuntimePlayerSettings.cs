@@ -1,9 +1,9 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
 namespace elbeRo.Platform
 {
-	using System;
-	using System.Collections.Generic;
-	using UnityEngine;
-
 	/// <summary>
 	/// Settings the build ships as the Resources asset "RuntimePlayerSettings" (service keys and
 	/// tokens); a key that is not there gives the default.
@@ -20,14 +20,14 @@ namespace elbeRo.Platform
 		/// </summary>
 		public static string Get(string key, string defaultValue)
 		{
-			if (!RuntimePlayerSettings.instance)
+			if (!instance)
 			{
-				RuntimePlayerSettings.instance = Resources.Load<RuntimePlayerSettings>("RuntimePlayerSettings");
+				instance = Resources.Load<RuntimePlayerSettings>("RuntimePlayerSettings");
 			}
 
-			if (RuntimePlayerSettings.instance)
+			if (instance)
 			{
-				Entry entry = RuntimePlayerSettings.instance.settings.Find(e => e.key == key);
+				Entry entry = instance.settings.Find(e => e.key == key);
 
 				if (entry != null)
 				{

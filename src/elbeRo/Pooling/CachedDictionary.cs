@@ -1,8 +1,8 @@
+using System;
+using System.Collections.Generic;
+
 namespace elbeRo.Pooling
 {
-	using System;
-	using System.Collections.Generic;
-
 	/// <summary>
 	/// A pooled dictionary for short-lived use: Get takes one from the pool, Dispose clears it and
 	/// puts it back.
@@ -22,9 +22,9 @@ namespace elbeRo.Pooling
 		/// </summary>
 		public static CachedDictionary<TKey, TValue> Get()
 		{
-			if (CachedDictionary<TKey, TValue>.pool.Count > 0)
+			if (pool.Count > 0)
 			{
-				CachedDictionary<TKey, TValue> dictionary = CachedDictionary<TKey, TValue>.pool.Pop();
+				CachedDictionary<TKey, TValue> dictionary = pool.Pop();
 				dictionary.isPooled = false;
 				return dictionary;
 			}
@@ -37,14 +37,14 @@ namespace elbeRo.Pooling
 		/// </summary>
 		public void Dispose()
 		{
-			if (this.isPooled)
+			if (isPooled)
 			{
 				return;
 			}
 
-			this.Clear();
-			this.isPooled = true;
-			CachedDictionary<TKey, TValue>.pool.Push(this);
+			Clear();
+			isPooled = true;
+			pool.Push(this);
 		}
 	}
 }

@@ -1,8 +1,8 @@
+using System;
+using System.Collections.Generic;
+
 namespace elbeRo.Pooling
 {
-	using System;
-	using System.Collections.Generic;
-
 	/// <summary>
 	/// A pooled list for short-lived use: Get takes one from the pool, Dispose clears it and puts it
 	/// back, so a using block needs no new list.
@@ -22,9 +22,9 @@ namespace elbeRo.Pooling
 		/// </summary>
 		public static CachedList<T> Get()
 		{
-			if (CachedList<T>.pool.Count > 0)
+			if (pool.Count > 0)
 			{
-				CachedList<T> list = CachedList<T>.pool.Pop();
+				CachedList<T> list = pool.Pop();
 				list.isPooled = false;
 				return list;
 			}
@@ -37,14 +37,14 @@ namespace elbeRo.Pooling
 		/// </summary>
 		public void Dispose()
 		{
-			if (this.isPooled)
+			if (isPooled)
 			{
 				return;
 			}
 
-			this.Clear();
-			this.isPooled = true;
-			CachedList<T>.pool.Push(this);
+			Clear();
+			isPooled = true;
+			pool.Push(this);
 		}
 	}
 }

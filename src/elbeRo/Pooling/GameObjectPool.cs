@@ -1,8 +1,8 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 namespace elbeRo.Pooling
 {
-	using System.Collections.Generic;
-	using UnityEngine;
-
 	/// <summary>
 	/// Reuses clones of prefabs: ReturnToPool deactivates a clone and keeps it, Instantiate hands a
 	/// kept clone of the same prefab out again before it makes a new one.
@@ -25,12 +25,12 @@ namespace elbeRo.Pooling
 		/// </summary>
 		public static GameObject Instantiate(GameObject prefab, Transform parent, Vector3? position = null, Quaternion? rotation = null, Vector3? scale = null, bool? asFirstSibling = null)
 		{
-			GameObject instance = GameObjectPool.TakeFree(prefab);
+			GameObject instance = TakeFree(prefab);
 
 			if (instance == null)
 			{
 				instance = Object.Instantiate(prefab, parent);
-				GameObjectPool.prefabsByInstance[instance] = prefab;
+				prefabsByInstance[instance] = prefab;
 			}
 			else
 			{
@@ -81,18 +81,18 @@ namespace elbeRo.Pooling
 			}
 
 			GameObject prefab;
-			if (!GameObjectPool.prefabsByInstance.TryGetValue(instance, out prefab) || prefab == null)
+			if (!prefabsByInstance.TryGetValue(instance, out prefab) || prefab == null)
 			{
-				GameObjectPool.prefabsByInstance.Remove(instance);
+				prefabsByInstance.Remove(instance);
 				Object.Destroy(instance);
 				return;
 			}
 
 			Stack<GameObject> free;
-			if (!GameObjectPool.freeInstances.TryGetValue(prefab, out free))
+			if (!freeInstances.TryGetValue(prefab, out free))
 			{
 				free = new Stack<GameObject>();
-				GameObjectPool.freeInstances.Add(prefab, free);
+				freeInstances.Add(prefab, free);
 			}
 
 			if (free.Contains(instance))
@@ -100,16 +100,16 @@ namespace elbeRo.Pooling
 				return;
 			}
 
-			instance.SendMessage(GameObjectPool.ReturnedToPoolMessage);
+			instance.SendMessage(ReturnedToPoolMessage);
 			instance.SetActive(false);
-			instance.transform.SetParent(GameObjectPool.GetRoot(), false);
+			instance.transform.SetParent(GetRoot(), false);
 			free.Push(instance);
 		}
 
 		private static GameObject TakeFree(GameObject prefab)
 		{
 			Stack<GameObject> free;
-			if (!GameObjectPool.freeInstances.TryGetValue(prefab, out free))
+			if (!freeInstances.TryGetValue(prefab, out free))
 			{
 				return null;
 			}
@@ -124,7 +124,7 @@ namespace elbeRo.Pooling
 					return instance;
 				}
 
-				GameObjectPool.prefabsByInstance.Remove(instance);
+				prefabsByInstance.Remove(instance);
 			}
 
 			return null;
@@ -132,14 +132,14 @@ namespace elbeRo.Pooling
 
 		private static Transform GetRoot()
 		{
-			if (GameObjectPool.root == null)
+			if (root == null)
 			{
-				GameObjectPool.root = new GameObject("GameObjectPool");
-				GameObjectPool.root.SetActive(false);
-				Object.DontDestroyOnLoad(GameObjectPool.root);
+				root = new GameObject("GameObjectPool");
+				root.SetActive(false);
+				Object.DontDestroyOnLoad(root);
 			}
 
-			return GameObjectPool.root.transform;
+			return root.transform;
 		}
 	}
 }

@@ -1,10 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using UnityEngine;
+
 namespace elbeRo.ProfanityFilter
 {
-	using System;
-	using System.Collections.Generic;
-	using System.Text.RegularExpressions;
-	using UnityEngine;
-
 	/// <summary>
 	/// Tells whether a text holds a word of the word list the game ships (ProfanityFilter.txt in
 	/// Resources, one word a line). Words match whole and regardless of case.
@@ -25,7 +25,7 @@ namespace elbeRo.ProfanityFilter
 				return false;
 			}
 
-			HashSet<string> list = ProfanityFilter.Words;
+			HashSet<string> list = Words;
 			foreach (Match word in Regex.Matches(text, @"\w+"))
 			{
 				if (list.Contains(word.Value))
@@ -41,27 +41,27 @@ namespace elbeRo.ProfanityFilter
 		{
 			get
 			{
-				if (ProfanityFilter.words == null)
+				if (words == null)
 				{
-					ProfanityFilter.words = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-					TextAsset list = Resources.Load<TextAsset>(ProfanityFilter.WordListName);
+					words = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+					TextAsset list = Resources.Load<TextAsset>(WordListName);
 					if (list != null)
 					{
 						foreach (string line in list.text.Split('\n'))
 						{
 							if (line.Trim().Length > 0)
 							{
-								ProfanityFilter.words.Add(line.Trim());
+								words.Add(line.Trim());
 							}
 						}
 					}
 					else
 					{
-						Debug.LogWarning("ProfanityFilter: the word list " + ProfanityFilter.WordListName + " is missing");
+						Debug.LogWarning("ProfanityFilter: the word list " + WordListName + " is missing");
 					}
 				}
 
-				return ProfanityFilter.words;
+				return words;
 			}
 		}
 	}

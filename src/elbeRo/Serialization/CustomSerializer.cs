@@ -1,15 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Json;
+using System.Text;
+using UnityEngine;
+
 namespace elbeRo.Serialization
 {
-	using System;
-	using System.Collections.Generic;
-	using System.IO;
-	using System.Linq;
-	using System.Reflection;
-	using System.Runtime.Serialization;
-	using System.Runtime.Serialization.Json;
-	using System.Text;
-	using UnityEngine;
-
 	/// <summary>
 	/// Writes [DataContract] objects as JSON and reads them back. The text names the runtime type of
 	/// the object (and of any member whose declared type is an interface, a base class or object),
@@ -29,7 +29,7 @@ namespace elbeRo.Serialization
 		/// </summary>
 		public static string SerializeToString(object obj)
 		{
-			DataContractJsonSerializer serializer = CustomSerializer.CreateSerializer(obj.GetType());
+			DataContractJsonSerializer serializer = CreateSerializer(obj.GetType());
 
 			using (MemoryStream stream = new MemoryStream())
 			{
@@ -43,7 +43,7 @@ namespace elbeRo.Serialization
 		/// </summary>
 		public static object DeserializeFromString(string text)
 		{
-			return CustomSerializer.Deserialize(text, typeof(object));
+			return Deserialize(text, typeof(object));
 		}
 
 		/// <summary>
@@ -51,12 +51,12 @@ namespace elbeRo.Serialization
 		/// </summary>
 		public static T DeserializeFromString<T>(string text)
 		{
-			return (T)CustomSerializer.Deserialize(text, typeof(T));
+			return (T)Deserialize(text, typeof(T));
 		}
 
 		private static object Deserialize(string text, Type type)
 		{
-			DataContractJsonSerializer serializer = CustomSerializer.CreateSerializer(type);
+			DataContractJsonSerializer serializer = CreateSerializer(type);
 
 			using (MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(text)))
 			{
@@ -70,9 +70,9 @@ namespace elbeRo.Serialization
 		/// </summary>
 		private static DataContractJsonSerializer CreateSerializer(Type type)
 		{
-			HashSet<Type> knownTypes = new HashSet<Type>(CustomSerializer.GetContracts(typeof(CustomSerializer).Assembly));
-			knownTypes.UnionWith(CustomSerializer.GetContracts(type.Assembly));
-			knownTypes.UnionWith(CustomSerializer.engineValueTypes);
+			HashSet<Type> knownTypes = new HashSet<Type>(GetContracts(typeof(CustomSerializer).Assembly));
+			knownTypes.UnionWith(GetContracts(type.Assembly));
+			knownTypes.UnionWith(engineValueTypes);
 
 			if (type != typeof(object))
 			{
@@ -90,12 +90,12 @@ namespace elbeRo.Serialization
 		private static Type[] GetContracts(Assembly assembly)
 		{
 			Type[] contracts;
-			if (!CustomSerializer.contractsByAssembly.TryGetValue(assembly, out contracts))
+			if (!contractsByAssembly.TryGetValue(assembly, out contracts))
 			{
 				contracts = assembly.GetTypes()
 					.Where(t => !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters && t.IsDefined(typeof(DataContractAttribute), false))
 					.ToArray();
-				CustomSerializer.contractsByAssembly.Add(assembly, contracts);
+				contractsByAssembly.Add(assembly, contracts);
 			}
 
 			return contracts;

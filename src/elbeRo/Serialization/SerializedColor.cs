@@ -1,9 +1,9 @@
+using System;
+using System.Runtime.Serialization;
+using UnityEngine;
+
 namespace elbeRo.Serialization
 {
-	using System;
-	using System.Runtime.Serialization;
-	using UnityEngine;
-
 	/// <summary>
 	/// A color in a form the DataContract serializer writes.
 	/// </summary>
@@ -25,15 +25,15 @@ namespace elbeRo.Serialization
 
 		public SerializedColor(Color value)
 		{
-			this.r = value.r;
-			this.g = value.g;
-			this.b = value.b;
-			this.a = value.a;
+			r = value.r;
+			g = value.g;
+			b = value.b;
+			a = value.a;
 		}
 
 		public Color ToColor()
 		{
-			return new Color(this.r, this.g, this.b, this.a);
+			return new Color(r, g, b, a);
 		}
 
 		public static implicit operator SerializedColor(Color value)

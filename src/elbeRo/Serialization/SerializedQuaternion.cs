@@ -1,9 +1,9 @@
+using System;
+using System.Runtime.Serialization;
+using UnityEngine;
+
 namespace elbeRo.Serialization
 {
-	using System;
-	using System.Runtime.Serialization;
-	using UnityEngine;
-
 	/// <summary>
 	/// A rotation in a form the DataContract serializer writes.
 	/// </summary>
@@ -25,15 +25,15 @@ namespace elbeRo.Serialization
 
 		public SerializedQuaternion(Quaternion value)
 		{
-			this.x = value.x;
-			this.y = value.y;
-			this.z = value.z;
-			this.w = value.w;
+			x = value.x;
+			y = value.y;
+			z = value.z;
+			w = value.w;
 		}
 
 		public Quaternion ToQuaternion()
 		{
-			return new Quaternion(this.x, this.y, this.z, this.w);
+			return new Quaternion(x, y, z, w);
 		}
 
 		public static implicit operator SerializedQuaternion(Quaternion value)

@@ -1,9 +1,9 @@
+using System;
+using System.Runtime.Serialization;
+using UnityEngine;
+
 namespace elbeRo.Serialization
 {
-	using System;
-	using System.Runtime.Serialization;
-	using UnityEngine;
-
 	/// <summary>
 	/// A serializable object with a Guid made once at creation and kept through saving and loading;
 	/// the Guid is the key runtime databases find records by.
@@ -18,7 +18,7 @@ namespace elbeRo.Serialization
 
 		protected SerializedUnique()
 		{
-			this.guid = System.Guid.NewGuid().ToString();
+			guid = System.Guid.NewGuid().ToString();
 		}
 
 		/// <summary>
@@ -29,7 +29,7 @@ namespace elbeRo.Serialization
 		{
 			get
 			{
-				return this.guid;
+				return guid;
 			}
 		}
 

@@ -1,9 +1,9 @@
+using System;
+using System.Runtime.Serialization;
+using UnityEngine;
+
 namespace elbeRo.Serialization
 {
-	using System;
-	using System.Runtime.Serialization;
-	using UnityEngine;
-
 	/// <summary>
 	/// A 2D vector in a form the DataContract serializer writes.
 	/// </summary>
@@ -19,13 +19,13 @@ namespace elbeRo.Serialization
 
 		public SerializedVector2(Vector2 value)
 		{
-			this.x = value.x;
-			this.y = value.y;
+			x = value.x;
+			y = value.y;
 		}
 
 		public Vector2 ToVector2()
 		{
-			return new Vector2(this.x, this.y);
+			return new Vector2(x, y);
 		}
 
 		public static implicit operator SerializedVector2(Vector2 value)

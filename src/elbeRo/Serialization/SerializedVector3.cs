@@ -1,9 +1,9 @@
+using System;
+using System.Runtime.Serialization;
+using UnityEngine;
+
 namespace elbeRo.Serialization
 {
-	using System;
-	using System.Runtime.Serialization;
-	using UnityEngine;
-
 	/// <summary>
 	/// A 3D vector in a form the DataContract serializer writes.
 	/// </summary>
@@ -22,14 +22,14 @@ namespace elbeRo.Serialization
 
 		public SerializedVector3(Vector3 value)
 		{
-			this.x = value.x;
-			this.y = value.y;
-			this.z = value.z;
+			x = value.x;
+			y = value.y;
+			z = value.z;
 		}
 
 		public Vector3 ToVector3()
 		{
-			return new Vector3(this.x, this.y, this.z);
+			return new Vector3(x, y, z);
 		}
 
 		public static implicit operator SerializedVector3(Vector3 value)

@@ -15,12 +15,12 @@ namespace elbeRo.Singleton
 		{
 			get
 			{
-				if (AbstractSingleton<T>.instance == null)
+				if (instance == null)
 				{
-					AbstractSingleton<T>.instance = new T();
+					instance = new T();
 				}
 
-				return AbstractSingleton<T>.instance;
+				return instance;
 			}
 		}
 	}

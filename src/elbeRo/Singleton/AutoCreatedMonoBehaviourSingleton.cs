@@ -1,7 +1,7 @@
+using UnityEngine;
+
 namespace elbeRo.Singleton
 {
-	using UnityEngine;
-
 	/// <summary>
 	/// A MonoBehaviourSingleton that needs no scene object: the first access to Instance creates a
 	/// GameObject named after the type and adds the component to it.

@@ -21,7 +21,7 @@ namespace elbeRo.Utilities
 		/// </summary>
 		public static void LoadScene(string sceneName, Action onLoaded, float delay, bool unloadUnusedAssets)
 		{
-			elbeRo.General.Coroutine.Create(SceneUtility.Load(sceneName, onLoaded, delay, unloadUnusedAssets));
+			elbeRo.General.Coroutine.Create(Load(sceneName, onLoaded, delay, unloadUnusedAssets));
 		}
 
 		private static IEnumerator Load(string sceneName, Action onLoaded, float delay, bool unloadUnusedAssets)
@@ -33,9 +33,9 @@ namespace elbeRo.Utilities
 				yield return Resources.UnloadUnusedAssets();
 			}
 
-			SceneUtility.LoadOperation = SceneManager.LoadSceneAsync(sceneName);
-			yield return SceneUtility.LoadOperation;
-			SceneUtility.LoadOperation = null;
+			LoadOperation = SceneManager.LoadSceneAsync(sceneName);
+			yield return LoadOperation;
+			LoadOperation = null;
 
 			if (onLoaded != null)
 			{

@@ -1,7 +1,7 @@
+using System;
+
 namespace elbeRo.AssetVerifier.Attributes
 {
-	using System;
-
 	/// <summary>
 	/// The asset verifier reports the numeric field when its value is less than the given minimum.
 	/// </summary>
@@ -10,7 +10,7 @@ namespace elbeRo.AssetVerifier.Attributes
 	{
 		public VerifyGreaterOrEqualAttribute(int value)
 		{
-			this.Value = value;
+			Value = value;
 		}
 
 		/// <summary>

@@ -1,7 +1,7 @@
+using System;
+
 namespace elbeRo.AssetVerifier.Attributes
 {
-	using System;
-
 	/// <summary>
 	/// The asset verifier reports the string field when the localization has no text for the key it holds.
 	/// </summary>

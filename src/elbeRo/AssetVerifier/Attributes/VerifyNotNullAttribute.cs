@@ -1,7 +1,7 @@
+using System;
+
 namespace elbeRo.AssetVerifier.Attributes
 {
-	using System;
-
 	/// <summary>
 	/// The asset verifier reports the field when it holds no reference.
 	/// </summary>

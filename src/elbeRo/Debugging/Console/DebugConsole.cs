@@ -1,10 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
 namespace elbeRo.Debugging.Console
 {
-	using System;
-	using System.Collections.Generic;
-	using System.Linq;
-	using UnityEngine;
-
 	/// <summary>
 	/// Finds every console (each non-abstract AbstractConsole with a parameterless constructor),
 	/// shows one tab a console by its Name and calls the chosen console's OnGUI in its IMGUI pass.
@@ -30,24 +30,24 @@ namespace elbeRo.Debugging.Console
 				}
 			}
 
-			this.consoles = found.OrderBy(c => c.Name).ToArray();
-			this.names = this.consoles.Select(c => c.Name).ToArray();
+			consoles = found.OrderBy(c => c.Name).ToArray();
+			names = consoles.Select(c => c.Name).ToArray();
 		}
 
 		private void OnGUI ()
 		{
-			if (this.consoles.Length == 0)
+			if (consoles.Length == 0)
 			{
 				return;
 			}
 
-			this.selected = GUILayout.SelectionGrid(this.selected, this.names, this.names.Length);
-			this.consoles[this.selected].OnGUI();
+			selected = GUILayout.SelectionGrid(selected, names, names.Length);
+			consoles[selected].OnGUI();
 		}
 
 		private void OnDestroy ()
 		{
-			foreach (var console in this.consoles)
+			foreach (var console in consoles)
 			{
 				console.Dispose();
 			}

@@ -1,8 +1,8 @@
+using System;
+using UnityEngine;
+
 namespace elbeRo.Debugging.Logging
 {
-	using System;
-	using UnityEngine;
-
 	/// <summary>
 	/// Hands every message of the engine's log to the listeners of OnLogCallback.
 	/// </summary>
@@ -17,27 +17,27 @@ namespace elbeRo.Debugging.Logging
 		{
 			add
 			{
-				if (LogCallback.onLogCallback == null)
+				if (onLogCallback == null)
 				{
-					Application.logMessageReceived += LogCallback.HandleLogMessage;
+					Application.logMessageReceived += HandleLogMessage;
 				}
 
-				LogCallback.onLogCallback += value;
+				onLogCallback += value;
 			}
 			remove
 			{
-				LogCallback.onLogCallback -= value;
+				onLogCallback -= value;
 
-				if (LogCallback.onLogCallback == null)
+				if (onLogCallback == null)
 				{
-					Application.logMessageReceived -= LogCallback.HandleLogMessage;
+					Application.logMessageReceived -= HandleLogMessage;
 				}
 			}
 		}
 
 		private static void HandleLogMessage(string message, string stackTrace, LogType type)
 		{
-			LogCallback.onLogCallback?.Invoke(message, stackTrace, type);
+			onLogCallback?.Invoke(message, stackTrace, type);
 		}
 	}
 }

@@ -17,8 +17,8 @@ namespace elbeRo.EventSystems.Events
 
 		public override void OnReturnedToPool()
 		{
-			this.AchievementId = null;
-			this.Completed = false;
+			AchievementId = null;
+			Completed = false;
 			base.OnReturnedToPool();
 		}
 	}

@@ -1,7 +1,7 @@
+using elbeRo.Pooling;
+
 namespace elbeRo.EventSystems.Events
 {
-	using elbeRo.Pooling;
-
 	/// <summary>
 	/// The base of the events the EventSystem sends. Events are pooled: a subclass clears its own
 	/// fields in OnReturnedToPool.

@@ -1,7 +1,7 @@
+using elbeRo.UI.Window;
+
 namespace elbeRo.EventSystems.Events
 {
-	using elbeRo.UI.Window;
-
 	/// <summary>
 	/// Sent by the MenuManager when it activates a menu.
 	/// </summary>
@@ -14,7 +14,7 @@ namespace elbeRo.EventSystems.Events
 
 		public override void OnReturnedToPool()
 		{
-			this.Menu = null;
+			Menu = null;
 		}
 	}
 }

@@ -1,7 +1,7 @@
+using UnityEngine;
+
 namespace elbeRo.EventSystems.Events
 {
-	using UnityEngine;
-
 	/// <summary>
 	/// Sent when the internet reachability of the device changes.
 	/// </summary>
@@ -14,7 +14,7 @@ namespace elbeRo.EventSystems.Events
 
 		public override void OnReturnedToPool()
 		{
-			this.Reachability = NetworkReachability.NotReachable;
+			Reachability = NetworkReachability.NotReachable;
 			base.OnReturnedToPool();
 		}
 	}

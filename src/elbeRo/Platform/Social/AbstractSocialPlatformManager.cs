@@ -52,12 +52,12 @@ namespace elbeRo.Platform.Social
 
 		public UnityEngine.SocialPlatforms.IAchievement[] Achievements
 		{
-			get { return this.achievements; }
+			get { return achievements; }
 		}
 
 		protected void Initialize(IAchievementsManager manager, SocialSettings settings)
 		{
-			this.achievementsManager = manager;
+			achievementsManager = manager;
 			this.settings = settings;
 		}
 
@@ -67,16 +67,16 @@ namespace elbeRo.Platform.Social
 
 		public void Authenticate(Action<bool> onSuccess)
 		{
-			this.authenticationState = State.Authenticating;
+			authenticationState = State.Authenticating;
 			PlayGamesPlatform.Instance.Authenticate(success =>
 			{
-				this.authenticationState = success ? State.Authenticated : State.Failed;
+				authenticationState = success ? State.Authenticated : State.Failed;
 				if (success)
 				{
-					this.LoadAchievements();
+					LoadAchievements();
 				}
 
-				Action handler = success ? this.OnAuthenticated : this.OnAuthenticationFailed;
+				Action handler = success ? OnAuthenticated : OnAuthenticationFailed;
 				handler?.Invoke();
 				onSuccess?.Invoke(success);
 			});
@@ -84,7 +84,7 @@ namespace elbeRo.Platform.Social
 
 		public bool IsAchievementCompleted(string achievementId)
 		{
-			UnityEngine.SocialPlatforms.IAchievement achievement = this.GetAchievement(achievementId);
+			UnityEngine.SocialPlatforms.IAchievement achievement = GetAchievement(achievementId);
 			return achievement != null && achievement.completed;
 		}
 
@@ -94,8 +94,8 @@ namespace elbeRo.Platform.Social
 			{
 				if (success)
 				{
-					this.LoadAchievements();
-					this.OnAchievementReported?.Invoke(achievementId);
+					LoadAchievements();
+					OnAchievementReported?.Invoke(achievementId);
 				}
 
 				onReported?.Invoke(success, achievementId, progressCompleted, notify);
@@ -109,7 +109,7 @@ namespace elbeRo.Platform.Social
 
 		public UnityEngine.SocialPlatforms.IAchievement GetAchievement(string achievementId)
 		{
-			return Array.Find(this.achievements, achievement => achievement.id == achievementId);
+			return Array.Find(achievements, achievement => achievement.id == achievementId);
 		}
 
 		public void ShowDefaultAchievementUI()
@@ -129,18 +129,18 @@ namespace elbeRo.Platform.Social
 
 		public void Dispose()
 		{
-			this.OnAuthenticated = null;
-			this.OnAuthenticationFailed = null;
-			this.OnAchievementsLoaded = null;
-			this.OnAchievementReported = null;
+			OnAuthenticated = null;
+			OnAuthenticationFailed = null;
+			OnAchievementsLoaded = null;
+			OnAchievementReported = null;
 		}
 
 		private void LoadAchievements()
 		{
 			PlayGamesPlatform.Instance.LoadAchievements(loaded =>
 			{
-				this.achievements = loaded;
-				this.OnAchievementsLoaded?.Invoke();
+				achievements = loaded;
+				OnAchievementsLoaded?.Invoke();
 			});
 		}
 	}

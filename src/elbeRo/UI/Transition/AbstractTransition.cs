@@ -1,9 +1,9 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
 namespace elbeRo.UI.Transition
 {
-	using System;
-	using System.Collections;
-	using UnityEngine;
-
 	/// <summary>
 	/// A tween of a UI element that plays in when its window shows and out when it hides. A
 	/// subclass applies the progress (0 = out, 1 = in) to the element.
@@ -23,8 +23,8 @@ namespace elbeRo.UI.Transition
 		/// </summary>
 		public float Delay
 		{
-			get { return this.delay; }
-			set { this.delay = value; }
+			get { return delay; }
+			set { delay = value; }
 		}
 
 		/// <summary>
@@ -32,7 +32,7 @@ namespace elbeRo.UI.Transition
 		/// </summary>
 		public void TweenIn(Action onComplete)
 		{
-			this.Play(1f, onComplete);
+			Play(1f, onComplete);
 		}
 
 		/// <summary>
@@ -40,7 +40,7 @@ namespace elbeRo.UI.Transition
 		/// </summary>
 		public void TweenOut(Action onComplete)
 		{
-			this.Play(0f, onComplete);
+			Play(0f, onComplete);
 		}
 
 		/// <summary>
@@ -50,16 +50,16 @@ namespace elbeRo.UI.Transition
 
 		private void Play(float target, Action onComplete)
 		{
-			if (this.running != null)
+			if (running != null)
 			{
-				this.StopCoroutine(this.running);
-				this.running = null;
+				StopCoroutine(running);
+				running = null;
 			}
 
 			// An element that is not shown has nothing to play: it takes its end state at once.
-			if (!this.isActiveAndEnabled)
+			if (!isActiveAndEnabled)
 			{
-				this.Apply(target);
+				Apply(target);
 				if (onComplete != null)
 				{
 					onComplete();
@@ -68,25 +68,25 @@ namespace elbeRo.UI.Transition
 				return;
 			}
 
-			this.running = this.StartCoroutine(this.Run(target, onComplete));
+			running = StartCoroutine(Run(target, onComplete));
 		}
 
 		private IEnumerator Run(float target, Action onComplete)
 		{
-			if (this.delay > 0f)
+			if (delay > 0f)
 			{
-				yield return new WaitForSeconds(this.delay);
+				yield return new WaitForSeconds(delay);
 			}
 
 			float start = 1f - target;
-			for (float time = 0f; time < this.duration; time += Time.deltaTime)
+			for (float time = 0f; time < duration; time += Time.deltaTime)
 			{
-				this.Apply(Mathf.Lerp(start, target, time / this.duration));
+				Apply(Mathf.Lerp(start, target, time / duration));
 				yield return null;
 			}
 
-			this.Apply(target);
-			this.running = null;
+			Apply(target);
+			running = null;
 			if (onComplete != null)
 			{
 				onComplete();

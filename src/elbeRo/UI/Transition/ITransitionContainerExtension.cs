@@ -1,7 +1,7 @@
+using System;
+
 namespace elbeRo.UI.Transition
 {
-	using System;
-
 	/// <summary>
 	/// Plays all transitions of a container and calls back once every one of them is done.
 	/// </summary>
@@ -12,7 +12,7 @@ namespace elbeRo.UI.Transition
 		/// </summary>
 		public static void TweenIn(this ITransitionContainer container, Action onComplete = null)
 		{
-			ITransitionContainerExtension.Play(container, true, onComplete);
+			Play(container, true, onComplete);
 		}
 
 		/// <summary>
@@ -21,7 +21,7 @@ namespace elbeRo.UI.Transition
 		public static void TweenIn(this ITransitionContainer container, float delay, Action onComplete = null)
 		{
 			container.SetDelay(delay);
-			ITransitionContainerExtension.Play(container, true, onComplete);
+			Play(container, true, onComplete);
 		}
 
 		/// <summary>
@@ -29,7 +29,7 @@ namespace elbeRo.UI.Transition
 		/// </summary>
 		public static void TweenOut(this ITransitionContainer container, Action onComplete = null)
 		{
-			ITransitionContainerExtension.Play(container, false, onComplete);
+			Play(container, false, onComplete);
 		}
 
 		/// <summary>

@@ -1,9 +1,9 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
 namespace elbeRo.UI.UGUI
 {
-	using System;
-	using UnityEngine;
-	using UnityEngine.EventSystems;
-
 	/// <summary>
 	/// Forwards the pointer clicks, presses and releases on its game object to delegates, so code can
 	/// listen to any UI element without a component of its own. Get adds the listener where it is missing.
@@ -32,8 +32,8 @@ namespace elbeRo.UI.UGUI
 		/// </summary>
 		public bool Interactable
 		{
-			get { return this.interactable; }
-			set { this.interactable = value; }
+			get { return interactable; }
+			set { interactable = value; }
 		}
 
 		/// <summary>
@@ -55,25 +55,25 @@ namespace elbeRo.UI.UGUI
 		/// </summary>
 		public void OnPointerClick(PointerEventData eventData)
 		{
-			if (this.interactable && this.onPointerClick != null)
+			if (interactable && onPointerClick != null)
 			{
-				this.onPointerClick(this.gameObject);
+				onPointerClick(gameObject);
 			}
 		}
 	
 		public void OnPointerDown(PointerEventData eventData)
 		{
-			if (this.interactable && this.onPointerDown != null)
+			if (interactable && onPointerDown != null)
 			{
-				this.onPointerDown(this.gameObject);
+				onPointerDown(gameObject);
 			}
 		}
 
 		public void OnPointerUp(PointerEventData eventData)
 		{
-			if (this.interactable && this.onPointerUp != null)
+			if (interactable && onPointerUp != null)
 			{
-				this.onPointerUp(this.gameObject);
+				onPointerUp(gameObject);
 			}
 		}
 	}

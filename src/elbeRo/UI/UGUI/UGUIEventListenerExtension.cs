@@ -1,7 +1,7 @@
+using UnityEngine;
+
 namespace elbeRo.UI.UGUI
 {
-	using UnityEngine;
-
 	/// <summary>
 	/// Short form of UGUIEventListener.Get.
 	/// </summary>

@@ -1,11 +1,11 @@
+using System;
+using elbeRo.Singleton;
+using elbeRo.UI.Transition;
+using elbeRo.UI.UGUI;
+using UnityEngine;
+
 namespace elbeRo.UI.Window
 {
-	using System;
-	using elbeRo.Singleton;
-	using elbeRo.UI.Transition;
-	using elbeRo.UI.UGUI;
-	using UnityEngine;
-
 	/// <summary>
 	/// A dialog over the menus, one instance of each type. ShowInternal shows it and plays its
 	/// transitions in; Hide plays them out, hides it and then calls the on-hide callback given to
@@ -40,7 +40,7 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public bool IsHiding
 		{
-			get { return !this.shown; }
+			get { return !shown; }
 		}
 
 		/// <summary>
@@ -48,7 +48,7 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public bool IsActive
 		{
-			get { return this.cachedGameObject.activeInHierarchy; }
+			get { return cachedGameObject.activeInHierarchy; }
 		}
 
 		/// <summary>
@@ -56,24 +56,24 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public bool UseBackButton
 		{
-			get { return this.useBackButton; }
+			get { return useBackButton; }
 		}
 
 		public UnityEngine.Object Object
 		{
-			get { return this.gameObject; }
+			get { return gameObject; }
 		}
 
 		public AbstractTransition[] Transitions
 		{
 			get
 			{
-				if (this.transitions == null)
+				if (transitions == null)
 				{
-					this.transitions = this.GetComponentsInChildren<AbstractTransition>(true);
+					transitions = GetComponentsInChildren<AbstractTransition>(true);
 				}
 
-				return this.transitions;
+				return transitions;
 			}
 		}
 
@@ -83,7 +83,7 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public virtual bool Hide(Action onComplete = null)
 		{
-			if (!this.shown)
+			if (!shown)
 			{
 				if (onComplete != null)
 				{
@@ -93,14 +93,14 @@ namespace elbeRo.UI.Window
 				return false;
 			}
 
-			this.shown = false;
-			this.IsPending = true;
-			int id = ++this.pendingId;
+			shown = false;
+			IsPending = true;
+			int id = ++pendingId;
 			this.TweenOut(() =>
 			{
-				if (id == this.pendingId)
+				if (id == pendingId)
 				{
-					this.Deactivated();
+					Deactivated();
 					if (onComplete != null)
 					{
 						onComplete();
@@ -123,13 +123,13 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public virtual void SetInteractable(bool interactable)
 		{
-			CanvasGroup canvasGroup = this.GetComponent<CanvasGroup>();
+			CanvasGroup canvasGroup = GetComponent<CanvasGroup>();
 			if (canvasGroup)
 			{
 				canvasGroup.interactable = interactable;
 			}
 
-			foreach (UGUIEventListener listener in this.GetComponentsInChildren<UGUIEventListener>(true))
+			foreach (UGUIEventListener listener in GetComponentsInChildren<UGUIEventListener>(true))
 			{
 				listener.Interactable = interactable;
 			}
@@ -142,22 +142,22 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		protected virtual bool ShowInternal(Action onHide = null, Action onCompleted = null)
 		{
-			bool wasShown = this.shown;
-			this.shown = true;
+			bool wasShown = shown;
+			shown = true;
 			this.onHide = onHide;
-			this.IsPending = true;
-			int id = ++this.pendingId;
+			IsPending = true;
+			int id = ++pendingId;
 
-			this.cachedTransform.SetAsLastSibling();
-			this.cachedGameObject.SetActive(true);
-			this.UpdateData();
+			cachedTransform.SetAsLastSibling();
+			cachedGameObject.SetActive(true);
+			UpdateData();
 
 			this.TweenIn(() =>
 			{
-				if (id == this.pendingId)
+				if (id == pendingId)
 				{
-					this.IsPending = false;
-					this.OnActivationCompleted(this);
+					IsPending = false;
+					OnActivationCompleted(this);
 					if (onCompleted != null)
 					{
 						onCompleted();
@@ -173,11 +173,11 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		protected virtual void HideImmediately()
 		{
-			if (this.shown || this.IsPending)
+			if (shown || IsPending)
 			{
-				this.shown = false;
-				this.pendingId++;
-				this.Deactivated();
+				shown = false;
+				pendingId++;
+				Deactivated();
 			}
 		}
 
@@ -186,7 +186,7 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		protected virtual void PerformDefaultAction()
 		{
-			this.Hide();
+			Hide();
 		}
 
 		protected virtual void Update()
@@ -195,12 +195,12 @@ namespace elbeRo.UI.Window
 
 		private void Deactivated()
 		{
-			this.cachedGameObject.SetActive(false);
-			this.IsPending = false;
-			this.OnDeactivationCompleted(this);
+			cachedGameObject.SetActive(false);
+			IsPending = false;
+			OnDeactivationCompleted(this);
 
-			Action hidden = this.onHide;
-			this.onHide = null;
+			Action hidden = onHide;
+			onHide = null;
 			if (hidden != null)
 			{
 				hidden();

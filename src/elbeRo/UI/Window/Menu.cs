@@ -1,11 +1,11 @@
+using System;
+using elbeRo.General;
+using elbeRo.UI.Transition;
+using elbeRo.UI.UGUI;
+using UnityEngine;
+
 namespace elbeRo.UI.Window
 {
-	using System;
-	using elbeRo.General;
-	using elbeRo.UI.Transition;
-	using elbeRo.UI.UGUI;
-	using UnityEngine;
-
 	/// <summary>
 	/// A full screen of the UI. The MenuManager activates one menu at a time by its game object's
 	/// name; activation and deactivation play the transitions below the menu.
@@ -26,19 +26,19 @@ namespace elbeRo.UI.Window
 
 		public UnityEngine.Object Object
 		{
-			get { return this.gameObject; }
+			get { return gameObject; }
 		}
 
 		public AbstractTransition[] Transitions
 		{
 			get
 			{
-				if (this.transitions == null)
+				if (transitions == null)
 				{
-					this.transitions = this.GetComponentsInChildren<AbstractTransition>(true);
+					transitions = GetComponentsInChildren<AbstractTransition>(true);
 				}
 
-				return this.transitions;
+				return transitions;
 			}
 		}
 
@@ -47,15 +47,15 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public virtual void Activate(Action onComplete = null)
 		{
-			int id = ++this.pendingId;
-			this.IsPending = true;
-			this.cachedGameObject.SetActive(true);
+			int id = ++pendingId;
+			IsPending = true;
+			cachedGameObject.SetActive(true);
 			this.TweenIn(() =>
 			{
-				if (id == this.pendingId)
+				if (id == pendingId)
 				{
-					this.IsPending = false;
-					this.OnActivationCompleted(this);
+					IsPending = false;
+					OnActivationCompleted(this);
 					if (onComplete != null)
 					{
 						onComplete();
@@ -69,13 +69,13 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public virtual void Deactivate(Action onComplete = null)
 		{
-			int id = ++this.pendingId;
-			this.IsPending = true;
+			int id = ++pendingId;
+			IsPending = true;
 			this.TweenOut(() =>
 			{
-				if (id == this.pendingId)
+				if (id == pendingId)
 				{
-					this.DeactivateImmediately();
+					DeactivateImmediately();
 					if (onComplete != null)
 					{
 						onComplete();
@@ -89,10 +89,10 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public virtual void ActivateImmediately()
 		{
-			this.pendingId++;
-			this.IsPending = false;
-			this.cachedGameObject.SetActive(true);
-			this.OnActivationCompleted(this);
+			pendingId++;
+			IsPending = false;
+			cachedGameObject.SetActive(true);
+			OnActivationCompleted(this);
 		}
 
 		/// <summary>
@@ -100,10 +100,10 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public virtual void DeactivateImmediately()
 		{
-			this.pendingId++;
-			this.IsPending = false;
-			this.cachedGameObject.SetActive(false);
-			this.OnDeactivationCompleted(this);
+			pendingId++;
+			IsPending = false;
+			cachedGameObject.SetActive(false);
+			OnDeactivationCompleted(this);
 		}
 
 		/// <summary>
@@ -111,13 +111,13 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public void SetInteractable(bool interactable)
 		{
-			CanvasGroup canvasGroup = this.GetComponent<CanvasGroup>();
+			CanvasGroup canvasGroup = GetComponent<CanvasGroup>();
 			if (canvasGroup)
 			{
 				canvasGroup.interactable = interactable;
 			}
 
-			foreach (UGUIEventListener listener in this.GetComponentsInChildren<UGUIEventListener>(true))
+			foreach (UGUIEventListener listener in GetComponentsInChildren<UGUIEventListener>(true))
 			{
 				listener.Interactable = interactable;
 			}

@@ -1,12 +1,12 @@
+using System;
+using System.Collections.Generic;
+using elbeRo.EventSystems;
+using elbeRo.EventSystems.Events;
+using elbeRo.Singleton;
+using UnityEngine;
+
 namespace elbeRo.UI.Window
 {
-	using System;
-	using System.Collections.Generic;
-	using elbeRo.EventSystems;
-	using elbeRo.EventSystems.Events;
-	using elbeRo.Singleton;
-	using UnityEngine;
-
 	/// <summary>
 	/// Owns the menus and modal dialogs below it and finds them by game object name or type. One
 	/// menu is current; activating another one keeps the current in the navigation history, which
@@ -24,7 +24,7 @@ namespace elbeRo.UI.Window
 		{
 			get
 			{
-				foreach (IModalDialog dialog in this.GetComponentsInChildren<IModalDialog>(true))
+				foreach (IModalDialog dialog in GetComponentsInChildren<IModalDialog>(true))
 				{
 					if (dialog.IsActive)
 					{
@@ -41,7 +41,7 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public Menu GetMenu(string name)
 		{
-			foreach (Menu menu in this.GetComponentsInChildren<Menu>(true))
+			foreach (Menu menu in GetComponentsInChildren<Menu>(true))
 			{
 				if (menu.name == name)
 				{
@@ -59,32 +59,32 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public void ActivateMenu(string name, Action onComplete = null, MenuDeactivationType deactivationType = MenuDeactivationType.Deactivate)
 		{
-			Menu menu = this.GetMenu(name);
+			Menu menu = GetMenu(name);
 			if (!menu)
 			{
 				Debug.LogError("MenuManager: there is no menu named " + name);
 				return;
 			}
 
-			if (!this.current)
+			if (!current)
 			{
 				// The first time, the current menu is the one the scene shows.
-				foreach (Menu shown in this.GetComponentsInChildren<Menu>(true))
+				foreach (Menu shown in GetComponentsInChildren<Menu>(true))
 				{
 					if (shown != menu && shown.gameObject.activeSelf)
 					{
-						this.current = shown;
+						current = shown;
 						break;
 					}
 				}
 			}
 
-			if (this.current && this.current != menu)
+			if (current && current != menu)
 			{
-				this.history.Push(this.current);
+				history.Push(current);
 			}
 
-			this.Switch(menu, deactivationType, onComplete);
+			Switch(menu, deactivationType, onComplete);
 		}
 
 		/// <summary>
@@ -92,10 +92,10 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public void DeactivateMenu(string name)
 		{
-			Menu menu = this.GetMenu(name);
+			Menu menu = GetMenu(name);
 			if (menu)
 			{
-				this.Forget(menu);
+				Forget(menu);
 				menu.Deactivate();
 			}
 		}
@@ -105,10 +105,10 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public void DeactivateMenuImmediately(string name)
 		{
-			Menu menu = this.GetMenu(name);
+			Menu menu = GetMenu(name);
 			if (menu)
 			{
-				this.Forget(menu);
+				Forget(menu);
 				menu.DeactivateImmediately();
 			}
 		}
@@ -118,7 +118,7 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public void ClearNavigationHistory()
 		{
-			this.history.Clear();
+			history.Clear();
 		}
 
 		/// <summary>
@@ -126,7 +126,7 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public IModalDialog GetModalDialog(string name)
 		{
-			foreach (IModalDialog dialog in this.GetComponentsInChildren<IModalDialog>(true))
+			foreach (IModalDialog dialog in GetComponentsInChildren<IModalDialog>(true))
 			{
 				if (dialog.Object.name == name)
 				{
@@ -142,7 +142,7 @@ namespace elbeRo.UI.Window
 		/// </summary>
 		public GameObject GetModalDialog(Type type)
 		{
-			foreach (IModalDialog dialog in this.GetComponentsInChildren<IModalDialog>(true))
+			foreach (IModalDialog dialog in GetComponentsInChildren<IModalDialog>(true))
 			{
 				if (type.IsInstanceOfType(dialog))
 				{
@@ -159,7 +159,7 @@ namespace elbeRo.UI.Window
 		public T GetModalDialog<T>()
 			where T : class
 		{
-			foreach (IModalDialog dialog in this.GetComponentsInChildren<IModalDialog>(true))
+			foreach (IModalDialog dialog in GetComponentsInChildren<IModalDialog>(true))
 			{
 				if (dialog is T)
 				{
@@ -173,16 +173,16 @@ namespace elbeRo.UI.Window
 		protected virtual void Update()
 		{
 			// The back key goes to the previous menu; a shown dialog handles the key itself.
-			if (UnityEngine.Input.GetKeyUp(KeyCode.Escape) && this.history.Count > 0 && !this.IsAnyDialogActive)
+			if (UnityEngine.Input.GetKeyUp(KeyCode.Escape) && history.Count > 0 && !IsAnyDialogActive)
 			{
-				this.Switch(this.history.Pop(), MenuDeactivationType.Deactivate, null);
+				Switch(history.Pop(), MenuDeactivationType.Deactivate, null);
 			}
 		}
 
 		private void Switch(Menu menu, MenuDeactivationType deactivationType, Action onComplete)
 		{
-			Menu previous = this.current;
-			this.current = menu;
+			Menu previous = current;
+			current = menu;
 
 			if (previous && previous != menu)
 			{
@@ -202,9 +202,9 @@ namespace elbeRo.UI.Window
 
 		private void Forget(Menu menu)
 		{
-			if (this.current == menu)
+			if (current == menu)
 			{
-				this.current = null;
+				current = null;
 			}
 		}
 	}

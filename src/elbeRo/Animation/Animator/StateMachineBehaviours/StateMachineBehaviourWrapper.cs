@@ -1,7 +1,7 @@
+using UnityEngine;
+
 namespace elbeRo.Animation.Animator.StateMachineBehaviours
 {
-	using UnityEngine;
-
 	/// <summary>
 	/// The base of the game's animator state scripts.
 	/// </summary>

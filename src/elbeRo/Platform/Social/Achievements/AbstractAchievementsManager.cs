@@ -35,12 +35,12 @@ namespace elbeRo.Platform.Social.Achievements
 
 		public bool LoginOnAwake
 		{
-			get { return this.loginOnAwake; }
+			get { return loginOnAwake; }
 		}
 
 		public bool IsAuthenticated
 		{
-			get { return this.socialManager != null && this.socialManager.IsUserAuthenticated; }
+			get { return socialManager != null && socialManager.IsUserAuthenticated; }
 		}
 
 		protected override void OnAwake()
@@ -50,7 +50,7 @@ namespace elbeRo.Platform.Social.Achievements
 			// Only Android has a social platform manager.
 			if (Application.platform == RuntimePlatform.Android)
 			{
-				this.socialManager = new GPGSSocialPlatformManager();
+				socialManager = new GPGSSocialPlatformManager();
 			}
 		}
 
@@ -58,7 +58,7 @@ namespace elbeRo.Platform.Social.Achievements
 		{
 			base.OnShutdown();
 
-			this.socialManager?.Dispose();
+			socialManager?.Dispose();
 		}
 
 		/// <summary>
@@ -66,13 +66,13 @@ namespace elbeRo.Platform.Social.Achievements
 		/// </summary>
 		public void Initialize(Action<bool> onComplete)
 		{
-			if (this.socialManager == null)
+			if (socialManager == null)
 			{
-				this.AuthenticationComplete(false, onComplete);
+				AuthenticationComplete(false, onComplete);
 				return;
 			}
 
-			this.socialManager.Initialize(this, this.socialSettings, success => this.AuthenticationComplete(success, onComplete));
+			socialManager.Initialize(this, socialSettings, success => AuthenticationComplete(success, onComplete));
 		}
 
 		/// <summary>
@@ -80,20 +80,20 @@ namespace elbeRo.Platform.Social.Achievements
 		/// </summary>
 		public void Authenticate(Action<bool> onComplete)
 		{
-			if (this.socialManager == null)
+			if (socialManager == null)
 			{
-				this.AuthenticationComplete(false, onComplete);
+				AuthenticationComplete(false, onComplete);
 				return;
 			}
 
-			this.socialManager.Authenticate(success =>
+			socialManager.Authenticate(success =>
 			{
 				if (success)
 				{
-					this.CheckPendingAchievements();
+					CheckPendingAchievements();
 				}
 
-				this.AuthenticationComplete(success, onComplete);
+				AuthenticationComplete(success, onComplete);
 			});
 		}
 
@@ -102,17 +102,17 @@ namespace elbeRo.Platform.Social.Achievements
 		/// </summary>
 		public void ShowDefaultAchievementsOverlay(bool authenticate)
 		{
-			if (this.IsAuthenticated)
+			if (IsAuthenticated)
 			{
-				this.socialManager.ShowDefaultAchievementUI();
+				socialManager.ShowDefaultAchievementUI();
 			}
 			else if (authenticate)
 			{
-				this.Authenticate(success =>
+				Authenticate(success =>
 				{
 					if (success)
 					{
-						this.socialManager.ShowDefaultAchievementUI();
+						socialManager.ShowDefaultAchievementUI();
 					}
 				});
 			}
@@ -123,9 +123,9 @@ namespace elbeRo.Platform.Social.Achievements
 		/// </summary>
 		public void CheckPendingAchievements()
 		{
-			foreach (KeyValuePair<string, float> report in new List<KeyValuePair<string, float>>(this.pendingReports))
+			foreach (KeyValuePair<string, float> report in new List<KeyValuePair<string, float>>(pendingReports))
 			{
-				this.ReportAchievement(report.Key, report.Value, false);
+				ReportAchievement(report.Key, report.Value, false);
 			}
 		}
 
@@ -136,13 +136,13 @@ namespace elbeRo.Platform.Social.Achievements
 
 		public bool HasUnlockedAchievement(string achievementId)
 		{
-			IAchievement achievement = this.GetAchievement(a => a.AchievementsId == achievementId);
-			return achievement != null && this.socialManager != null && this.socialManager.IsAchievementCompleted(achievement.AchievementsReportId);
+			IAchievement achievement = GetAchievement(a => a.AchievementsId == achievementId);
+			return achievement != null && socialManager != null && socialManager.IsAchievementCompleted(achievement.AchievementsReportId);
 		}
 
 		public IAchievement GetAchievement(Predicate<IAchievement> predicate)
 		{
-			return Array.Find(this.Achievements, achievement => achievement != null && predicate(achievement));
+			return Array.Find(Achievements, achievement => achievement != null && predicate(achievement));
 		}
 
 		/// <summary>
@@ -152,7 +152,7 @@ namespace elbeRo.Platform.Social.Achievements
 		/// </summary>
 		public void ReportAchievement(string id, float percentCompleted, bool displayNotification = true)
 		{
-			IAchievement achievement = this.GetAchievement(a => a.AchievementsId == id);
+			IAchievement achievement = GetAchievement(a => a.AchievementsId == id);
 			if (achievement == null)
 			{
 				Debug.LogWarning("Achievements: unknown achievement " + id);
@@ -160,18 +160,18 @@ namespace elbeRo.Platform.Social.Achievements
 			}
 
 			achievement.IsReportPending = true;
-			this.pendingReports[id] = percentCompleted;
-			if (!this.IsAuthenticated)
+			pendingReports[id] = percentCompleted;
+			if (!IsAuthenticated)
 			{
 				return;
 			}
 
-			bool completes = percentCompleted >= 100f && !this.socialManager.IsAchievementCompleted(achievement.AchievementsReportId);
-			this.socialManager.ReportAchievementProgress(achievement.AchievementsReportId, percentCompleted, displayNotification, (success, reportId, progress, notify) =>
+			bool completes = percentCompleted >= 100f && !socialManager.IsAchievementCompleted(achievement.AchievementsReportId);
+			socialManager.ReportAchievementProgress(achievement.AchievementsReportId, percentCompleted, displayNotification, (success, reportId, progress, notify) =>
 			{
-				if (success && this.pendingReports.TryGetValue(id, out float pending) && pending == percentCompleted)
+				if (success && pendingReports.TryGetValue(id, out float pending) && pending == percentCompleted)
 				{
-					this.pendingReports.Remove(id);
+					pendingReports.Remove(id);
 					achievement.IsReportPending = false;
 				}
 
@@ -188,7 +188,7 @@ namespace elbeRo.Platform.Social.Achievements
 
 		private void AuthenticationComplete(bool authenticated, Action<bool> onComplete)
 		{
-			Action handler = authenticated ? this.OnAuthenticated : this.OnAuthenticationFailed;
+			Action handler = authenticated ? OnAuthenticated : OnAuthenticationFailed;
 			handler?.Invoke();
 			onComplete?.Invoke(authenticated);
 		}

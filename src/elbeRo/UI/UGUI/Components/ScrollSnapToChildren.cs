@@ -1,10 +1,10 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
 namespace elbeRo.UI.UGUI.Components
 {
-	using System;
-	using System.Collections.Generic;
-	using UnityEngine;
-	using UnityEngine.UI;
-
 	/// <summary>
 	/// Scrolls the ScrollRect on its game object so that one of its content's children sits in the
 	/// view, and tells which one.
@@ -25,12 +25,12 @@ namespace elbeRo.UI.UGUI.Components
 		/// </summary>
 		public void Snap(IList<RectTransform> children, RectTransform target)
 		{
-			ScrollRect scrollRect = this.GetComponent<ScrollRect>();
+			ScrollRect scrollRect = GetComponent<ScrollRect>();
 			int index = children.IndexOf(target);
 			float position = children.Count > 1 ? index / (float)(children.Count - 1) : 0f;
 
 			scrollRect.StopMovement();
-			if (this.horizontal)
+			if (horizontal)
 			{
 				scrollRect.horizontalNormalizedPosition = position;
 			}
@@ -40,9 +40,9 @@ namespace elbeRo.UI.UGUI.Components
 				scrollRect.verticalNormalizedPosition = 1f - position;
 			}
 
-			if (this.OnSnapped != null)
+			if (OnSnapped != null)
 			{
-				this.OnSnapped(target);
+				OnSnapped(target);
 			}
 		}
 	}

@@ -1,7 +1,7 @@
+using UnityEngine.EventSystems;
+
 namespace elbeRo.UI.UGUI.Effects
 {
-	using UnityEngine.EventSystems;
-
 	/// <summary>
 	/// Tints the graphic on its game object while the component is enabled.
 	/// </summary>

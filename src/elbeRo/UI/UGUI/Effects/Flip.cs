@@ -1,8 +1,8 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
 namespace elbeRo.UI.UGUI.Effects
 {
-	using UnityEngine;
-	using UnityEngine.EventSystems;
-
 	/// <summary>
 	/// Mirrors the graphic on its game object horizontally and/or vertically.
 	/// </summary>
@@ -19,8 +19,8 @@ namespace elbeRo.UI.UGUI.Effects
 		/// </summary>
 		public bool FlipX
 		{
-			get { return this.flipX; }
-			set { this.flipX = value; }
+			get { return flipX; }
+			set { flipX = value; }
 		}
 
 		/// <summary>
@@ -28,8 +28,8 @@ namespace elbeRo.UI.UGUI.Effects
 		/// </summary>
 		public bool FlipY
 		{
-			get { return this.flipY; }
-			set { this.flipY = value; }
+			get { return flipY; }
+			set { flipY = value; }
 		}
 	}
 }

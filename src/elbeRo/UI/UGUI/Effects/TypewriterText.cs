@@ -1,9 +1,9 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
 namespace elbeRo.UI.UGUI.Effects
 {
-	using UnityEngine;
-	using UnityEngine.EventSystems;
-	using UnityEngine.UI;
-
 	/// <summary>
 	/// Reveals the characters of the Text on its game object one after another.
 	/// </summary>
@@ -22,19 +22,19 @@ namespace elbeRo.UI.UGUI.Effects
 
 		private int VisibleCharacters
 		{
-			get { return Mathf.Min((int)this.progress, this.Length); }
+			get { return Mathf.Min((int)progress, Length); }
 		}
 
 		private int Length
 		{
 			get
 			{
-				if (!this.text)
+				if (!text)
 				{
-					this.text = this.GetComponent<Text>();
+					text = GetComponent<Text>();
 				}
 
-				return this.text && this.text.text != null ? this.text.text.Length : 0;
+				return text && text.text != null ? text.text.Length : 0;
 			}
 		}
 
@@ -43,7 +43,7 @@ namespace elbeRo.UI.UGUI.Effects
 		/// </summary>
 		public void Play()
 		{
-			this.IsPlaying = this.VisibleCharacters < this.Length;
+			IsPlaying = VisibleCharacters < Length;
 		}
 
 		/// <summary>
@@ -51,8 +51,8 @@ namespace elbeRo.UI.UGUI.Effects
 		/// </summary>
 		public void Stop()
 		{
-			this.progress = this.Length;
-			this.IsPlaying = false;
+			progress = Length;
+			IsPlaying = false;
 		}
 
 		/// <summary>
@@ -60,20 +60,20 @@ namespace elbeRo.UI.UGUI.Effects
 		/// </summary>
 		public void SetProgress(int characters)
 		{
-			this.progress = characters;
+			progress = characters;
 		}
 
 		private void Update()
 		{
-			if (!this.IsPlaying)
+			if (!IsPlaying)
 			{
 				return;
 			}
 
-			this.progress += this.charactersPerSecond * Time.deltaTime;
-			if (this.progress >= this.Length)
+			progress += charactersPerSecond * Time.deltaTime;
+			if (progress >= Length)
 			{
-				this.Stop();
+				Stop();
 			}
 		}
 	}

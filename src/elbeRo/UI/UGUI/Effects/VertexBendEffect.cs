@@ -1,7 +1,7 @@
+using UnityEngine.EventSystems;
+
 namespace elbeRo.UI.UGUI.Effects
 {
-	using UnityEngine.EventSystems;
-
 	/// <summary>
 	/// Bends the vertices of the text on its game object into a wave while it is enabled.
 	/// </summary>
