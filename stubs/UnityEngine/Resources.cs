@@ -11,8 +11,8 @@ namespace UnityEngine
 	{
 		private static readonly Dictionary<string, Object> Loaded = new Dictionary<string, Object>();
 
-		/// <summary>The folder of the Resources data files: "Resources" beside the program unless set.</summary>
-		public static string Root { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+		/// <summary>The folder of the Resources data files: "Resources" beside the program.</summary>
+		private static string Root { get; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		public static Object Load(string path) { return Resources.Load(path, typeof(Object)); }
 
