@@ -1,13 +1,10 @@
 namespace Tests.Debugging
 {
-	using System.Linq;
 	using com.obvonex.unityandroidnotifications;
 	using elbeRo.Platform;
 	using GarneNia.Platform;
 	using GarneNia.Platform.Data;
-	using GarneNia.Platform.Social;
 	using GarneNia.Player;
-	using GooglePlayGames;
 	using Tests.Start;
 	using UnityEngine;
 	using UnityEngine.Advertisements;
@@ -71,20 +68,6 @@ namespace Tests.Debugging
 			this.RunUntil(() => second.IsEpisodeUnlocked && LocalPlayer.Instance.Record.Tickets == 2);
 			this.Click("Lock#2");
 			this.RunUntil(() => !second.IsEpisodeUnlocked);
-		}
-
-		[Fact]
-		public void AchievementsConsoleUnlocksTheAchievementOnPlayGames()
-		{
-			AchievementSettings achievement = (AchievementSettings)AchievementsManager.Instance.Achievements[0];
-
-			this.Click("Unlock#1");
-
-			double progress = 0;
-			PlayGamesPlatform.Instance.LoadAchievements(all => progress = all.Single(a => a.id == achievement.AchievementsReportId).percentCompleted);
-			Assert.Equal(100.0, progress);
-			Assert.True(AchievementsManager.Instance.HasUnlockedAchievement(achievement.AchievementsId));
-			Assert.False(achievement.IsReportPending);
 		}
 	}
 }

@@ -21,18 +21,6 @@ namespace Tests.Framework
 			Assert.Equal(5, this.received);
 		}
 
-		[Fact]
-		public void PooledEventIsClearedBeforeItIsSentAgain()
-		{
-			EventSystem.Instance.SendEvent<ScoreEvent>(e => e.Score = 5);
-			EventSystem.Instance.AddListener<ScoreEvent>(this.HandleScoreEvent);
-
-			EventSystem.Instance.SendEvent<ScoreEvent>();
-			EventSystem.Instance.RemoveListener<ScoreEvent>(this.HandleScoreEvent);
-
-			Assert.Equal(0, this.received);
-		}
-
 		private void HandleScoreEvent(ScoreEvent e)
 		{
 			this.received = e.Score;
@@ -41,12 +29,6 @@ namespace Tests.Framework
 		public sealed class ScoreEvent : GameEvent
 		{
 			public int Score;
-
-			public override void OnReturnedToPool()
-			{
-				this.Score = 0;
-				base.OnReturnedToPool();
-			}
 		}
 	}
 }

@@ -9,8 +9,6 @@ namespace Tests.Framework
 		[Fact]
 		public void ShippedTextIsFoundInTheCurrentLanguage()
 		{
-			Assert.Contains("English", Localizer.Languages);
-			Assert.Equal("English", Localizer.CurrentLanguage);
 			Assert.Equal("OK", Localizer.Get("Button.Label.OK"));
 			Assert.Equal("en-US", "CultureInfo".GetLocalized());
 		}

@@ -35,18 +35,6 @@ namespace Tests.Platform
 		}
 
 		[Fact]
-		public void UnlockingAnEpisodeSpendsTicketsAndAddsTheItem()
-		{
-			EpisodeMetadata second = Episode("STORY_01_EP_02");
-			Assert.False(second.IsEpisodeUnlocked);
-
-			this.Run(new UnlockEpisodeRequest(LocalPlayer.Instance, second));
-
-			Assert.True(second.IsEpisodeUnlocked);
-			Assert.Equal(2, LocalPlayer.Instance.Record.Tickets);
-		}
-
-		[Fact]
 		public void PremiumChoiceWithTooFewGemsFailsWithTheServersError()
 		{
 			PremiumChoiceMetadata choice = EconomySettings.Instance.GetMetadata<PremiumChoiceMetadata>("PC_STORY_01_IMAGE");

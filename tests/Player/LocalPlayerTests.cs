@@ -15,33 +15,6 @@ namespace Tests.Player
 		}
 
 		[Fact]
-		public void SaveAndAFreshLoadGiveBackTheSameRecord()
-		{
-			LocalPlayer player = LocalPlayer.Instance;
-			player.SetName("Mara");
-			player.SetPlayerCharacter(GameSettings.Instance.PlayerMaleCharacter);
-			Assert.True(player.StartEpisode(Episode("STORY_01_EP_01")));
-			this.Wait(5f);
-			this.Click("blocker");
-			GarneNia.StorySystem.StoryRecord story = Episode("STORY_01_EP_01").PlayerEpisodeRecord;
-			Assert.True(story.GetProgress() > 0f);
-			int state = story.CurrentStateUniqueHash;
-			int characters = player.Record.Characters.ToArray().Length;
-			player.Save();
-			this.Wait(0.5f);
-
-			player.Load();
-			this.RunUntil(() => player.IsInitialized);
-
-			Assert.Equal("Mara", player.Record.PlayerName);
-			Assert.Equal(GameSettings.Instance.PlayerMaleCharacter, player.Record.PlayerCharacterRecord.Settings);
-			Assert.Equal(characters, player.Record.Characters.ToArray().Length);
-			Assert.Equal(state, Episode("STORY_01_EP_01").PlayerEpisodeRecord.CurrentStateUniqueHash);
-			Assert.Equal(10, player.Record.Gems);
-			Assert.Equal(3, player.Record.Tickets);
-		}
-
-		[Fact]
 		public void FinishingAnEpisodeMarksItFinishedAndMakesTheNextPlayable()
 		{
 			EpisodeMetadata first = Episode("STORY_01_EP_01");

@@ -2,6 +2,7 @@ namespace Tests.Start
 {
 	using System.Linq;
 	using Facebook.Unity;
+	using GarneNia.Platform.Social;
 	using GooglePlayGames;
 	using Xunit;
 
@@ -18,6 +19,7 @@ namespace Tests.Start
 			this.Click("googlePlayServicesToggle");
 
 			Assert.Equal(100.0, AchievementTests.PlayGamesProgress("CgkI_met_alex"));
+			Assert.False(AchievementsManager.Instance.GetAchievement(a => a.AchievementsReportId == "CgkI_met_alex").IsReportPending);
 		}
 
 		[Fact]

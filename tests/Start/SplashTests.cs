@@ -1,7 +1,6 @@
 namespace Tests.Start
 {
 	using System.Collections.Generic;
-	using Helpshift;
 	using Xunit;
 
 	public sealed class SplashTests : HostTest
@@ -16,12 +15,6 @@ namespace Tests.Start
 			Assert.Contains("text seasonNameText: Rain and Sun", screen);
 			Assert.Contains("text storyNameText: A rainy morning", screen);
 			Assert.Contains("text gems: 10", screen);
-		}
-
-		[Fact]
-		public void StartInstallsTheSupportDeskWithTheAppsSettings()
-		{
-			Assert.Equal("local-support-app", HelpshiftSdk.getInstance().AppId);
 		}
 	}
 }

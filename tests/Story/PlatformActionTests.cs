@@ -36,6 +36,8 @@ namespace Tests.Story
 			AchievementSettings metAlex = AchievementsDatabase.GetAchievements().OfType<AchievementSettings>().Single(a => a.EventName == "met_alex");
 			Assert.Equal(1f, metAlex.Progress);
 			Assert.True(AchievementsManager.Instance.HasUnlockedAchievement(metAlex.AchievementsId));
+			AchievementsManager.TrackAchievement("met_alex", 5f);
+			Assert.Equal(1f, metAlex.Progress);
 		}
 
 		[Fact]

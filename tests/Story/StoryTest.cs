@@ -35,12 +35,6 @@ namespace Tests.Story
 			get { return this.Shown<TextView>(); }
 		}
 
-		/// <summary>The name of the speaker shown over the line.</summary>
-		protected string ShownName
-		{
-			get { return this.Shown<CharacterNameView>(); }
-		}
-
 		private string Shown<T>() where T : AbstractTextView
 		{
 			return this.View.GetComponentsInChildren<T>().Select(view => StoryTest.Get<Text>(view, "text").text).FirstOrDefault();
@@ -78,11 +72,6 @@ namespace Tests.Story
 		private static FieldInfo Field(Type type, string name)
 		{
 			return type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) ?? StoryTest.Field(type.BaseType, name);
-		}
-
-		protected static void Set(object target, string name, object value)
-		{
-			StoryTest.Field(target.GetType(), name).SetValue(target, value);
 		}
 
 		protected static T Get<T>(object target, string name)
