@@ -1,4 +1,4 @@
-// Stand-in of the Helpshift support SDK (not Helpshift): keeps the app id it is installed with and the rate-app URLs; the FAQ screens asked for are written to the log.
+// Stand-in of the Helpshift support SDK (not Helpshift): keeps the rate-app URLs; the FAQ screens asked for are written to the log.
 namespace Helpshift
 {
 	using System.Collections.Generic;
@@ -11,8 +11,6 @@ namespace Helpshift
 		{
 		}
 
-		public string AppId { get; private set; }
-
 		/// <summary>The store URL of each rate-app alert shown, oldest first.</summary>
 		public List<string> RateAppAlertsShown { get; } = new List<string>();
 
@@ -23,7 +21,6 @@ namespace Helpshift
 
 		public void install(string apiKey, string domainName, string appId)
 		{
-			this.AppId = appId;
 		}
 
 		public void registerDeviceToken(string deviceToken)
