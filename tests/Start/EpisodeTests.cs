@@ -12,9 +12,13 @@ namespace Tests.Start
 			this.Wait(5f);
 			this.Click("blocker");
 			this.Click("choiceButton(Clone)#2");
+			this.Type("inputField", "Sam");
+			this.Click("confirmButton");
 			Assert.Contains("text text: Hi! Is this seat free, mister?", this.Look());
 			this.Click("blocker");
-			Assert.Contains("text text: Sure, sit down. I am Joe.", this.Look());
+			List<string> line = this.Look();
+			Assert.Contains("text text: Sure, sit down. I am Sam.", line);
+			Assert.Contains("text text: Sam", line);
 			this.Click("blocker");
 			this.Click("choiceButton(Clone)#1");
 			Assert.Contains("text text: Thanks! It was my grandmother's.", this.Look());
@@ -25,6 +29,23 @@ namespace Tests.Start
 			Assert.Contains("[StoryFinishDialog]", screen);
 			Assert.Contains("text gemsRewardText: +2 GEMS", screen);
 			Assert.Contains("text progressText: 100%", screen);
+		}
+
+		[Fact]
+		public void AnEmptyNameIsRefusedAndAskedForAgainBeforeAnyLine()
+		{
+			this.Click("playButton#1");
+			this.Wait(5f);
+			this.Click("blocker");
+			this.Click("choiceButton(Clone)#1");
+			this.Type("inputField", "");
+			this.Click("confirmButton");
+			Assert.Contains("text messageText: This name is not allowed. Please choose another one.", this.Look());
+			this.Click("buttonPrefab(Clone)");
+
+			List<string> screen = this.Look();
+			Assert.Contains("[InputMessageBox]", screen);
+			Assert.DoesNotContain("text text: Hi! Is this seat free, miss?", screen);
 		}
 	}
 }

@@ -29,6 +29,8 @@ namespace Tests.Start
 			this.Wait(5f);
 			this.Click("blocker");
 			this.Click("choiceButton(Clone)#2");
+			this.Type("inputField", "Sam");
+			this.Click("confirmButton");
 			this.Click("blocker");
 			this.Click("blocker");
 			this.Click("closeButton");
@@ -39,7 +41,7 @@ namespace Tests.Start
 			List<string> screen = this.Look();
 			Assert.Equal(id, ChilliConnectManager.ChilliConnectId);
 			Assert.DoesNotContain("[MessageBoxDialog]", screen);
-			Assert.Contains("text progressText: 56%", screen);
+			Assert.Contains("text progressText: 64%", screen);
 			this.Click("playButton#1");
 			this.Wait(5f);
 			screen = this.Look();

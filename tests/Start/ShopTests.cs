@@ -2,6 +2,9 @@ namespace Tests.Start
 {
 	using System.Collections.Generic;
 	using GarneNia.Platform.Ads;
+	using GarneNia.Platform.IAP;
+	using GarneNia.Player;
+	using UnityEngine;
 	using UnityEngine.Advertisements;
 	using UnityEngine.Purchasing;
 	using Xunit;
@@ -21,14 +24,28 @@ namespace Tests.Start
 			Assert.Contains("text priceText: 0.99 USD", screen);
 			Assert.Contains("text priceText: 4.99 USD", screen);
 			Assert.Contains("text titleText: No Ads", screen);
+			Assert.Single(screen, "text titleText: Starter Pack");
+			Assert.Contains("text titleText: Starter Pack", this.SpecialOffer());
 		}
 
 		[Fact]
-		public void BoughtStarterPackIsOfferedNoMore()
+		public void BoughtStarterPackIsOfferedNoMoreAndNotSoldTwice()
 		{
+			List<string> log = new List<string>();
+			Application.logMessageReceived += (condition, stackTrace, type) => log.Add(type + ": " + condition);
 			Store.PaymentsSucceed = true;
-			this.Click("buyButton#1");
+			this.Click("buyButton#4");
 			this.Wait(2f);
+			int gems = LocalPlayer.Instance.Record.Gems;
+			int tickets = LocalPlayer.Instance.Record.Tickets;
+
+			Assert.True(IAPManager.Instance.TryGetItemByKey("STARTERPACK", out IAPItem pack));
+			IAPManager.Instance.Purchase(pack);
+			this.Wait(2f);
+
+			Assert.Contains("Error: Product starterpack purchase failed. Reason: DuplicateTransaction", log);
+			Assert.Equal(gems, LocalPlayer.Instance.Record.Gems);
+			Assert.Equal(tickets, LocalPlayer.Instance.Record.Tickets);
 			this.Click("closeButton");
 			this.Click("shopGemsButton");
 
@@ -36,12 +53,18 @@ namespace Tests.Start
 		}
 
 		[Fact]
-		public void BoughtNoAdsStopsTheEpisodesAds()
+		public void BoughtNoAdsStopsTheEpisodesAdsAndIsNotSoldTwice()
 		{
+			List<string> log = new List<string>();
+			Application.logMessageReceived += (condition, stackTrace, type) => log.Add(type + ": " + condition);
 			Store.PaymentsSucceed = true;
-			this.Click("buyButton#4");
+			this.Click("buyButton#3");
 			this.Wait(2f);
 			Assert.True(AdsManager.HasNoAds);
+			this.Click("buyButton#3");
+			this.Wait(2f);
+			Assert.Contains("Error: Product no_ads purchase failed. Reason: DuplicateTransaction", log);
+			Assert.Single(log, line => line.StartsWith("Log: Redeeming product: no_ads"));
 			this.Click("closeButton");
 
 			this.Click("playButton#1");

@@ -19,6 +19,8 @@ namespace Tests.Story
 			Engine.Frame(0.1f);
 			this.Tap();
 			this.Pick("Josie");
+			this.Type("inputField", "Ann");
+			this.Click("confirmButton");
 
 			Assert.Equal("AlexCharacter", npc.CurrentCharacter.Settings.name);
 			Assert.Equal("alex_body_default", npc.AvatarInstance.GetComponentInChildren<SpriteRenderer>().sprite.name);

@@ -33,6 +33,8 @@ namespace Tests.Story
 			Engine.Frame(0.1f);
 			this.Tap();
 			this.Pick("Josie");
+			this.Type("inputField", "Ann");
+			this.Click("confirmButton");
 			this.Tap();
 			this.Tap();
 

@@ -18,6 +18,8 @@ namespace Tests.Story
 			Engine.Frame(0.1f);
 			this.Tap();
 			this.Pick("Joe");
+			this.Type("inputField", "Sam");
+			this.Click("confirmButton");
 			this.Tap();
 			this.Tap();
 			this.Pick("You are dripping on my table.");

@@ -41,6 +41,9 @@ namespace Tests.Story
 			// Each line waits its length over 15 letters a second, each choice two seconds, then the first is taken.
 			this.RunUntil(() => this.ShownText == "Who are you today?", 3.5f);
 			Assert.False(pause.activeSelf);
+			this.RunUntil(() => runtime.State.UniqueName == "e1_name", 2.5f);
+			this.Type("inputField", "Ann");
+			this.Click("confirmButton");
 			this.RunUntil(() => runtime.State.UniqueName == "e1_alex_hello", 2.5f);
 			Assert.True(pause.activeSelf);
 			Assert.Equal(Gender.Female, LocalPlayer.Instance.GetGender());

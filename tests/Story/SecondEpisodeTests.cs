@@ -86,7 +86,7 @@ namespace Tests.Story
 			this.Click("buttonPrefab(Clone)");
 			Assert.Single(this.Look(), "button thumbnailPrefab(Clone)");
 			this.Click("exitButton");
-			Assert.Contains("text messageText: Confirm exit villa", this.Look());
+			Assert.Contains("text messageText: If you leave now, the places you have not visited stay unseen and the story goes on.", this.Look());
 			this.Click("buttonPrefab(Clone)#1");
 			this.TapUntil(() => record.Runtime == null);
 

@@ -6,5 +6,6 @@ namespace UnityEngine.Purchasing
 		ExistingPurchasePending,
 		ProductUnavailable,
 		PaymentDeclined,
+		DuplicateTransaction,
 	}
 }

@@ -26,6 +26,7 @@ namespace UnityEngine.Purchasing
 		/// <summary>
 		/// Unpaid (the default): OnPurchaseFailed(PaymentDeclined). Paid: the product gets a receipt
 		/// and goes to ProcessPurchase; a Pending answer keeps it open until ConfirmPendingPurchase.
+		/// A non-consumable the account owns is not sold again: OnPurchaseFailed(DuplicateTransaction).
 		/// </summary>
 		public void InitiatePurchase(Product product)
 		{
@@ -40,6 +41,12 @@ namespace UnityEngine.Purchasing
 			if (this.pending.Contains(product))
 			{
 				this.listener.OnPurchaseFailed(product, PurchaseFailureReason.ExistingPurchasePending);
+				return;
+			}
+
+			if (this.owned.Contains(product))
+			{
+				this.listener.OnPurchaseFailed(product, PurchaseFailureReason.DuplicateTransaction);
 				return;
 			}
 
@@ -81,10 +88,13 @@ namespace UnityEngine.Purchasing
 			return new Product(definition, new ProductMetadata(priceString, definition.storeSpecificId, string.Empty, Store.CurrencyCode, price));
 		}
 
+		/// <summary>The product is pending while ProcessPurchase runs, so a confirmation made inside it closes the purchase.</summary>
 		private void Deliver(Product product)
 		{
-			if (this.listener.ProcessPurchase(new PurchaseEventArgs(product)) == PurchaseProcessingResult.Pending && !this.pending.Contains(product))
+			if (!this.pending.Contains(product))
 				this.pending.Add(product);
+			if (this.listener.ProcessPurchase(new PurchaseEventArgs(product)) == PurchaseProcessingResult.Complete)
+				this.pending.Remove(product);
 		}
 
 		/// <summary>
