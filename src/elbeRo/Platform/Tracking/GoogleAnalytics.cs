@@ -1,19 +1,15 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace elbeRo.Platform.Tracking
 {
 	/// <summary>
 	/// Google Analytics tracking: one session at a time, with screen views, exceptions and item hits.
-	/// There is no network here, so each hit is kept in <see cref="Hits"/> in the order it was made.
+	/// There is no network here, so each hit is written to the log: its type ("screenview", "exception",
+	/// "item", "session") and its parameters.
 	/// </summary>
 	public static class GoogleAnalytics
 	{
-		/// <summary>
-		/// The hits made, oldest first: the hit type ("screenview", "exception", "item", "session")
-		/// and its parameters.
-		/// </summary>
-		public static readonly List<KeyValuePair<string, Dictionary<string, string>>> Hits = new List<KeyValuePair<string, Dictionary<string, string>>>();
-
 		public static bool IsSessionStarted { get; private set; }
 
 		/// <summary>The tracking id of the session.</summary>
@@ -49,12 +45,12 @@ namespace elbeRo.Platform.Tracking
 
 		private static void AddHit(string type, params string[] keysAndValues)
 		{
-			var parameters = new Dictionary<string, string> { { "tid", TrackingId } };
+			var parameters = new List<string> { "tid=" + TrackingId };
 			for (int i = 0; i + 1 < keysAndValues.Length; i += 2)
 			{
-				parameters[keysAndValues[i]] = keysAndValues[i + 1];
+				parameters.Add(keysAndValues[i] + "=" + keysAndValues[i + 1]);
 			}
-			Hits.Add(new KeyValuePair<string, Dictionary<string, string>>(type, parameters));
+			Debug.Log("GoogleAnalytics: " + type + " " + string.Join(" ", parameters.ToArray()));
 		}
 	}
 }
