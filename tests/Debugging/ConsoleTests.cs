@@ -16,6 +16,11 @@ namespace Tests.Debugging
 	/// <summary>Each console of the scene's debug console opened by its tab, one command clicked.</summary>
 	public sealed class ConsoleTests : HostTest
 	{
+		/// <summary>The consoles are a development build's.</summary>
+		public ConsoleTests() : base(true)
+		{
+		}
+
 		[Fact]
 		public void TabsNameEveryConsoleAndOnlyTheChosenOneIsDrawn()
 		{

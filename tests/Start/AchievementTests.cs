@@ -7,6 +7,11 @@ namespace Tests.Start
 
 	public sealed class AchievementTests : HostTest
 	{
+		/// <summary>The consoles are a development build's.</summary>
+		public AchievementTests() : base(true)
+		{
+		}
+
 		[Fact]
 		public void AchievementEarnedSignedOutIsSentWhenTheOptionsSignInAgain()
 		{

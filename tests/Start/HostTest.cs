@@ -11,8 +11,10 @@ namespace Tests.Start
 	/// <summary>The host's first scene, built and run as the program does it, used through what a player sees.</summary>
 	public abstract class HostTest : GameTest
 	{
-		protected HostTest()
+		/// <summary>A player's build, or a development build (the one with the debug consoles) when asked.</summary>
+		protected HostTest(bool development = false)
 		{
+			Debug.isDebugBuild = development;
 			Scene.Build();
 			this.Wait(12f);
 		}

@@ -14,7 +14,8 @@ namespace Tests.Start
 	{
 		private readonly string server;
 
-		public SecondStartTests()
+		/// <summary>A development build at the first start, whose player console gives the gems that the second start shows.</summary>
+		public SecondStartTests() : base(true)
 		{
 			this.server = Path.Combine(this.DataPath, "server.json");
 			ChilliConnectServer.Open(this.server);

@@ -19,6 +19,12 @@ namespace Tests.Start
 		}
 
 		[Fact]
+		public void APlayersBuildShowsNoConsoleTabs()
+		{
+			Assert.DoesNotContain(this.Look(), line => line.StartsWith("gui "));
+		}
+
+		[Fact]
 		public void StartInstallsTheSupportDeskWithTheAppsSettings()
 		{
 			Assert.Equal("local-support-app", HelpshiftSdk.getInstance().AppId);
