@@ -6,6 +6,7 @@ namespace Host
 	using elbeRo.UI.Window;
 	using GarneNia.Character;
 	using GarneNia.StorySystem.Views;
+	using GarneNia.UI.UIElements;
 	using UnityEngine;
 	using UnityEngine.EventSystems;
 	using UnityEngine.UI;
@@ -13,7 +14,7 @@ namespace Host
 	/// <summary>
 	/// What a player would see: the active menus and dialogs with their texts, buttons, toggles, inputs, avatars and
 	/// particles (before there is a MenuManager, the scene's objects: the loader, the SDK's example screens), the effects
-	/// that play, and the IMGUI controls of the last pass. Buttons and inputs are named as their game objects are.
+	/// that play, the tap icon while it plays, and the IMGUI controls of the last pass. Buttons and inputs are named as their game objects are.
 	/// </summary>
 	public static class Screen
 	{
@@ -29,6 +30,7 @@ namespace Host
 				}
 			}
 			lines.AddRange(Object.FindObjectsOfType<EffectComponent>().Select(e => "effect " + e.name));
+			lines.AddRange(Object.FindObjectsOfType<TapIconAnimation>().Where(t => t.GetComponentInChildren<Image>() != null).Select(t => "tap icon"));
 			GUI.BeginPass();
 			Engine.Broadcast("OnGUI");
 			lines.AddRange(GUI.Controls.Select(c => "gui " + c + Screen.Occurrence(c)));

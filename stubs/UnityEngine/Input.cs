@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine (not the engine): input as the host or a test sets it; nothing is read from a device.
+// Stand-in of the Unity engine (not the engine): input as the host or a test sets it (a press is a touch too); nothing is read from a device.
 namespace UnityEngine
 {
 	using System.Collections.Generic;
@@ -9,14 +9,17 @@ namespace UnityEngine
 		private static readonly Dictionary<KeyCode, int> KeysReleased = new Dictionary<KeyCode, int>();
 		private static readonly Dictionary<string, int> ButtonsReleased = new Dictionary<string, int>();
 
-		/// <summary>The fingers on the screen; the host and the tests fill it.</summary>
-		public static readonly List<Touch> Touches = new List<Touch>();
+		/// <summary>The finger of the last press (the phone's screen is touched as the host and the tests press).</summary>
+		private static Touch finger;
+		private static bool fingerDown;
+		private static int fingerLiftedFrame = -1;
 
-		public static int touchCount { get { return Input.Touches.Count; } }
+		/// <summary>One while a press lasts and during the frame after it, when its finger is seen lifted; else none.</summary>
+		public static int touchCount { get { return Input.fingerDown || Input.fingerLiftedFrame == Time.frameCount ? 1 : 0; } }
 
 		public static Vector3 mousePosition { get; set; }
 
-		public static Touch GetTouch(int index) { return Input.Touches[index]; }
+		public static Touch GetTouch(int index) { return Input.finger; }
 
 		public static bool GetMouseButton(int button) { return Input.MouseButtons[button]; }
 
@@ -31,6 +34,14 @@ namespace UnityEngine
 
 		/// <summary>Releases a virtual button: GetButtonUp sees it during the next frame.</summary>
 		public static void ReleaseButton(string buttonName) { Input.ButtonsReleased[buttonName] = Time.frameCount + 1; }
+
+		/// <summary>Puts a finger down at the position (Began), or lifts it (Ended): the next frame still sees it, lifted.</summary>
+		internal static void Touch(Vector2 position, bool down)
+		{
+			Input.finger = new Touch { position = position, phase = down ? default(TouchPhase) : TouchPhase.Ended };
+			Input.fingerDown = down;
+			Input.fingerLiftedFrame = Time.frameCount + 1;
+		}
 
 		/// <summary>Holds the left mouse button down at the position while the held frames run, then lets it go.</summary>
 		internal static void HoldMouse(Vector3 position, System.Action held)

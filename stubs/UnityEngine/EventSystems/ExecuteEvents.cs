@@ -49,16 +49,19 @@ namespace UnityEngine.EventSystems
 		public static bool Click(GameObject target) { return ExecuteEvents.Press(target, null); }
 
 		/// <summary>
-		/// Presses the object as a pointer would: down, then the frames that hold it (the left mouse button down over
-		/// it; none for a click), up, then the click, each going to the object itself or to its nearest parent with a
-		/// handler of that event. False when nothing took the click (nor, when held, the press).
+		/// Presses the object as a pointer would, a finger on the screen from down to up: down, then the frames that
+		/// hold it (the left mouse button down over it; none for a click), up, then the click, each going to the object
+		/// itself or to its nearest parent with a handler of that event. False when nothing took the click (nor, when
+		/// held, the press).
 		/// </summary>
 		public static bool Press(GameObject target, System.Action held)
 		{
 			PointerEventData data = ExecuteEvents.Pointer(target);
+			Input.Touch(data.position, true);
 			bool pressed = ExecuteEvents.Execute(ExecuteEvents.GetEventHandler<IPointerDownHandler>(target), data, ExecuteEvents.pointerDownHandler);
 			if (held != null)
 				Input.HoldMouse(target.transform.position, held);
+			Input.Touch(data.position, false);
 			ExecuteEvents.Execute(ExecuteEvents.GetEventHandler<IPointerUpHandler>(target), data, ExecuteEvents.pointerUpHandler);
 			GameObject handler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
 			data.pointerPress = handler;
