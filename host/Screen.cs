@@ -13,8 +13,9 @@ namespace Host
 
 	/// <summary>
 	/// What a player would see: the active menus and dialogs with their texts, buttons, toggles, inputs, avatars and
-	/// particles (before there is a MenuManager, the scene's objects: the loader, the SDK's example screens), the effects
-	/// that play, the tap icon while it plays, and the IMGUI controls of the last pass. Buttons and inputs are named as their game objects are.
+	/// particles and the background of the story on stage (before there is a MenuManager, the scene's objects: the
+	/// loader, the SDK's example screens), the effects that play, the tap icon while it plays, and the IMGUI controls of
+	/// the last pass. Buttons and inputs are named as their game objects are.
 	/// </summary>
 	public static class Screen
 	{
@@ -27,6 +28,9 @@ namespace Host
 				{
 					lines.Add("[" + window.name + "]");
 					Screen.Describe(window, lines, 1);
+					GarneNia.StorySystem.IStoryRuntime story = window.GetComponent<StoryTime.StoryStateMachine.IStoryRuntimeView>()?.Runtime as GarneNia.StorySystem.IStoryRuntime;
+					if (story != null && story.Background != null)
+						lines.Add("  background " + story.Background.name);
 				}
 			}
 			lines.AddRange(Object.FindObjectsOfType<EffectComponent>().Select(e => "effect " + e.name));
@@ -111,7 +115,7 @@ namespace Host
 			GUI.Click(name);
 			GUI.BeginPass();
 			Engine.Broadcast("OnGUI");
-			return GUI.Controls.Any(c => c.Label == name || name.StartsWith(c.Label + "#"));
+			return GUI.Controls.Any(c => c.Label == name || name == c.Label + "#" + (GUI.Controls.Where(o => o.Label == c.Label).ToList().IndexOf(c) + 1));
 		}
 
 		/// <summary>Types the text into the active input of that name, else into the IMGUI text field of that name.</summary>
