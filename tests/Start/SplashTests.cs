@@ -16,5 +16,11 @@ namespace Tests.Start
 			Assert.Contains("text storyNameText: A rainy morning", screen);
 			Assert.Contains("text gems: 10", screen);
 		}
+
+		[Fact]
+		public void APlayersBuildShowsNoConsoleTabs()
+		{
+			Assert.DoesNotContain(this.Look(), line => line.StartsWith("gui "));
+		}
 	}
 }
