@@ -13,7 +13,8 @@ namespace Host
 	/// <summary>
 	/// What a player would see: the active menus and dialogs with their texts, buttons, toggles, inputs, avatars and
 	/// particles (before there is a MenuManager, the scene's objects: the loader, the SDK's example screens), the effects
-	/// that play, and the IMGUI controls of the last pass. Buttons and inputs are named as their game objects are.
+	/// that play, and the IMGUI controls of the last pass. Buttons and inputs are named as their game objects are, and
+	/// listed where a press reaches them (not where something covers them or their image takes no press).
 	/// </summary>
 	public static class Screen
 	{
@@ -62,11 +63,12 @@ namespace Host
 				InputField input = child.GetComponent<InputField>();
 				Toggle toggle = child.GetComponent<Toggle>();
 				string name = child.name + Screen.Occurrence(child);
-				if (input != null)
+				bool reached = (input != null || toggle != null || child.GetComponent<IPointerClickHandler>() != null) && Screen.Reached(child);
+				if (reached && input != null)
 					lines.Add(indent + "input " + name + ": " + input.text);
-				else if (toggle != null)
+				else if (reached && toggle != null)
 					lines.Add(indent + "toggle " + name + ": " + (toggle.isOn ? "on" : "off"));
-				else if (child.GetComponent<IPointerClickHandler>() != null)
+				else if (reached)
 					lines.Add(indent + "button " + name);
 				if (text != null && !string.IsNullOrEmpty(text.text))
 					lines.Add(indent + "text " + child.name + ": " + text.text);
@@ -100,12 +102,12 @@ namespace Host
 			return character.GetLocalizedName() + " (" + character.SkinName + ", " + character.ExpressionName + flipped + "): " + string.Join(", ", slots);
 		}
 
-		/// <summary>Clicks the active object of that name (a button or toggle), else the IMGUI control of that label.</summary>
+		/// <summary>Clicks where the active object of that name is (a button or toggle; what covers it takes the click), else the IMGUI control of that label.</summary>
 		public static bool Click(string name)
 		{
 			GameObject target = Screen.Find(name);
 			if (target != null)
-				return ExecuteEvents.Click(target);
+				return Screen.Press(target, null);
 			GUI.Click(name);
 			GUI.BeginPass();
 			Engine.Broadcast("OnGUI");
@@ -116,7 +118,7 @@ namespace Host
 		public static bool Type(string name, string text)
 		{
 			GameObject target = Screen.Find(name);
-			InputField input = target != null ? target.GetComponent<InputField>() : null;
+			InputField input = target != null && Screen.Reached(target.transform) ? target.GetComponent<InputField>() : null;
 			if (input == null)
 			{
 				GUI.Type(name, text);
@@ -132,7 +134,26 @@ namespace Host
 		public static bool Hold(string name, System.Action held)
 		{
 			GameObject target = Screen.Find(name);
-			return target != null && ExecuteEvents.Press(target, held);
+			return target != null && Screen.Press(target, held);
+		}
+
+		/// <summary>Presses where the object is; where something covers it, that takes the press (as in Unity), and the host says so.</summary>
+		private static bool Press(GameObject target, System.Action held)
+		{
+			GameObject hit = ExecuteEvents.Raycast(target);
+			if (hit != null && !hit.transform.IsChildOf(target.transform))
+			{
+				GameObject pressed = ExecuteEvents.GetEventHandler<IPointerClickHandler>(hit);
+				System.Console.WriteLine("covered by " + hit.name + (pressed != null ? ": pressed " + pressed.name : string.Empty));
+			}
+			return ExecuteEvents.Press(target, held);
+		}
+
+		/// <summary>Whether a press where the object is reaches it (lands on it or on what lies in it, not on what covers it).</summary>
+		private static bool Reached(Transform target)
+		{
+			GameObject hit = ExecuteEvents.Raycast(target.gameObject);
+			return hit != null && hit.transform.IsChildOf(target);
 		}
 
 		/// <summary>The windows on screen: the MenuManager's, or before there is one the scene's root objects that are not hidden.</summary>

@@ -76,6 +76,17 @@ namespace UnityEngine
 
 		public Transform GetChild(int index) { return this.Children[index]; }
 
+		/// <summary>True when the transform is the parent itself or lies anywhere below it.</summary>
+		public bool IsChildOf(Transform parent)
+		{
+			for (Transform t = this; t != null; t = t.parentTransform)
+			{
+				if (t == parent)
+					return true;
+			}
+			return false;
+		}
+
 		public void SetSiblingIndex(int index)
 		{
 			if (this.parentTransform == null)

@@ -1,7 +1,9 @@
-// Stand-in of the Unity engine (not the engine): sends events to the handlers on an object; Click, Press (a held click) and EndDrag are the pointer gestures that the host and the tests make.
+// Stand-in of the Unity engine (not the engine): sends events to the handlers on an object; Click, Press (a held click) and EndDrag are the pointer gestures that the host and the tests make, a press landing on what lies on top (Raycast).
 namespace UnityEngine.EventSystems
 {
 	using System.Collections.Generic;
+	using System.Linq;
+	using UnityEngine.UI;
 
 	public static class ExecuteEvents
 	{
@@ -43,27 +45,60 @@ namespace UnityEngine.EventSystems
 		}
 
 		/// <summary>
-		/// Clicks the object as a pointer would: down and up, then the click, each going to the object itself or to its
-		/// nearest parent with a handler of that event. False when nothing took the click.
+		/// Clicks where the object is as a pointer would: down and up, then the click, each going to the object that the
+		/// press lands on (see Raycast) or to its nearest parent with a handler of that event. False when nothing took the
+		/// click.
 		/// </summary>
 		public static bool Click(GameObject target) { return ExecuteEvents.Press(target, null); }
 
 		/// <summary>
-		/// Presses the object as a pointer would: down, then the frames that hold it (the left mouse button down over
-		/// it; none for a click), up, then the click, each going to the object itself or to its nearest parent with a
-		/// handler of that event. False when nothing took the click (nor, when held, the press).
+		/// Presses where the object is as a pointer would: down, then the frames that hold it (the left mouse button
+		/// down over it; none for a click), up, then the click, each going to the object that the press lands on (see
+		/// Raycast) or to its nearest parent with a handler of that event. False when nothing took the click (nor, when
+		/// held, the press).
 		/// </summary>
 		public static bool Press(GameObject target, System.Action held)
 		{
 			PointerEventData data = ExecuteEvents.Pointer(target);
-			bool pressed = ExecuteEvents.Execute(ExecuteEvents.GetEventHandler<IPointerDownHandler>(target), data, ExecuteEvents.pointerDownHandler);
+			GameObject hit = ExecuteEvents.Raycast(target);
+			bool pressed = ExecuteEvents.Execute(ExecuteEvents.GetEventHandler<IPointerDownHandler>(hit), data, ExecuteEvents.pointerDownHandler);
 			if (held != null)
 				Input.HoldMouse(target.transform.position, held);
-			ExecuteEvents.Execute(ExecuteEvents.GetEventHandler<IPointerUpHandler>(target), data, ExecuteEvents.pointerUpHandler);
-			GameObject handler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
+			ExecuteEvents.Execute(ExecuteEvents.GetEventHandler<IPointerUpHandler>(hit), data, ExecuteEvents.pointerUpHandler);
+			GameObject handler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(hit);
 			data.pointerPress = handler;
 			bool clicked = handler != null && ExecuteEvents.Execute(handler, data, ExecuteEvents.pointerClickHandler);
 			return clicked || (held != null && pressed);
+		}
+
+		/// <summary>
+		/// The object that a press where the target is lands on, as Unity's raycast finds it: the top-most active raycast
+		/// target (a Graphic with raycastTarget on) at that point, later siblings over earlier ones and children over
+		/// parents; null when there is none. The stand-in lays nothing out, so it assumes: a graphic stretched over its
+		/// parent (anchors (0, 0) to (1, 1)) covers all that lies in the parent (and in the parent's parent while the
+		/// parent is stretched too); other objects lie apart, each at its own point; an object without a Graphic of its
+		/// own is its own raycast target (the art that would be its image is not held).
+		/// </summary>
+		public static GameObject Raycast(GameObject target)
+		{
+			Graphic own = target.GetComponent<Graphic>();
+			GameObject hit = own == null || (own.raycastTarget && own.isActiveAndEnabled) ? target : null;
+			Transform[] drawn = target.transform.root.GetComponentsInChildren<Transform>();
+			foreach (Transform t in drawn.Skip(System.Array.IndexOf(drawn, target.transform) + 1))
+			{
+				Graphic graphic = t.GetComponent<Graphic>();
+				if (graphic != null && graphic.raycastTarget && graphic.isActiveAndEnabled && target.transform.IsChildOf(ExecuteEvents.Covered(t)))
+					hit = t.gameObject;
+			}
+			return hit;
+		}
+
+		/// <summary>What the rect covers: the rect itself, or for a stretched one its parent's (the parent's cover when the parent is stretched too).</summary>
+		private static Transform Covered(Transform rect)
+		{
+			while (rect.parent != null && rect is RectTransform r && r.anchorMin == Vector2.zero && r.anchorMax == new Vector2(1f, 1f))
+				rect = rect.parent;
+			return rect;
 		}
 
 		/// <summary>The mouse pointer's data over the target, kept as its last data by the current pointer input module.</summary>
