@@ -34,6 +34,19 @@ namespace Tests.Start
 		}
 
 		[Fact]
+		public void APressOnALockedStorysUnlockButtonLandsOnTheGreyOutOverItAndAnswersLocked()
+		{
+			this.Click("seasonItemPrefab(Clone)#2");
+			Assert.DoesNotContain("button unlockButton", this.Look());
+
+			this.Click("unlockButton");
+
+			List<string> screen = this.Look();
+			Assert.Contains("text headlineText: Locked", screen);
+			Assert.DoesNotContain("[StoryUnlockDialog]", screen);
+		}
+
+		[Fact]
 		public void FinishingTheLastEpisodeOfTheFirstStoryUnlocksTheSecondStory()
 		{
 			this.Click("seasonItemPrefab(Clone)#2");
