@@ -34,7 +34,9 @@ namespace Tests.Start
 			this.Click("confirmButton");
 			this.Click("blocker");
 			this.Click("blocker");
-			this.Click("closeButton");
+			// At a choice the control menu stays shut, so the phone's back key leaves the story.
+			Input.ReleaseKey(KeyCode.Escape);
+			this.Wait(0.5f);
 			string id = ChilliConnectManager.ChilliConnectId;
 
 			this.Restart(this.DataPath);
