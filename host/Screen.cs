@@ -7,6 +7,8 @@ namespace Host
 	using GarneNia.Character;
 	using GarneNia.StorySystem.Views;
 	using GarneNia.UI.UIElements;
+	using IStoryRuntime = GarneNia.StorySystem.IStoryRuntime;
+	using IStoryRuntimeView = StoryTime.StoryStateMachine.IStoryRuntimeView;
 	using UnityEngine;
 	using UnityEngine.EventSystems;
 	using UnityEngine.UI;
@@ -29,7 +31,7 @@ namespace Host
 				{
 					lines.Add("[" + window.name + "]");
 					Screen.Describe(window, lines, 1);
-					GarneNia.StorySystem.IStoryRuntime story = window.GetComponent<StoryTime.StoryStateMachine.IStoryRuntimeView>()?.Runtime as GarneNia.StorySystem.IStoryRuntime;
+					IStoryRuntime story = window.GetComponent<IStoryRuntimeView>()?.Runtime as IStoryRuntime;
 					if (story != null && story.Background != null)
 						lines.Add("  background " + story.Background.name);
 				}
@@ -117,7 +119,7 @@ namespace Host
 			GUI.Click(name);
 			GUI.BeginPass();
 			Engine.Broadcast("OnGUI");
-			return GUI.Controls.Any(c => c.Label == name || name == c.Label + "#" + (GUI.Controls.Where(o => o.Label == c.Label).ToList().IndexOf(c) + 1));
+			return GUI.Controls.Any(c => c.Label == name || c.Label + Screen.Occurrence(c).TrimStart() == name);
 		}
 
 		/// <summary>Types the text into the active input of that name, else into the IMGUI text field of that name.</summary>
