@@ -55,7 +55,7 @@ namespace Host
 							Console.WriteLine("nothing to click by that name");
 						break;
 					case "type":
-						if (words.Length < 3 || !Screen.Type(words[1], words[2]))
+						if (words.Length < 2 || !Screen.Type(words[1], words.Length > 2 ? words[2] : string.Empty))
 							Console.WriteLine("usage: type NAME TEXT (NAME: an input or an IMGUI text field on screen)");
 						break;
 					case "hold":

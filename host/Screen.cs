@@ -149,12 +149,13 @@ namespace Host
 		private static bool Press(GameObject target, System.Action held)
 		{
 			GameObject hit = ExecuteEvents.Raycast(target);
-			if (hit != null && !hit.transform.IsChildOf(target.transform))
+			bool covered = hit != null && !hit.transform.IsChildOf(target.transform);
+			if (covered)
 			{
 				GameObject pressed = ExecuteEvents.GetEventHandler<IPointerClickHandler>(hit);
 				System.Console.WriteLine("covered by " + hit.name + (pressed != null ? ": pressed " + pressed.name : string.Empty));
 			}
-			return ExecuteEvents.Press(target, held);
+			return ExecuteEvents.Press(target, held) || covered;
 		}
 
 		/// <summary>Whether a press where the object is reaches it (lands on it or on what lies in it, not on what covers it).</summary>

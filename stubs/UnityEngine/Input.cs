@@ -21,7 +21,8 @@ namespace UnityEngine
 
 		public static Touch GetTouch(int index) { return Input.finger; }
 
-		public static bool GetMouseButton(int button) { return Input.MouseButtons[button]; }
+		/// <summary>The left button is down while a finger touches too, as Unity simulates the mouse with touches.</summary>
+		public static bool GetMouseButton(int button) { return Input.MouseButtons[button] || (button == 0 && Input.touchCount > 0); }
 
 		/// <summary>True during the frame after the host or a test released the key.</summary>
 		public static bool GetKeyUp(KeyCode key) { return Input.KeysReleased.TryGetValue(key, out int frame) && frame == Time.frameCount; }

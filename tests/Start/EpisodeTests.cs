@@ -32,6 +32,18 @@ namespace Tests.Start
 		}
 
 		[Fact]
+		public void ATapClosesTheControlMenuThatOpensAfterALineHasWaited()
+		{
+			this.Click("playButton#1");
+			this.Wait(9f);
+			Assert.Contains("button screenshotButton", this.Look());
+			this.Click("background");
+			this.Wait(1f);
+
+			Assert.DoesNotContain("button screenshotButton", this.Look());
+		}
+
+		[Fact]
 		public void AnEmptyNameIsRefusedAndAskedForAgainBeforeAnyLine()
 		{
 			this.Click("playButton#1");
