@@ -1,4 +1,4 @@
-// Stand-in of the TouchKit gesture library (not TouchKit): each frame reads the first finger (or the held left mouse button) from Input and hands its down and up to the recognizers added.
+// Stand-in of the TouchKit gesture library (not TouchKit): each frame reads the first finger from Input and hands its down and up to the recognizers added.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -37,19 +37,9 @@ public class TouchKit : MonoBehaviour
 
 	private void Update()
 	{
-		bool down;
-		Vector2 position;
-		if (Input.touchCount > 0)
-		{
-			Touch touch = Input.GetTouch(0);
-			down = touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled;
-			position = touch.position;
-		}
-		else
-		{
-			down = Input.GetMouseButton(0);
-			position = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-		}
+		Touch touch = Input.GetTouch(0);
+		bool down = Input.touchCount > 0 && touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled;
+		Vector2 position = touch.position;
 
 		if (down && !this.wasDown)
 		{

@@ -5,7 +5,6 @@ namespace UnityEngine
 
 	public sealed class Input
 	{
-		private static readonly bool[] MouseButtons = new bool[3];
 		private static readonly Dictionary<KeyCode, int> KeysReleased = new Dictionary<KeyCode, int>();
 		private static readonly Dictionary<string, int> ButtonsReleased = new Dictionary<string, int>();
 
@@ -17,12 +16,10 @@ namespace UnityEngine
 		/// <summary>One while a press lasts and during the frame after it, when its finger is seen lifted; else none.</summary>
 		public static int touchCount { get { return Input.fingerDown || Input.fingerLiftedFrame == Time.frameCount ? 1 : 0; } }
 
-		public static Vector3 mousePosition { get; set; }
-
 		public static Touch GetTouch(int index) { return Input.finger; }
 
-		/// <summary>The left button is down while a finger touches too, as Unity simulates the mouse with touches.</summary>
-		public static bool GetMouseButton(int button) { return Input.MouseButtons[button] || (button == 0 && Input.touchCount > 0); }
+		/// <summary>The left button is down while a finger touches, as Unity simulates the mouse with touches.</summary>
+		public static bool GetMouseButton(int button) { return button == 0 && Input.touchCount > 0; }
 
 		/// <summary>True during the frame after the host or a test released the key.</summary>
 		public static bool GetKeyUp(KeyCode key) { return Input.KeysReleased.TryGetValue(key, out int frame) && frame == Time.frameCount; }
@@ -42,15 +39,6 @@ namespace UnityEngine
 			Input.finger = new Touch { position = position, phase = down ? default(TouchPhase) : TouchPhase.Ended };
 			Input.fingerDown = down;
 			Input.fingerLiftedFrame = Time.frameCount + 1;
-		}
-
-		/// <summary>Holds the left mouse button down at the position while the held frames run, then lets it go.</summary>
-		internal static void HoldMouse(Vector3 position, System.Action held)
-		{
-			Input.mousePosition = position;
-			Input.MouseButtons[0] = true;
-			held();
-			Input.MouseButtons[0] = false;
 		}
 	}
 }

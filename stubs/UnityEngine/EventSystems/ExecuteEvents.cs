@@ -53,7 +53,7 @@ namespace UnityEngine.EventSystems
 
 		/// <summary>
 		/// Presses where the object is as a pointer would, a finger on the screen from down to up: down, then the frames
-		/// that hold it (the left mouse button down over it; none for a click), up, then the click, each going to the
+		/// that hold it (the finger down over it; none for a click), up, then the click, each going to the
 		/// object that the press lands on (see Raycast) or to its nearest parent with a handler of that event. False when
 		/// nothing took the click (nor, when held, the press).
 		/// </summary>
@@ -64,7 +64,7 @@ namespace UnityEngine.EventSystems
 			Input.Touch(data.position, true);
 			bool pressed = ExecuteEvents.Execute(ExecuteEvents.GetEventHandler<IPointerDownHandler>(hit), data, ExecuteEvents.pointerDownHandler);
 			if (held != null)
-				Input.HoldMouse(target.transform.position, held);
+				held();
 			Input.Touch(data.position, false);
 			ExecuteEvents.Execute(ExecuteEvents.GetEventHandler<IPointerUpHandler>(hit), data, ExecuteEvents.pointerUpHandler);
 			GameObject handler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(hit);
