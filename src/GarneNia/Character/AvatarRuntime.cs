@@ -148,8 +148,9 @@ namespace GarneNia.Character
 
 			Skin skin = Avatar.FindFirstSkin(s => s.name.Equals(skinName));
 			Expression expression = Avatar.FindFirst(e => e.name.Equals(expressionName));
-			// The skin is applied before the expression, so skin attachments are built while
-			// currentExpression is still the one cleared by SetAvatar.
+			// The skin is applied before the expression; currentExpression is set first so skin
+			// attachments are built with the new expression.
+			currentExpression = expression;
 			SetSkin(skin, characterRecord);
 			SetExpression(expression, characterRecord);
 		}
@@ -173,7 +174,7 @@ namespace GarneNia.Character
 		}
 
 		/// <summary>
-		/// The expression argument is not used; attachments take the name of the current
+		/// When the expression argument is null, attachments take the name of the current
 		/// expression.
 		/// </summary>
 		void SetSkin(Skin skin, string expression = null)
@@ -181,7 +182,7 @@ namespace GarneNia.Character
 			currentSkin = skin;
 			if (skin)
 			{
-				skin.InstantiateAttachments(this, currentExpression != null ? currentExpression.name : null);
+				skin.InstantiateAttachments(this, expression ?? (currentExpression != null ? currentExpression.name : null));
 			}
 		}
 
