@@ -60,9 +60,8 @@ namespace GarneNia.Character.Customization
 			{
 				var obj = new GameObject(slot.name);
 				var image = obj.AddComponent<Image>();
-				// Reading image.material here touches the Image component's material, so the
-				// shader assignment affects whatever material that property returns.
-				image.material.shader = preMultipliedAlphaShader;
+				// A new material takes the shader, so this Image alone uses it.
+				image.material = new Material(preMultipliedAlphaShader);
 				image.sprite = sprite;
 				image.color = color;
 				image.SetNativeSize();
