@@ -54,7 +54,7 @@ namespace GarneNia.Character
 
 			var obj = new GameObject(slot.name);
 			var image = obj.AddComponent<Image>();
-			image.material.shader = preMultipliedAlphaShader;
+			image.material = new Material(preMultipliedAlphaShader);
 			image.sprite = sprite;
 			image.SetNativeSize();
 			image.color = Color;
