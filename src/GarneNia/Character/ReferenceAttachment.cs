@@ -44,12 +44,13 @@ namespace GarneNia.Character
 
 		public override GameObject CreateAttachmentFromRecord(Slot slot, ICharacterRecord characterRecord, AbstractAttachmentRecord attachmentRecord, string expression = null)
 		{
-			// The record must be a ReferenceAttachmentRecord, or the cast gives null and the next
-			// line throws.
+			// The record may be missing or not a ReferenceAttachmentRecord; then the cast gives null
+			// and no lookup is made.
 			var reference = attachmentRecord as ReferenceAttachmentRecord;
 			// Swaps in the record saved under the referenced skin's name, so saved choices follow
 			// the shared attachment; a failed lookup leaves the out value as TryGet sets it.
-			characterRecord.TryGetAttachmentRecord(reference.SkinName, slot.name, out attachmentRecord);
+			if (reference != null)
+				characterRecord.TryGetAttachmentRecord(reference.SkinName, slot.name, out attachmentRecord);
 			return Reference ? Reference.CreateAttachmentFromRecord(slot, characterRecord, attachmentRecord, expression) : null;
 		}
 
