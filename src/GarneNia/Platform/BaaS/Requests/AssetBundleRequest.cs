@@ -55,11 +55,11 @@ namespace GarneNia.Platform.BaaS.Requests
 
         public override float Progress
         {
-            // Reports 100 once the request is done. Before that it returns the last recorded
+            // Reports 1 once the request is done. Before that it returns the last recorded
             // progress value, which is a download fraction or a database fraction.
             get
             {
-                return IsDone ? 100 : progress;
+                return IsDone ? 1f : progress;
             }
         }
 
