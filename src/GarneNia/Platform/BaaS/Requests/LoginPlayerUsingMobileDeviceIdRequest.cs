@@ -42,7 +42,8 @@ namespace GarneNia.Platform.BaaS.Requests
 
         private void HandleLoginUsingDeviceIdSuccess( LogInUsingMobileDeviceIdResponse response )
         {
-            // Only the id and catalog version are stored here. IsLoggedIn is not set on success.
+            // The id and catalog version are stored here. IsLoggedIn is set on success.
+            ChilliConnectManager.IsLoggedIn = true;
             ChilliConnectManager.ChilliConnectId = response.ChilliConnectId;
             ChilliConnectManager.ChilliConnectEconomyVersion = response.CatalogVersion;
             
