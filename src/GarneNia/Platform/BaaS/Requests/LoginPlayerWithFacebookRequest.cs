@@ -106,9 +106,9 @@ namespace GarneNia.Platform.BaaS.Requests
 
                 ChilliConnectManager.AddLoginStep( "LoginPlayerWithFacebookRequest.RequestFailure" );
 
-                // This path finishes with a message, not an error, so the credential fallback is
-                // not triggered from here.
-                FinishWithMessage( message );
+                // This path finishes with an error, so the credential fallback is triggered from
+                // here.
+                FinishWithError( message );
             }
         }
 
