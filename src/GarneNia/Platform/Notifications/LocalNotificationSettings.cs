@@ -159,7 +159,7 @@ namespace GarneNia.Platform.Notifications
         {
             for (int i = 0; i < conditions.Count; i++)
             {
-                if (!conditions[i].IsValid())
+                if (conditions[i] && !conditions[i].IsValid())
                 {
                     return false;
                 }
