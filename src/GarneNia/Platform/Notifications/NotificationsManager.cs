@@ -323,8 +323,8 @@ namespace GarneNia.Platform.Notifications
             // truncates.
             var delta = (nextReplenish - DateTime.Now);
             var secondsFromNow = delta.TotalSeconds;
-            // These keys are localized here and again inside ScheduleNotification.
-            ScheduleNotification(currencyReplenishedNotificationId, (long)secondsFromNow, "LocalNotifaction.Title.ReplenishedCurrency".GetLocalized(), "LocalNotifaction.Message.ReplenishedCurrency".GetLocalized());
+            // These keys are localized inside ScheduleNotification.
+            ScheduleNotification(currencyReplenishedNotificationId, (long)secondsFromNow, "LocalNotifaction.Title.ReplenishedCurrency", "LocalNotifaction.Message.ReplenishedCurrency");
         }
 
         /// <summary>
