@@ -80,16 +80,28 @@ namespace GarneNia.Platform.Social
             }
         }
         /// <summary>
-        /// Adds progress to every achievement listening on eventName; the sum is clamped at each
-        /// TargetValue.
+        /// Adds progress once to the stored progress shared by every achievement listening on eventName;
+        /// the sum is clamped at the largest TargetValue.
         /// </summary>
         public static void TrackAchievement(string eventName, float progress, bool notify = true)
         {
+            AchievementSettings largest = null;
+            AchievementsDatabase.ForEachAchievement((achievement) =>
+            {
+                if (achievement.EventName == eventName && (largest == null || achievement.TargetValue > largest.TargetValue))
+                {
+                    largest = achievement;
+                }
+            });
+            if (largest == null)
+            {
+                return;
+            }
+            largest.Progress += progress;
             AchievementsDatabase.ForEachAchievement((achievement) =>
             {
                 if (achievement.EventName == eventName)
                 {
-                    achievement.Progress += progress;
                     CheckAchievement(achievement, notify);
                 }
             });
