@@ -18,6 +18,7 @@ namespace GarneNia.Platform.Social
             var screenShotPath = Path.Combine(Application.persistentDataPath, ScreenShotName);
             var path = Application.isEditor ? screenShotPath : ScreenShotName;
                         
+            File.Delete(screenShotPath);
             Application.CaptureScreenshot(path);
             return DelayedShare(screenShotPath);
         }
