@@ -28,9 +28,12 @@ namespace GarneNia.StorySystem.Actions.Graphics
 
 			if (currentBackground)
 			{
-				// The store is marked optional, yet it is written here whenever a background
-				// exists, so it should be assigned.
-				store.Value = currentBackground.Instantiate(prefab, poiName);
+				// The store is marked optional, so it is written only when it is assigned.
+				GameObject instance = currentBackground.Instantiate(prefab, poiName);
+				if (store != null)
+				{
+					store.Value = instance;
+				}
 			}
 		}
 	}
