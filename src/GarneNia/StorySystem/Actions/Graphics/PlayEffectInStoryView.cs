@@ -62,9 +62,13 @@ namespace GarneNia.StorySystem.Actions.Graphics
                 // The close handler destroys the effect with the view, so an effect never outlives
                 // the story view that started it.
                 storyView.OnClosed += HandleStoryViewClosedEvent;
-                // The store receives the instance even when it is null because no effect was
-                // specified.
-                store.Value = effectInstance = PlayEffect(storyView);
+                // When set, the store receives the instance even when it is null because no effect
+                // was specified.
+                effectInstance = PlayEffect(storyView);
+                if (store != null)
+                {
+                    store.Value = effectInstance;
+                }
 
                 if (effectInstance)
                 {
