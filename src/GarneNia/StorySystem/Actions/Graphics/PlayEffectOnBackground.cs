@@ -61,11 +61,15 @@ namespace GarneNia.StorySystem.Actions.Graphics
 				{
 					// Parenting to the background transform means the effect moves and is cleaned
 					// up with the background.
-					store.Value = EffectManager.Play(effectName, background.transform, poi.WorldPosition, Quaternion.identity);
+					var played = EffectManager.Play(effectName, background.transform, poi.WorldPosition, Quaternion.identity);
+					if (store != null)
+						store.Value = played;
 				}
 				else if(effect)
 				{
-					store.Value = EffectManager.Play(effect, background.transform, poi.WorldPosition, Quaternion.identity);
+					var played = EffectManager.Play(effect, background.transform, poi.WorldPosition, Quaternion.identity);
+					if (store != null)
+						store.Value = played;
 				}
 			}
 		}
