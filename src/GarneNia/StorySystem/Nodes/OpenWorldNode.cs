@@ -89,22 +89,22 @@ namespace GarneNia.StorySystem.Nodes
             // open; otherwise any current view is closed first.
             if (Runtime.View == null || !(Runtime.View is OpenWorldView) || !((Runtime.View as OpenWorldView).Name == openWorldViewName))
             {
-                if (Runtime.View != null)
-                {
-                    Runtime.CloseView(Runtime.View, null);
-                }
-
-                // If no dialog with this name exists, no view is opened, and the Initialize call
-                // below can fail on a null or wrong-typed view.
+                // If no dialog with this name exists, the current view is kept, no view is opened,
+                // and no open world view is initialized.
                 OpenWorldView openWorldView = MenuManager.Instance.GetModalDialog(openWorldViewName) as OpenWorldView;
 
                 if (openWorldView != null)
                 {
+                    if (Runtime.View != null)
+                    {
+                        Runtime.CloseView(Runtime.View, null);
+                    }
+
                     Runtime.OpenView(openWorldView, null);
                 }
             }
 
-            (Runtime.View as OpenWorldView).Initialize();
+            (Runtime.View as OpenWorldView)?.Initialize();
         }
 
         /// <summary>
