@@ -177,7 +177,7 @@ namespace GarneNia.StorySystem.Views
 
         private void TryShowCharacter(ICharacterViewRecord characterViewRecord)
         {
-            if( characterViewRecord.Tag.Equals( storyTag ) )
+            if( !characterViewRecord.Overflow && characterViewRecord.Tag.Equals( storyTag ) )
 			{
                 ShowAvatarForCharacter(characterViewRecord.Record, null);
             }
