@@ -73,8 +73,8 @@ namespace GarneNia.StorySystem.Views
 				});
 
 			var nameView = GetNameViewForNode( characterNode );
-			// The name view is given an enter call here with the next node, not an exit call.
-			nameView.OnStoryNodeEnter( node, nextNode, null );
+			// The name view is given an exit call here with the next node.
+			nameView.OnStoryNodeExit( node, nextNode, null );
 		}
 		
 		//---------------------------------------------------------------------
