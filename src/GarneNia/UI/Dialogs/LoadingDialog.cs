@@ -49,6 +49,8 @@ namespace GarneNia.UI.Dialogs
 
 		private float time = 0F;
 
+		private bool episodeStarted = false;
+
 		/// <summary>
 		/// Minimum time in seconds the loading screen stays up before the episode starts.
 		/// </summary>
@@ -63,11 +65,12 @@ namespace GarneNia.UI.Dialogs
 			// Unscaled time keeps the bar moving even when the time scale is zero.
 			this.time += Time.unscaledDeltaTime;
 
-			// This check repeats every frame until the dialog is hiding, so StartEpisode can be
-			// called again on later frames while Hide has not yet taken effect.
-			if (this.time >= this.fakeLoadingTime && !this.IsHiding)
+			// This check repeats every frame until the dialog is hiding, so the started flag makes
+			// sure StartEpisode is called only once per show.
+			if (this.time >= this.fakeLoadingTime && !this.IsHiding && !this.episodeStarted)
 			{
 				//its time to start the episode!
+				this.episodeStarted = true;
 				LocalPlayer.Instance.StartEpisode(this.Episode,
 					() => { Hide(); });
 			}
@@ -92,6 +95,7 @@ namespace GarneNia.UI.Dialogs
 		public void Show(EpisodeMetadata episode, Action loadingFinished = null)
 		{
 			this.time = 0F;
+			this.episodeStarted = false;
 			this.Episode = episode;
 			
 			this.UpdateProgress(0F);
