@@ -60,6 +60,7 @@ namespace GarneNia.UI.Dialogs.Story
 		[SerializeField]
 		private Transform avatarParent;
 		private GameObject avatarInstance;
+		private Vector2 appliedBarOffset;
 
 		[SerializeField]
 		private bool showRelationShopEffects = true;
@@ -76,6 +77,11 @@ namespace GarneNia.UI.Dialogs.Story
 		public void SetCharacter(ICharacterRecord characterRecord)
 		{
 			DestroyAvatar();
+			if (appliedBarOffset != Vector2.zero)
+			{
+				avatarParent.GetComponent<RectTransform>().anchoredPosition -= appliedBarOffset;
+				appliedBarOffset = Vector2.zero;
+			}
 			this.characterRecord = characterRecord;
 
 			if (characterRecord == null)
@@ -88,9 +94,10 @@ namespace GarneNia.UI.Dialogs.Story
 
 			if(characterRecord.Settings.UiPreferences != null)
 			{
-				// The offset is added to the current position rather than replacing it, so each
-				// SetCharacter call shifts avatarParent further.
-				avatarParent.GetComponent<RectTransform>().anchoredPosition += characterRecord.Settings.UiPreferences.characterBarOffset;
+				// The offset is added to the current position; the previously applied offset is
+				// removed at the start of each SetCharacter call.
+				appliedBarOffset = characterRecord.Settings.UiPreferences.characterBarOffset;
+				avatarParent.GetComponent<RectTransform>().anchoredPosition += appliedBarOffset;
 			}
 
 			CenterAvatarFace(runtime);
