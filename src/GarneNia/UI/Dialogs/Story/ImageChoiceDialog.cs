@@ -340,9 +340,8 @@ namespace GarneNia.UI.Dialogs.Story
 
 		private void SelectChoice(IChoice choice)
 		{
-			// Reads selectedChoice rather than the choice argument, so selectedChoice must still
-			// be set when this runs.
-			Runtime.SelectChoice(selectedChoice.Choice);
+			// Sends the choice argument, so the result does not depend on the current selection.
+			Runtime.SelectChoice(choice);
 			ActivateConfirmChoiceButton(false);
 		}
 	}
