@@ -110,7 +110,7 @@ namespace GarneNia.UI.Dialogs.Story
 
 		private void AddSpeechBubble(ITextNode textNode, Action onCompleted)
 		{
-			// Empty text adds no bubble, and onCompleted is never called here in that case.
+			// Empty text adds no bubble, and onCompleted is called right away in that case.
 			if (!string.IsNullOrEmpty(textNode.GetLocalizedText()))
 			{
 				GameObject speechBubblePrefab = GetSpeechBubblePrefabFromStoryNode(textNode);
@@ -122,6 +122,10 @@ namespace GarneNia.UI.Dialogs.Story
 				speechBubbles.Add(speechBubble);
 
 				ScrollToPosition(0f);
+			}
+			else if (onCompleted != null)
+			{
+				onCompleted();
 			}
 		}
 
