@@ -214,7 +214,7 @@ namespace GarneNia.UI.Menus
             UpdateCosts();
             UpdateProgress();
             // Order matters: UpdateSlider runs after UpdateProgress and overrides its slider
-            // visibility. With Record null, the slider ends up shown.
+            // visibility. With Record null, the slider ends up hidden.
             UpdateSlider();
         }
 
@@ -283,11 +283,11 @@ namespace GarneNia.UI.Menus
 
                 // A finished episode hides its slider, even when the episode is unlocked.
                 bool disableSlider = record != null && record.IsFinished;
-                progressSlider.gameObject.SetActive(!disableSlider);
+                progressSlider.gameObject.SetActive(!disableSlider && Record.Available && Record.IsEpisodeUnlocked);
             }
             else
             {
-                progressSlider.gameObject.SetActive(true);
+                progressSlider.gameObject.SetActive(false);
             }
         }
 
