@@ -53,7 +53,7 @@ namespace StoryTime.StoryStateMachine.Nodes
 			textNode.tokens.Clear();
 
 			for (int i = 0, imax = tokens.Count; i < imax; i++)
-				textNode.tokens.Add(tokens[i].Instantiate(storyController, hideFlags) as SerializedToken);
+				textNode.tokens.Add(tokens[i] != null ? tokens[i].Instantiate(storyController, hideFlags) as SerializedToken : null);
 
 			return textNode;
 		}
