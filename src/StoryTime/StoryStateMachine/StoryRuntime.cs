@@ -158,7 +158,7 @@ namespace StoryTime.StoryStateMachine
         /// </summary>
         public override void Update()
         {
-            if (IsRunning && delayedNextState != null)
+            if (IsRunning && delayedNextState != null && (View == null || !View.IsPending))
             {
                 EnterState(delayedNextState, delayedLastState);
                 delayedNextState = null;
