@@ -121,8 +121,8 @@ namespace StoryTime.StoryStateMachine
         }
 
         /// <summary>
-        /// Destroys from the end so removal order matches the stack; the runtimes are not disposed
-        /// explicitly here.
+        /// Destroys from the end so removal order matches the stack; each runtime is cleaned up
+        /// before its object is destroyed.
         /// </summary>
         public static void StopAllStorys()
         {
@@ -130,6 +130,7 @@ namespace StoryTime.StoryStateMachine
             while (--index >= 0)
             {
                 StoryRuntimeBehaviour story = Instance.storyRuntimes[index];
+                story.Cleanup();
                 Destroy(story.cachedGameObject);
             }
             Instance.storyRuntimes.Clear();
