@@ -13,8 +13,8 @@ namespace StoryTime.StoryStateMachine
 		{
 			get
 			{
-				// The parameter value is treated as a localization id.
-				return Localizer.Get(parameter.Value);
+				// When localize is set, the parameter value is treated as a localization id.
+				return localize ? Localizer.Get(parameter.Value) : parameter.Value;
 			}
 		}
 	}
