@@ -36,6 +36,8 @@ namespace StoryTime.StoryStateMachine.View
         private elbeRo.General.Coroutine typeWriterEffectCoroutine;
         private Action onCompletedUpdate;
 
+        private Vector2? layoutGroupBasePosition;
+
         private TypewriterText typewriter;
         /// <summary>
         /// Looks for a TypewriterText on this object first, and only adds one to the text object if
@@ -127,7 +129,9 @@ namespace StoryTime.StoryStateMachine.View
             
             if (characterRecord.Settings != null && characterRecord.Settings.UiPreferences != null)
             {
-                layoutGroup.anchoredPosition += characterRecord.Settings.UiPreferences.textboxOffset;
+                if (!layoutGroupBasePosition.HasValue)
+                    layoutGroupBasePosition = layoutGroup.anchoredPosition;
+                layoutGroup.anchoredPosition = layoutGroupBasePosition.Value + characterRecord.Settings.UiPreferences.textboxOffset;
             }
         }
 
@@ -161,7 +165,8 @@ namespace StoryTime.StoryStateMachine.View
                     StopCoroutine(WaitAndPromptForTapCoroutine);
 
                 // set up a new progressive acceleration
-                SetUpFastForwardCoroutine();
+                if (!(RuntimeView.CurrentStoryState is IChoiceNode))
+                    SetUpFastForwardCoroutine();
             }
         }
 
