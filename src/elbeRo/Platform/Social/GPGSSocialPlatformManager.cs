@@ -24,8 +24,9 @@ namespace elbeRo.Platform.Social
             if (!IsUserAuthenticated) {
                 Authenticate(onSuccess);
             } else {
-                // Already signed in: the state is set directly and onSuccess is not called.
+                // Already signed in: the state is set directly and onSuccess is called with true.
                 authenticationState = AbstractSocialPlatformManager.State.Authenticated;
+                if (onSuccess != null) onSuccess(true);
             }
         }
 
