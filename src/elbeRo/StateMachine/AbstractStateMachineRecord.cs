@@ -112,6 +112,10 @@ namespace elbeRo.StateMachine
             this.currentStateUniqueHash = 0;
 
             lightweightParameters.Clear();
+
+            stringParameterLookup.Clear();
+
+            intParameterLookup.Clear();
         }
              
         [OnDeserialized]
