@@ -51,8 +51,9 @@ namespace elbeRo.StateMachine.Parameters
 
 		public override string ToString()
 		{
-			// Throws when Value is null.
-			return Value.ToString();
+			// Returns "null" when Value is null.
+			GameObject current = Value;
+			return current != null ? current.ToString() : "null";
 		}
 	}
 }
