@@ -28,8 +28,9 @@ namespace elbeRo.StateMachine.Parameters
 
 		public override string ToString()
 		{
-			// Throws when no value is linked.
-			return Value.ToString();
+			// Gives "null" when no value is linked.
+			object value = Value;
+			return value != null ? value.ToString() : "null";
 		}
 	}
 }
