@@ -40,14 +40,15 @@ namespace elbeRo.StateMachine.Parameters
 			hash = parameter.Hash;
 			type = parameter.Type;
 
-			// Triggers are stored as bools. Instance values come from the object value here but
-			// from the instance value when built from a record.
+			// Triggers are stored as bools. Instance values come from the instance value, as they
+			// do when built from a record.
 			switch (parameter.Type)
 			{
 				case ParameterType.Bool: value = parameter.BoolValue; break;
 				case ParameterType.Color: value = parameter.ColorValue; break;
 				case ParameterType.Float: value = parameter.FloatValue; break;
-				case ParameterType.Object: case ParameterType.GameObject: case ParameterType.Instance: value = parameter.ObjectValue; break;
+				case ParameterType.Object: case ParameterType.GameObject: value = parameter.ObjectValue; break;
+				case ParameterType.Instance: value = parameter.InstanceValue; break;
 				case ParameterType.Int: value = parameter.IntValue; break;
 				case ParameterType.Quaternion: value = parameter.QuaternionValue; break;
 				case ParameterType.String: value = parameter.StringValue; break;
