@@ -50,7 +50,8 @@ namespace elbeRo.StateMachine.Parameters
 
 		public override string ToString()
 		{
-			return Value.ToString();
+			UnityEngine.Object current = Value;
+			return current != null ? current.ToString() : "null";
 		}
 	}
 }
