@@ -756,11 +756,11 @@ namespace elbeRo.StateMachine.Parameters
         case ParameterType.Quaternion:
           return QuaternionValue.ToString();
         case ParameterType.Object:
-          return ObjectValue.ToString();
+          return Convert.ToString(ObjectValue);
         case ParameterType.GameObject:
-          return ObjectValue.ToString();
+          return Convert.ToString(ObjectValue);
         case ParameterType.Instance:
-          return InstanceValue.ToString();
+          return Convert.ToString(InstanceValue);
         case ParameterType.Color:
           return ColorValue.ToString();
         case ParameterType.Trigger:
