@@ -229,11 +229,11 @@ namespace elbeRo.StateMachine
       int actionCount = NumActions;
       for (int i = 0; i < actionCount; ++i)
       {
-        // A missing action is logged, but the next line still runs and then fails on that null
-        // entry.
+        // A missing action is logged and its slot is skipped.
         if (!actions [i])
         {
           Debug.LogError ("Trying to instantiate a empty action at index " + i + " : " + UniqueName);
+          continue;
         }
 
         // Each action is cloned with the new state as its parent, so the clone no longer shares
@@ -264,7 +264,17 @@ namespace elbeRo.StateMachine
 
     public virtual void CollectObjectsUsingParameter(string name, IList<UnityEngine.Object> list)
     {
-      // Only transitions are collected; actions using the parameter are not added.
+      // Actions and transitions using the parameter are both collected.
+      int actionCount = NumActions;
+      for (int i = 0; i < actionCount; ++i)
+      {
+        SerializedAction action = actions[i];
+        if (action.IsUsingParameter(name))
+        {
+          list.Add(action);
+        }
+      }
+
       int transitionCount = transitions.Count;
       for (int i = 0; i < transitionCount; ++i)
       {
