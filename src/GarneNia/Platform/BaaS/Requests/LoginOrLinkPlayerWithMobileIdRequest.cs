@@ -44,6 +44,7 @@ namespace GarneNia.Platform.BaaS.Requests
         private void HandleLoginUsingDeviceIdSuccess( LogInUsingMobileDeviceIdResponse response )
         {
             // The id is stored so later credential logins and the fallback below can use it.
+            ChilliConnectManager.IsLoggedIn = true;
             ChilliConnectManager.ChilliConnectId = response.ChilliConnectId;
             ChilliConnectManager.ChilliConnectEconomyVersion = response.CatalogVersion;
 
