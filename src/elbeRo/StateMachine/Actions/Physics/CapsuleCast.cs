@@ -24,7 +24,7 @@ namespace elbeRo.StateMachine.Actions.Physics
 		/// </summary>
 		[SerializeField] private QueryTriggerInteraction queryTrigger = QueryTriggerInteraction.UseGlobal;
 		[SerializeField] private bool everyFrame;
-		[SerializeField, Parameter(AllowedType = ParameterAttribute.Type.ParameterReference, Optional = ParameterAttribute.OptionalType.Optional)] private BoolParameter hit;
+		[SerializeField, Parameter(AllowedType = ParameterAttribute.Type.ParameterReference, Optional = ParameterAttribute.OptionalType.Optional)] private BoolParameter hit = false;
 		[SerializeField, Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)] private InstanceParameter hitInfo;
 		/// <summary>
 		/// The infinite default sweeps with no range limit.
