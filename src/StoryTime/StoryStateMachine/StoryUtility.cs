@@ -7,12 +7,12 @@ namespace StoryTime.StoryStateMachine
     public static class StoryUtility
     {
         /// <summary>
-        /// The new view opens only after the old one has closed. With no open view nothing opens
-        /// and onCompleted runs at once.
+        /// The new view opens only after the old one has closed. With no open view, or no story
+        /// view of that name, the current view is kept and onCompleted runs at once.
         /// </summary>
         public static void SwitchView(IStoryRuntime storyRuntime, string storyViewName, Action onCompleted)
         {
-            if (storyRuntime.View != null)
+            if (storyRuntime.View != null && MenuManager.Instance.GetModalDialog(storyViewName) is IStoryRuntimeView)
             {
                 storyRuntime.CloseView(storyRuntime.View, () =>
                 {
