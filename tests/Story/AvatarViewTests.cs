@@ -51,6 +51,10 @@ namespace Tests.Story
 			Assert.Equal("hair_long", hair.sprite.name);
 			Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), hair.color);
 			Assert.Equal(-1f, player.AvatarInstance.transform.localScale.x);
+			// The hair and the face draw with a material of their own; the shared UI default stays as it is.
+			Image face = player.AvatarInstance.transform.Find("Face").GetComponentInChildren<Image>();
+			Assert.NotSame(face.defaultMaterial, face.material);
+			Assert.NotSame(hair.defaultMaterial, hair.material);
 		}
 	}
 }
