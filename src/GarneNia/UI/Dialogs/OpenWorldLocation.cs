@@ -277,10 +277,9 @@ namespace GarneNia.UI.Dialogs
 			{
 				if (premiumLocationCost != null)
 				{
-					PremiumChoiceMetadata premiumLocationCostCopy = premiumLocationCost;
 					// The purchase is sent before any ad is shown. Travel happens only after the
 					// request succeeds.
-					RequestManager.SendRequest(new PurchasePremiumChoiceRequest(LocalPlayer.Instance, premiumLocationCostCopy), (request) =>
+					RequestManager.SendRequest(new PurchasePremiumChoiceRequest(LocalPlayer.Instance, premiumLocationCost), (request) =>
 					{
 						if (request.HasError)
 						{

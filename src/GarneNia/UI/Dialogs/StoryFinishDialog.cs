@@ -199,7 +199,7 @@ namespace GarneNia.UI.Dialogs
 
 			if (nextEpisode != null)
 			{
-				GarneNia.StorySystem.IStoryRecord storyRecord = LocalPlayer.Instance.Record.Stories.LoadOrCreateRecord(nextEpisode);
+				LocalPlayer.Instance.Record.Stories.LoadOrCreateRecord(nextEpisode);
 				unlockAndPlayEpisodeButton.SetActive(!nextEpisode.IsEpisodeUnlocked && nextEpisode.Available);
 				playNextEpisodeButton.SetActive(nextEpisode.IsEpisodeUnlocked && nextEpisode.Available);
 				nextEpisodeCostsText.text = nextEpisode.Cost.ToCredits();

@@ -229,9 +229,8 @@ namespace GarneNia.UI.Dialogs
 		{
 			var okAction = new MessageBoxDialog.ButtonCallback(restartConfirm.GetLocalized(), () =>
 			{
-				using (var so = CachedList<ISeason>.Get())
+				using (var seasons = CachedList<ISeason>.Get())
 				{
-					var seasons = so;
 					StoryDatabase.GetSeasons(seasons);
 
 					for (int i = 0, imax = seasons.Count; i < imax; i++)
