@@ -34,7 +34,7 @@ namespace GarneNia.UI.Menus
 			}
 
 			float contentWidth = cachedScrollRect.content.rect.width;
-			float oneLocationColumnSize = contentWidth / (float)columnNumber;
+			float oneLocationColumnSize = contentWidth / columnNumber;
 
 			// For example, width 1000, 4 columns and anchored x 0 give 500/250 - 0.5 = 1.5, which
 			// rounds to column 2.
@@ -57,7 +57,7 @@ namespace GarneNia.UI.Menus
 			// Dividing by columnNumber - 1 maps column 0 to normalized 0 and the last column to
 			// normalized 1.
 			float oneLocationColumnSize = cachedScrollRect.content.rect.width / (columnNumber - 1);
-			SnapToPosition((float)columnIndex * oneLocationColumnSize);
+			SnapToPosition(columnIndex * oneLocationColumnSize);
 		}
 
 		public void SnapToPosition(float targetXPosition)

@@ -364,7 +364,7 @@ namespace GarneNia.UI.Menus
                     // Fallback without a snapper: the index maps linearly onto the normalized
                     // position. For example, index 2 of 5 children gives 2/4 = 0.5. With one child
                     // or none, the position is 0.
-                    float scrollPosition = childs.Count > 1 ? (float)index / (float)(childs.Count - 1) : 0f;
+                    float scrollPosition = childs.Count > 1 ? (float)index / (childs.Count - 1) : 0f;
                     seasonScrollList.horizontalNormalizedPosition = scrollPosition;
                 }
             }
