@@ -59,7 +59,7 @@ namespace GarneNia.UI.Dialogs.Story
 
 		private void HandleExitButtonClick(GameObject button)
 		{
-			OpenWorldNode node = ((IStateMachineRuntime)Runtime).State as OpenWorldNode;
+			OpenWorldNode node = Runtime.State as OpenWorldNode;
 
 			// Leaving early asks for confirmation first. Both paths track the event before
 			// exiting.
@@ -113,9 +113,9 @@ namespace GarneNia.UI.Dialogs.Story
 		/// </summary>
 		public void Initialize()
 		{
-			if (!((IStateMachineRuntime)Runtime).IsPaused)
+			if (!Runtime.IsPaused)
 			{
-				((IStateMachineRuntime)Runtime).Pause();
+				Runtime.Pause();
 			}
 
 			if (locations == null)
@@ -123,7 +123,7 @@ namespace GarneNia.UI.Dialogs.Story
 				return;
 			}
 
-			OpenWorldNode node = ((IStateMachineRuntime)Runtime).State as OpenWorldNode;
+			OpenWorldNode node = Runtime.State as OpenWorldNode;
 
 			// LocationName -> LocationConfiguration
 			Dictionary<string, OpenWorldLocationConfiguration> locationDictionary = new Dictionary<string, OpenWorldLocationConfiguration>();
@@ -176,7 +176,7 @@ namespace GarneNia.UI.Dialogs.Story
 				OpenWorldMessageUtility.ShowAllWorldLocationsVisitedMessageBox(() =>
 				{
 					TrackingManager.AddAllOpenWorldLocationsVisitedEvent((GarneNia.StorySystem.IStoryRecord)(Runtime as StoryRuntime).Record);
-					OpenWorldNode openWorldNode = ((IStateMachineRuntime)Runtime).State as OpenWorldNode;
+					OpenWorldNode openWorldNode = Runtime.State as OpenWorldNode;
 					openWorldNode.Exit();
 				});
 			}
