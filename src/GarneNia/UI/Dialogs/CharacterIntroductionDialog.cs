@@ -114,7 +114,7 @@ namespace GarneNia.UI.Dialogs
             DestroyAvatar();
             if (characterRecord != null)
             {
-                AvatarRuntime avatar = Character.Avatar.Instantiate(characterRecord, avatarParent, (string)null, "Neutral");
+                AvatarRuntime avatar = Character.Avatar.Instantiate(characterRecord, avatarParent, null, "Neutral");
                 avatarInstance = avatar.gameObject;
             }
         }
