@@ -155,11 +155,11 @@ namespace GarneNia.UI.Dialogs
 		private void UpdateRewardSection()
 		{
 			var item = GarneNia.Platform.EconomySettings.Instance.GetPlayerInventoryItem<EpisodePlayerInventoryItem>(CurrentEpisode.ItemKey);
-			var isRate = item != null ? !item.AdWatched : false;
+			var canWatchAd = item != null ? !item.AdWatched : false;
 
 			var hasEnoughTickets = LocalPlayer.Instance.HasEnoughTickets(1);
 			UpdateRewardGems(FirstTimeCompleting, CurrentEpisode.RewardGems);
-			if (isRate)
+			if (canWatchAd)
 			{
 				if (FirstTimeCompleting)
 				{
@@ -191,7 +191,7 @@ namespace GarneNia.UI.Dialogs
 		{
 			var nextEpisode = CurrentEpisode.NextEpisode;
 			var item = GarneNia.Platform.EconomySettings.Instance.GetPlayerInventoryItem<EpisodePlayerInventoryItem>(CurrentEpisode.ItemKey);
-			var isRate = item != null ? !item.AdWatched : false;
+			var canWatchAd = item != null ? !item.AdWatched : false;
 
 			var hasEnoughTickets = LocalPlayer.Instance.HasEnoughTickets(1);
 
@@ -210,11 +210,11 @@ namespace GarneNia.UI.Dialogs
 				playNextEpisodeButton.SetActive(false);
 			}
 
-			doubleRewardButton.SetActive(FirstTimeCompleting && hasEnoughTickets && isRate);
+			doubleRewardButton.SetActive(FirstTimeCompleting && hasEnoughTickets && canWatchAd);
 			
 			yesNoButtonsContainer.SetActive(!hasEnoughTickets);
 
-			yesButton.SetActive(isRate);
+			yesButton.SetActive(canWatchAd);
 		}
 
 		private bool TryGetNextEpisode(IStoryController episode, out IStoryController nextEpisode)
