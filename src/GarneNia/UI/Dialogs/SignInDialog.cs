@@ -134,20 +134,20 @@ namespace GarneNia.UI.Dialogs
             // duplicate request.
             SetInteractable(false);
 
-            RequestManager.SendRequest(request, (request1) =>
+            RequestManager.SendRequest(request, (finishedRequest) =>
             {
                 SetInteractable(true);
 
                 // The error is shown before onCompleted runs, and onCompleted still runs on
                 // failure with false.
-                if (request1.HasError == true)
+                if (finishedRequest.HasError == true)
                 {
-                    ShowLoginRequestError(request1.Error);
+                    ShowLoginRequestError(finishedRequest.Error);
                 }
 
                 if (onCompleted != null)
                 {
-                    onCompleted(!request1.HasError);
+                    onCompleted(!finishedRequest.HasError);
                 }
             });
         }
