@@ -68,9 +68,9 @@ namespace StoryTime.StoryStateMachine
 		{
 			// Scans from index 0 upward and returns the first match, so list order decides which
 			// behaviour wins when several types fit.
-			for (int i = behaviours.Count, imax = 0; imax < i; imax++)
+			for (int imax = behaviours.Count, i = 0; i < imax; i++)
 			{
-				AbstractStoryControllerBehaviour behaviour = behaviours[imax];
+				AbstractStoryControllerBehaviour behaviour = behaviours[i];
 
 				// Unity's bool conversion also skips destroyed behaviour objects.
 				if (behaviour && typeof(T).IsAssignableFrom(behaviour.GetType()))
@@ -82,9 +82,9 @@ namespace StoryTime.StoryStateMachine
 
 		public IStoryControllerBehaviour GetBehaviour(Type type)
 		{
-			for (int i = behaviours.Count, imax = 0; imax < i; imax++)
+			for (int imax = behaviours.Count, i = 0; i < imax; i++)
 			{
-				AbstractStoryControllerBehaviour behaviour = behaviours[imax];
+				AbstractStoryControllerBehaviour behaviour = behaviours[i];
 
 				if (behaviour && type.IsAssignableFrom(behaviour.GetType()))
 					return behaviour;
@@ -95,9 +95,9 @@ namespace StoryTime.StoryStateMachine
 
 		public void GetBehaviours<T>(IList<T> results) where T : class, IStoryControllerBehaviour
 		{
-			for (int i = behaviours.Count, imax = 0; imax < i; imax++)
+			for (int imax = behaviours.Count, i = 0; i < imax; i++)
 			{
-				AbstractStoryControllerBehaviour behaviour = behaviours[imax];
+				AbstractStoryControllerBehaviour behaviour = behaviours[i];
 
 				// Skips null and destroyed entries.
 				if (behaviour && behaviour is T)
@@ -107,9 +107,9 @@ namespace StoryTime.StoryStateMachine
 
 		public void GetBehaviours(IList<IStoryControllerBehaviour> results, Type type)
 		{
-			for (int i = behaviours.Count, imax = 0; imax < i; imax++)
+			for (int imax = behaviours.Count, i = 0; i < imax; i++)
 			{
-				AbstractStoryControllerBehaviour behaviour = behaviours[imax];
+				AbstractStoryControllerBehaviour behaviour = behaviours[i];
 
 				if (behaviour && type.IsAssignableFrom(behaviour.GetType()))
 					results.Add(behaviour);
