@@ -86,12 +86,12 @@ namespace StoryTime.StoryStateMachine
             // Choice transitions are skipped here; they are only taken through SelectChoice when
             // the player picks one. The first unmuted valid transition wins, so list order sets
             // priority.
-            for (int i = currentTransitions.Count, j = 0; j < i; j++)
+            for (int imax = currentTransitions.Count, i = 0; i < imax; i++)
             {
-                elbeRo.Graphs.ITransition t2 = currentTransitions[j];
-                if (!t2.Mute && !(t2 is StoryChoiceTransition) && t2.Validate())
+                elbeRo.Graphs.ITransition transition = currentTransitions[i];
+                if (!transition.Mute && !(transition is StoryChoiceTransition) && transition.Validate())
                 {
-                    return t2.GetNextNode() as IState;
+                    return transition.GetNextNode() as IState;
                 }
             }
             return null;
@@ -194,9 +194,9 @@ namespace StoryTime.StoryStateMachine
         /// </summary>
         protected void OpenAllViews(IStoryRecord storyRecord)
         {
-            for (int i = storyRecord.NumViews, j = 0; j < i; j++)
+            for (int imax = storyRecord.NumViews, i = 0; i < imax; i++)
             {
-                string viewName = storyRecord.GetViewNameAt(j);
+                string viewName = storyRecord.GetViewNameAt(i);
                 IStoryRuntimeView storyView = elbeRo.Singleton.MonoBehaviourSingleton<elbeRo.UI.Window.MenuManager>.Instance.GetModalDialog(viewName) as IStoryRuntimeView;
                 if (storyView != null)
                 {
@@ -217,8 +217,8 @@ namespace StoryTime.StoryStateMachine
 
         protected void ShowView(string viewName, Action onOpened = null)
         {
-            IStoryRuntimeView Instantiated = elbeRo.Singleton.MonoBehaviourSingleton<elbeRo.UI.Window.MenuManager>.Instance.GetModalDialog(viewName) as IStoryRuntimeView;
-            ShowView(Instantiated, onOpened);
+            IStoryRuntimeView storyView = elbeRo.Singleton.MonoBehaviourSingleton<elbeRo.UI.Window.MenuManager>.Instance.GetModalDialog(viewName) as IStoryRuntimeView;
+            ShowView(storyView, onOpened);
         }
 
         protected void ShowView(IStoryRuntimeView view, Action onOpened = null)
