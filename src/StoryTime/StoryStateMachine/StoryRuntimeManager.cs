@@ -93,9 +93,9 @@ namespace StoryTime.StoryStateMachine
                 IStoryController story = storyRecord.StoryController;
                 if (!TryGetStoryRuntime(storyRecord.StoryController, out storyRuntime))
                 {
-                    GameObject storyRuntimeManager = new GameObject(story.Name);
-                    storyRuntimeManager.transform.parent = Instance.cachedTransform;
-                    StoryRuntimeBehaviour behaviour = storyRuntimeManager.AddComponent<StoryRuntimeBehaviour>();
+                    GameObject storyRuntimeObject = new GameObject(story.Name);
+                    storyRuntimeObject.transform.parent = Instance.cachedTransform;
+                    StoryRuntimeBehaviour behaviour = storyRuntimeObject.AddComponent<StoryRuntimeBehaviour>();
                     // Captured before the add, so it is an earlier story, never the new one.
                     StoryRuntimeBehaviour previousStory = Instance.storyRuntimes.FirstOrDefault();
                     Instance.storyRuntimes.Add(behaviour);
