@@ -17,7 +17,7 @@ namespace StoryTime.StoryStateMachine
         public void StartStory(IStoryRuntime storyRuntime)
         {
             runtime = storyRuntime;
-            (runtime as IStateMachineRuntime).Start();
+            runtime.Start();
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace StoryTime.StoryStateMachine
         {
             if (runtime != null)
             {
-                (runtime as IStateMachineRuntime).Update();
+                runtime.Update();
             }
         }
     }
