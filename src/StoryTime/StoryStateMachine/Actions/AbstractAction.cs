@@ -9,15 +9,14 @@ namespace StoryTime.StoryStateMachine.Actions {
   public abstract class AbstractAction: SerializedAction, IStoryAction {
     public StoryTime.StoryStateMachine.Nodes.IStoryNode ParentStoryNode{
       get{
-        // Casting through object lets this compile for any parent type. It throws
-        // InvalidCastException when the parent is not an IStoryNode.
-        return (StoryTime.StoryStateMachine.Nodes.IStoryNode)(object)parent;
+        // Throws InvalidCastException when the parent is not an IStoryNode.
+        return (StoryTime.StoryStateMachine.Nodes.IStoryNode)parent;
       }
     }
 
     public IStory RootStory{
       get{
-        return (IStory)(object)ParentStoryNode.Parent.Root;
+        return (IStory)ParentStoryNode.Parent.Root;
       }
     }
 
