@@ -83,8 +83,7 @@ namespace StoryTime.StoryStateMachine
 
 		public string GetViewNameAt(int index)
 		{
-			string name = viewNames[index];
-			return name;
+			return viewNames[index];
 		}
 
 		public override void Reset()
