@@ -51,7 +51,6 @@ namespace StoryTime.StoryStateMachine.View {
 
         private void SetChoices (List<IChoice> choices) {
             ClearChoices ();
-            int count = choices.Count;
             for(int i = 0; i < choices.Count; i++) {
                 IChoice choice = choices[i];
                 IChoiceButton choiceButton = AddChoice (choice);
