@@ -80,7 +80,7 @@ namespace StoryTime.StoryStateMachine.Nodes
 			return result;
 		}
 
-		private string SubstituteTokens(string locaId, List<SerializedToken> tokensToSubstitute)
+		private string SubstituteTokens(string localizedText, List<SerializedToken> tokensToSubstitute)
 		{
 			StoryController storyController = Controller as StoryController;
 
@@ -95,16 +95,16 @@ namespace StoryTime.StoryStateMachine.Nodes
 						// A bound token reads the live runtime parameter by name, so the text
 						// shows the current value rather than the one stored in the token.
 						IStateMachineParameter parameter = storyController.GetParameter(token.Parameter.Parameter.Name);
-						locaId = locaId.Substitute(token.Token, parameter.StringValue);
+						localizedText = localizedText.Substitute(token.Token, parameter.StringValue);
 					}
 					else
 					{
-						locaId = locaId.Substitute(token.Token, token.Value);
+						localizedText = localizedText.Substitute(token.Token, token.Value);
 					}
 				}
 			}
 
-			return locaId;
+			return localizedText;
 		}
 
 		public override void CollectObjectsUsingParameters(IList<AbstractParameter> list)
