@@ -16,11 +16,11 @@ namespace elbeRo.StateMachine.Conditions.TouchKit
 			// Tap limits are read once at creation, so later changes are not applied to the
 			// existing recognizer.
 			var recog = new TKTapRecognizer(maxDurationForTapConsideration, maxDeltaMovementForTapConsideration);
-			recog.gestureRecognizedEvent += HandleSwipeRecognizedEvent;
+			recog.gestureRecognizedEvent += HandleTapRecognizedEvent;
 			return recog;
 		}
 
-		private void HandleSwipeRecognizedEvent(TKTapRecognizer swipeRecognizer)
+		private void HandleTapRecognizedEvent(TKTapRecognizer tapRecognizer)
 		{
 			// Only sets the flag; the base class clears it again on the next update.
 			SetValid(true);
