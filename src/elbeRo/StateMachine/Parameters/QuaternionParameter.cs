@@ -46,9 +46,9 @@ namespace elbeRo.StateMachine.Parameters
 		/// <summary>
 		/// Throws on a null parameter.
 		/// </summary>
-		public static implicit operator Quaternion(QuaternionParameter boolParameter)
+		public static implicit operator Quaternion(QuaternionParameter parameter)
 		{
-			return boolParameter.Value;
+			return parameter.Value;
 		}
 
 		public override string ToString()

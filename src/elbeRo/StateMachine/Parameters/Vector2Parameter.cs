@@ -44,9 +44,9 @@ namespace elbeRo.StateMachine.Parameters
       return new Vector2Parameter(value);
     }
 
-    public static implicit operator Vector2(Vector2Parameter boolParameter)
+    public static implicit operator Vector2(Vector2Parameter parameter)
     {
-      return boolParameter.Value;
+      return parameter.Value;
     }
 
     public override string ToString()

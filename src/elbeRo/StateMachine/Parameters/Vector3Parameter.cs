@@ -44,9 +44,9 @@ namespace elbeRo.StateMachine.Parameters
       return new Vector3Parameter(value);
     }
 
-    public static implicit operator Vector3(Vector3Parameter boolParameter)
+    public static implicit operator Vector3(Vector3Parameter parameter)
     {
-      return boolParameter.Value;
+      return parameter.Value;
     }
 
     public override string ToString()
