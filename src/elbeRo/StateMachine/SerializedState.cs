@@ -126,7 +126,7 @@ namespace elbeRo.StateMachine
       int transitionCount = transitions.Count;
       for (int i = 0; i < transitionCount; ++i)
       {
-        ITransition transition = transitions[i] as ITransition;
+        ITransition transition = transitions[i];
         transition.OnStateEntered();
       }
     }
@@ -146,7 +146,7 @@ namespace elbeRo.StateMachine
       // Unlike the other loops, this one rereads transitions.Count on every pass.
       for (int i = 0; i < transitions.Count; ++i)
       {
-        ITransition transition = transitions[i] as ITransition;
+        ITransition transition = transitions[i];
         transition.OnStateExit();
       }
     }
@@ -166,7 +166,7 @@ namespace elbeRo.StateMachine
       int transitionCount = transitions.Count;
       for (int i = 0; i < transitionCount; ++i)
       {
-        ITransition transition = transitions[i] as ITransition;
+        ITransition transition = transitions[i];
         transition.OnStateUpdated();
       }
     }
@@ -257,7 +257,7 @@ namespace elbeRo.StateMachine
 
       for (int i = 0; i < transitions.Count; ++i)
       {
-        SerializedTransition transition = transitions[i] as SerializedTransition;
+        SerializedTransition transition = transitions[i];
         transition.CollectObjectsUsingParameters(list);
       }
     }
@@ -278,7 +278,7 @@ namespace elbeRo.StateMachine
       int transitionCount = transitions.Count;
       for (int i = 0; i < transitionCount; ++i)
       {
-        SerializedTransition transition = transitions[i] as SerializedTransition;
+        SerializedTransition transition = transitions[i];
         if (transition.IsUsingParameter(name))
         {
           list.Add(transition);
@@ -302,7 +302,7 @@ namespace elbeRo.StateMachine
       int transitionCount = transitions.Count;
       for (int i = 0; i < transitionCount; ++i)
       {
-        var transition = transitions[i] as SerializedTransition;
+        var transition = transitions[i];
         if (transition.IsUsingParameter(name))
         {
           return true;
