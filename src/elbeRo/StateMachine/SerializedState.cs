@@ -62,9 +62,7 @@ namespace elbeRo.StateMachine
 
     private void DestroyAllActions()
     {
-      int actionCount = actions.Count;
-
-      int i = actionCount;
+      int i = actions.Count;
       // The loop walks backwards from the last action to the first, and Destroy takes null entries
       // without failing.
       while (--i >= 0)
