@@ -8,7 +8,7 @@ namespace Tests.Story
 	using IStoryRecord = GarneNia.StorySystem.IStoryRecord;
 	using StoryRuntime = GarneNia.StorySystem.StoryRuntime;
 
-	/// <summary>Jobs 6, 7, 9: the avatar views show the characters on stage under their tags, in their skin, expression and customization.</summary>
+	/// <summary>The avatar views show the characters on stage under their tags, in their skin, expression and customization.</summary>
 	public sealed class AvatarViewTests : StoryTest
 	{
 		[Fact]

@@ -7,7 +7,7 @@ namespace Tests.Story
 	using StoryRecord = GarneNia.StorySystem.StoryRecord;
 	using StoryRuntime = GarneNia.StorySystem.StoryRuntime;
 
-	/// <summary>Job 16: the background a node sets, with an effect and a prefab at its points of interest; the next one replaces it.</summary>
+	/// <summary>The background a node sets, with an effect and a prefab at its points of interest; the next one replaces it.</summary>
 	public sealed class BackgroundTests : StoryTest
 	{
 		[Fact]

@@ -10,7 +10,7 @@ namespace Tests.Story
 	using IStoryRecord = GarneNia.StorySystem.IStoryRecord;
 	using StoryRuntime = GarneNia.StorySystem.StoryRuntime;
 
-	/// <summary>Jobs 13 and 15: the player saved every fifth choice; a timed choice counts down and takes its default.</summary>
+	/// <summary>The player saved every fifth choice; a timed choice counts down and takes its default.</summary>
 	public sealed class ChoiceRuleTests : StoryTest
 	{
 		[Fact]

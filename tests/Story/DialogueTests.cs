@@ -10,7 +10,7 @@ namespace Tests.Story
 	using Xunit;
 	using StoryRuntime = GarneNia.StorySystem.StoryRuntime;
 
-	/// <summary>Jobs 5, 10, 12, 13, 15: lines and their sounds, an answer's affinity and relationship with their particles, a premium choice refused.</summary>
+	/// <summary>Lines and their sounds, an answer's affinity and relationship with their particles, a premium choice refused.</summary>
 	public sealed class DialogueTests : StoryTest
 	{
 		[Fact]

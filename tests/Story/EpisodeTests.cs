@@ -7,7 +7,7 @@ namespace Tests.Story
 	using IStoryRecord = GarneNia.StorySystem.IStoryRecord;
 	using StoryRuntime = GarneNia.StorySystem.StoryRuntime;
 
-	/// <summary>Job 27: an episode saved midway and resumed.</summary>
+	/// <summary>An episode saved midway and resumed.</summary>
 	public sealed class EpisodeTests : StoryTest
 	{
 		[Fact]

@@ -13,7 +13,7 @@ namespace Tests.Story
 	using Xunit;
 	using IStoryRecord = GarneNia.StorySystem.IStoryRecord;
 
-	/// <summary>Job 26: the ad, achievement, tracking event and rate dialog the episodes' nodes ask for.</summary>
+	/// <summary>The ad, achievement, tracking event and rate dialog the episodes' nodes ask for.</summary>
 	public sealed class PlatformActionTests : StoryTest
 	{
 		[Fact]

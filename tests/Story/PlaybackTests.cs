@@ -11,7 +11,7 @@ namespace Tests.Story
 	using StoryRecord = GarneNia.StorySystem.StoryRecord;
 	using StoryRuntime = GarneNia.StorySystem.StoryRuntime;
 
-	/// <summary>Job 26: fast-forward by a long press, its speeds and pause; autoplay through the choices.</summary>
+	/// <summary>Fast-forward by a long press, its speeds and pause; autoplay through the choices.</summary>
 	public sealed class PlaybackTests : StoryTest
 	{
 		[Fact]

@@ -10,7 +10,7 @@ namespace Tests.Story
 	using Xunit;
 	using IStoryRecord = GarneNia.StorySystem.IStoryRecord;
 
-	/// <summary>Job 15: a premium choice unlocked by an ad and bought through the BaaS, and one refused for want of tickets.</summary>
+	/// <summary>A premium choice unlocked by an ad and bought through the BaaS, and one refused for want of tickets.</summary>
 	public sealed class PremiumChoiceTests : StoryTest
 	{
 		[Fact]

@@ -11,7 +11,7 @@ namespace Tests.Story
 	using StoryRuntime = GarneNia.StorySystem.StoryRuntime;
 
 	/// <summary>
-	/// Jobs 7, 8, 16-25: the second episode through its dialogs and views: background and music, parameters from the first
+	/// The second episode through its dialogs and views: background and music, parameters from the first
 	/// episode and global ones, name entry with the profanity check, the introduction card, skins; a chat in the messenger,
 	/// an image choice, a line in the single story view, the open world with a ticket location, logic on the
 	/// relationship, the finish.
