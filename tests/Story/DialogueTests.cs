@@ -45,7 +45,7 @@ namespace Tests.Story
 			Assert.Equal(0, ((StoryRuntime)record.Runtime).StoryController.GetInt("affinity"));
 			ParticleSystem negative = this.View.GetComponentInChildren<AffinityView>().NegativeAffinityPS;
 			Assert.Equal(12, negative.GetParticles(new ParticleSystem.Particle[20]));
-			GarneNia.Character.ICharacterRecord alex = (GarneNia.Character.ICharacterRecord)((StoryRuntime)record.Runtime).FindFirstCharacter(c => c.Tag == "NPC").Record;
+			GarneNia.Character.ICharacterRecord alex = ((StoryRuntime)record.Runtime).FindFirstCharacter(c => c.Tag == "NPC").Record;
 			Assert.Equal(-10f, LocalPlayer.Instance.Record.PlayerCharacterRecord.GetRelationshipTo(alex));
 			Assert.Equal(new[] { "fx_ui_relation_decrease", "fx_ui_relation_decrease" }, Object.FindObjectsOfType<EffectComponent>().Select(e => e.name));
 		}

@@ -40,7 +40,7 @@ namespace Tests.Story
 			Assert.Equal("rude", again.StoryController.GetString("answer"));
 			Assert.False(again.StoryController.GetBool("kind"));
 			Assert.Equal(StoryTime.Characters.Gender.Male, LocalPlayer.Instance.GetGender());
-			GarneNia.Character.ICharacterRecord alex = (GarneNia.Character.ICharacterRecord)again.FindFirstCharacter(c => c.Tag == "NPC").Record;
+			GarneNia.Character.ICharacterRecord alex = again.FindFirstCharacter(c => c.Tag == "NPC").Record;
 			Assert.Equal("AlexCharacter", alex.Settings.name);
 			Assert.Same(LocalPlayer.Instance.Record.PlayerCharacterRecord, again.FindFirstCharacter(c => c.Tag == "Player").Record);
 		}

@@ -42,7 +42,7 @@ namespace Tests.Story
 			this.Click("closeButton#2");
 
 			this.RunUntil(() => this.ShownText == "Do you like my beach look?", 5f);
-			ICharacterRecord alex = (ICharacterRecord)runtime.GetCharacterAt(0);
+			ICharacterRecord alex = runtime.GetCharacterAt(0);
 			Assert.Equal("Casual", alex.SkinName);
 			Assert.Equal("Happy", alex.ExpressionName);
 			Assert.Equal("Casual", runtime.StoryController.GetString("alex_skin"));
@@ -64,7 +64,7 @@ namespace Tests.Story
 			this.TapUntil(() => runtime.State.UniqueName == "e2_photo");
 			Assert.Equal(4, this.Manager.Find("MessengerStoryView").GetComponentsInChildren<MessengerSpeechBubble>(true).Length);
 			Assert.Contains("text text: Which photo do you send?", this.Look());
-			ImageChoiceDialog photos = (ImageChoiceDialog)ImageChoiceDialog.Instance;
+			ImageChoiceDialog photos = ImageChoiceDialog.Instance;
 			ExecuteEvents.Click(photos.GetComponentsInChildren<ImageChoiceButton>().Single(b => b.Choice.UniqueName == "e2_c_photo_sea").gameObject);
 			this.Click("confirmButton");
 			this.TapUntil(() => runtime.State.UniqueName == "e2_town");
