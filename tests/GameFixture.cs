@@ -88,7 +88,7 @@ namespace Tests
 					if (field.IsLiteral || field.FieldType.IsPointer)
 						continue;
 					object value = field.GetValue(null);
-					if ((value is ICollection collection && collection.Count > 0))
+					if (value is ICollection collection && collection.Count > 0)
 						StaticState.Filled.Add(field);
 					yield return field;
 				}
