@@ -16,9 +16,9 @@ namespace Tests.Start
 			this.Click("confirmButton");
 			Assert.Contains("text text: Hi! Is this seat free, mister?", this.Look());
 			this.Click("blocker");
-			List<string> line = this.Look();
-			Assert.Contains("text text: Sure, sit down. I am Sam.", line);
-			Assert.Contains("text text: Sam", line);
+			List<string> lines = this.Look();
+			Assert.Contains("text text: Sure, sit down. I am Sam.", lines);
+			Assert.Contains("text text: Sam", lines);
 			this.Click("blocker");
 			this.Click("choiceButton(Clone)#1");
 			Assert.Contains("text text: Thanks! It was my grandmother's.", this.Look());
