@@ -37,8 +37,7 @@ namespace GarneNia.Platform.BaaS.Requests
                     HandleAddCurrencyBalanceSuccess(response);
             },
                 (global::ChilliConnect.AddCurrencyBalanceRequest request, AddCurrencyBalanceError error) => {
-                    // This overload takes the error type and finishes the request as failed.
-                    HandleAddCurrencyBalanceSuccess(error);
+                    HandleAddCurrencyBalanceError(error);
             });
         }
 
@@ -53,7 +52,7 @@ namespace GarneNia.Platform.BaaS.Requests
             FinishWithMessage(message);
         }
 
-        private void HandleAddCurrencyBalanceSuccess(AddCurrencyBalanceError error)
+        private void HandleAddCurrencyBalanceError(AddCurrencyBalanceError error)
         {
             string message = error.ErrorDescription;
             Debug.Log(message);

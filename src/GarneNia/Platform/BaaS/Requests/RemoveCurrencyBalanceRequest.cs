@@ -53,9 +53,7 @@ namespace GarneNia.Platform.BaaS.Requests
                 },
                 (reqq, error) =>
                 {
-                    // This is the error overload of the same method name, chosen by its argument
-                    // type; it finishes with an error.
-                    HandleRemoveCurrencyBalanceSuccess(error);
+                    HandleRemoveCurrencyBalanceError(error);
                 }
             );
         }
@@ -70,7 +68,7 @@ namespace GarneNia.Platform.BaaS.Requests
             FinishWithMessage(successMessage);
         }
 
-        private void HandleRemoveCurrencyBalanceSuccess(RemoveCurrencyBalanceError error)
+        private void HandleRemoveCurrencyBalanceError(RemoveCurrencyBalanceError error)
         {
             string errorMessage = error.ErrorDescription;
             Debug.Log(errorMessage);
