@@ -44,14 +44,14 @@ namespace GarneNia.Platform.BaaS.Requests
 
         protected override void StartRequest()
         {
-            this.RequestMetaDefinitions();
+            this.RequestInventoryDefinitions();
         }
 
 
         /// <summary>
         /// Requests a page of inventory definitions from the catalog.
         /// </summary>
-        private void RequestMetaDefinitions()
+        private void RequestInventoryDefinitions()
         {
             if (this.Page == 1)
             {
