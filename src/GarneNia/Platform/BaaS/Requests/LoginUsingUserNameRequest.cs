@@ -34,14 +34,14 @@ namespace GarneNia.Platform.BaaS.Requests
 
             protected override void StartRequest()
             {
-                LoginUsingEmail();
+                LoginUsingUserName();
             }
 
             #endregion
 
             #region Private Functions
 
-            private void LoginUsingEmail()
+            private void LoginUsingUserName()
             {
                 StatusMessage = "BaaS.Status.LoginUsingUserName";
 
