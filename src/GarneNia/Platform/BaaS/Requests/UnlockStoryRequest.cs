@@ -24,18 +24,18 @@ namespace GarneNia.Platform.BaaS.Requests
 			if (EconomySettings.Instance.GetPlayerInventoryItem<StoryPlayerInventoryItem>(StoryMetadata.ItemKey) 
 			    != null)
 			{
-				var message0 = "Story already unlocked: " + StoryMetadata.Key;
+				var message = "Story already unlocked: " + StoryMetadata.Key;
 				
-				Debug.Log(message0);
-				FinishWithMessage(message0);
+				Debug.Log(message);
+				FinishWithMessage(message);
 			}
 			else
 			{
 				var parameters = new Dictionary<string, MultiTypeValue>();
 				parameters.Add("StoryItemKey", StoryMetadata.ItemKey);
-				var resetStoryRequest = new RunScriptRequestDesc("UNLOCK_STORY");
-				resetStoryRequest.Params = parameters;
-				ChilliConnectManager.Sdk.CloudCode.RunScript(resetStoryRequest,
+				var unlockStoryRequest = new RunScriptRequestDesc("UNLOCK_STORY");
+				unlockStoryRequest.Params = parameters;
+				ChilliConnectManager.Sdk.CloudCode.RunScript(unlockStoryRequest,
 					(request, response) =>
 					{
 						HandleUnlockStoryResponse(response);
