@@ -208,8 +208,8 @@ namespace GarneNia.Platform.Notifications
                     if (success)
                     {
                         var deviceToken = GetDeviceToken();
-                        var registerRequest = new BaaS.Requests.UnregisterPushTokenRequest(service, deviceToken);
-                        BaaS.Requests.RequestManager.SendRequest(registerRequest, (request) => AreNotificationsEnabled = false);
+                        var unregisterRequest = new BaaS.Requests.UnregisterPushTokenRequest(service, deviceToken);
+                        BaaS.Requests.RequestManager.SendRequest(unregisterRequest, (request) => AreNotificationsEnabled = false);
                     }
                     else
                     {
