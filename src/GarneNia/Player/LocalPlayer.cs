@@ -34,7 +34,7 @@ namespace GarneNia.Player
 	{
 		private static LocalPlayer instance;
 
-		private elbeRo.General.Coroutine gemsReplenishCoroutine;
+		private elbeRo.General.Coroutine ticketsReplenishCoroutine;
 
 		private TimeTracker timeTracker;
 
@@ -114,12 +114,12 @@ namespace GarneNia.Player
 			DetectNetworkReachability.Instance.OnInternetReachabilityChanged -= HandleInternetReachabilityChangedEvent;
 			DetectNetworkReachability.Instance.OnBecameActive -= HandleAppBecameActive;
 
-			if (gemsReplenishCoroutine != null)
+			if (ticketsReplenishCoroutine != null)
 			{
 				// Any pending ticket replenish coroutine is stopped so that it cannot send a
 				// request after the record is cleared.
-				gemsReplenishCoroutine.KillCoroutine();
-				gemsReplenishCoroutine = null;
+				ticketsReplenishCoroutine.KillCoroutine();
+				ticketsReplenishCoroutine = null;
 			}
 
 			if (timeTracker != null)
@@ -571,10 +571,10 @@ namespace GarneNia.Player
 		/// <param name="event">The event.</param>
 		public void HandleCurrencyReplenishedEvent(CurrencyReplenishedEvent @event)
 		{
-			if (gemsReplenishCoroutine != null)
+			if (ticketsReplenishCoroutine != null)
 			{
-				gemsReplenishCoroutine.KillCoroutine();
-				gemsReplenishCoroutine = null;
+				ticketsReplenishCoroutine.KillCoroutine();
+				ticketsReplenishCoroutine = null;
 			}
 
 			// Any earlier timer is always cancelled, and a new one starts only for a future time,
@@ -582,7 +582,7 @@ namespace GarneNia.Player
 			if (@event.NextReplenishTime > DateTime.Now)
 			{
 				ReplenishTimeStamp = @event.NextReplenishTime;
-				gemsReplenishCoroutine = elbeRo.General.Coroutine.Create(ReplenishTickets(ReplenishTimeStamp));
+				ticketsReplenishCoroutine = elbeRo.General.Coroutine.Create(ReplenishTickets(ReplenishTimeStamp));
 			}
 		}
 
