@@ -25,9 +25,9 @@ namespace GarneNia.Platform.BaaS.Requests
             {
                 HandleLinkMobileDeviceIdSuccess( response );
             },
-            ( LinkMobileDeviceIdRequest mobileRequest, LinkMobileDeviceIdError response ) =>
+            ( LinkMobileDeviceIdRequest mobileRequest, LinkMobileDeviceIdError error ) =>
             {
-                HandleLinkMobileDeviceIdError( response );
+                HandleLinkMobileDeviceIdError( error );
             } );
         }
 

@@ -35,9 +35,9 @@ namespace GarneNia.Platform.BaaS.Requests
             {
                 HandleLoginUsingDeviceIdSuccess( response );
             },
-            ( LogInUsingMobileDeviceIdRequest mobileRequest, LogInUsingMobileDeviceIdError response ) =>
+            ( LogInUsingMobileDeviceIdRequest mobileRequest, LogInUsingMobileDeviceIdError error ) =>
             {
-                HandleLoginUsingDeviceIdError( response );
+                HandleLoginUsingDeviceIdError( error );
             } );
         }
 

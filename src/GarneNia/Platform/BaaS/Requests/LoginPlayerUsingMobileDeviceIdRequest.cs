@@ -34,9 +34,9 @@ namespace GarneNia.Platform.BaaS.Requests
             {
                 HandleLoginUsingDeviceIdSuccess( response );
             },
-            ( LogInUsingMobileDeviceIdRequest mobileRequest, LogInUsingMobileDeviceIdError response ) =>
+            ( LogInUsingMobileDeviceIdRequest mobileRequest, LogInUsingMobileDeviceIdError error ) =>
             {
-                HandleLoginUsingDeviceIdError( response );
+                HandleLoginUsingDeviceIdError( error );
             } );
         }
 
