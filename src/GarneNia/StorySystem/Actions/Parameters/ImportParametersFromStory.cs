@@ -72,11 +72,11 @@ namespace GarneNia.StorySystem.Actions.Parameters
             {
                 // Only reports a match when both stories declare the name with the same type,
                 // which mirrors the rule used during import.
-                var targetParameter1 = referenceStory.GetParameter(parameterName);
-                var targetParameter2 = ((StateMachineController)Controller).GetParameter(parameterName);
-                if(targetParameter1 != null && targetParameter2 != null)
+                var sourceParameter = referenceStory.GetParameter(parameterName);
+                var targetParameter = ((StateMachineController)Controller).GetParameter(parameterName);
+                if(sourceParameter != null && targetParameter != null)
                 {
-                    return targetParameter1.Type == targetParameter2.Type;
+                    return sourceParameter.Type == targetParameter.Type;
                 }
             }
             return false;
