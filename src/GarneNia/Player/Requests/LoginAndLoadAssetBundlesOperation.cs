@@ -30,19 +30,19 @@ namespace GarneNia.Player.Requests {
         /// </summary>
         protected override RequestQueue CreateRequestQueue() {
             var queue = new RequestQueue();
-            queue.Enqueue((IRequest)new CreateOrLoginPlayerRequest());
-            queue.Enqueue((IRequest)new GetPlayerDataRequest(this.Player));
-            queue.Enqueue((IRequest)new SynchronizeCloudDataRequest(this.Player, false));
-            queue.Enqueue((IRequest)new GetPlayerCurrencyBalanceRequest(this.Player));
-            queue.Enqueue((IRequest)new GetPlayerDetailsRequest(this.Player));
-            queue.Enqueue((IRequest)new ReplenishCurrencyRequest(this.Player, Currency.Tickets));
-            queue.Enqueue((IRequest)new EnableNotifcationsRequest());
+            queue.Enqueue(new CreateOrLoginPlayerRequest());
+            queue.Enqueue(new GetPlayerDataRequest(this.Player));
+            queue.Enqueue(new SynchronizeCloudDataRequest(this.Player, false));
+            queue.Enqueue(new GetPlayerCurrencyBalanceRequest(this.Player));
+            queue.Enqueue(new GetPlayerDetailsRequest(this.Player));
+            queue.Enqueue(new ReplenishCurrencyRequest(this.Player, Currency.Tickets));
+            queue.Enqueue(new EnableNotifcationsRequest());
             AssetBundlesRequest = new AssetBundleRequest(AssetBundleConsts.DefaultAssetBundleNames);
             // Thumbnails are kicked off only once the default bundles succeed; on failure no
             // thumbnails are requested here.
             AssetBundlesRequest.OnSucceeded += GetAllStartingAssetBundlesRequest_OnSucceeded;
-            queue.Enqueue((IRequest)AssetBundlesRequest);
-            queue.Enqueue((IRequest)new StartSessionRequest());
+            queue.Enqueue(AssetBundlesRequest);
+            queue.Enqueue(new StartSessionRequest());
             return queue;
         }
 
