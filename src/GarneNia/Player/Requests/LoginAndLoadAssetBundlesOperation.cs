@@ -52,8 +52,8 @@ namespace GarneNia.Player.Requests {
         /// </summary>
         private void GetAllStartingAssetBundlesRequest_OnSucceeded(IRequest request) {
             foreach (StoryMetadata metadata in EconomySettings.Instance.GetAllMetadata<StoryMetadata>()) {
-                foreach (EpisodeMetadata episodeBundle in metadata.EpisodeMetadata) {
-                    episodeBundle.LoadThumbnailAsync();
+                foreach (EpisodeMetadata episode in metadata.EpisodeMetadata) {
+                    episode.LoadThumbnailAsync();
                 }
             }
         }
