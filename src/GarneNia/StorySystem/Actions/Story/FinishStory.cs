@@ -13,10 +13,9 @@ namespace GarneNia.StorySystem.Actions.Story
         {
             base.OnStateEnter();
 
-            StoryTime.StoryStateMachine.IStoryRecord ir = Runtime.Record;
             // The record must be a StoryRecord; any other type makes sr null and the next line
             // throws.
-            StoryRecord sr = ir as StoryRecord;
+            StoryRecord sr = Runtime.Record as StoryRecord;
             LocalPlayer.Instance.FinishEpisode(sr.EpisodeMetadata);
         }
     }
