@@ -13,10 +13,10 @@ namespace GarneNia.StorySystem.Actions.Story
         {
             base.OnStateEnter();
 
-            // The record must be a StoryRecord; any other type makes sr null and the next line
-            // throws.
-            StoryRecord sr = Runtime.Record as StoryRecord;
-            LocalPlayer.Instance.FinishEpisode(sr.EpisodeMetadata);
+            // The record must be a StoryRecord; any other type makes storyRecord null and the next
+            // line throws.
+            StoryRecord storyRecord = Runtime.Record as StoryRecord;
+            LocalPlayer.Instance.FinishEpisode(storyRecord.EpisodeMetadata);
         }
     }
 }
