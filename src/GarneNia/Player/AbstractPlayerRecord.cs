@@ -127,7 +127,7 @@ namespace GarneNia.Player
         {
             // The password is kept in platform prefs under the key "Password", not in this record,
             // so it is never saved with the profile and is not copied by Clone.
-            get { return elbeRo.Platform.PlayerPrefsManager.GetString("Password", string.Empty, (string)null); }
+            get { return elbeRo.Platform.PlayerPrefsManager.GetString("Password", string.Empty, null); }
             set { elbeRo.Platform.PlayerPrefsManager.SetString("Password", value, null); }
         }
 

@@ -285,7 +285,7 @@ namespace GarneNia.StorySystem
 							story.GetPath(currentPath, currentNode, lastNode);
 							if(currentPath.Count > 0)
 							{
-								return 1.0f - Mathf.Clamp01((float)(currentPath.Count - 1) / (float)path.Count);
+								return 1.0f - Mathf.Clamp01((float)(currentPath.Count - 1) / path.Count);
 							}
 						}
 					}
