@@ -36,7 +36,7 @@ namespace GarneNia.Platform.Tracking
 		/// entries or when the session ends on pause, and it is shared by every caller because all
 		/// event methods are static.
 		/// </summary>
-		private static List<MetricsEvent> metricEvents = new List<MetricsEvent> (20);
+		private static List<MetricsEvent> metricEvents = new List<MetricsEvent> (BaaS.Requests.AddEventsRequest.AddEventsBatchSize);
 		/// <summary>
 		/// Set only by the backend session-started event and never reset here, so refreshes on
 		/// resume are sent only after the first session has begun.
@@ -406,7 +406,7 @@ namespace GarneNia.Platform.Tracking
 
 			// The check is for exactly 20, the initial capacity. Every add path checks right after
 			// a single add, so the count never passes 20 between flushes.
-			if (metricEvents.Count == 20)
+			if (metricEvents.Count == BaaS.Requests.AddEventsRequest.AddEventsBatchSize)
 			{
 				SendMetricEvents ();
 			}
