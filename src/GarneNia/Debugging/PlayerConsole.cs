@@ -164,9 +164,9 @@ namespace GarneNia.Debugging
         private void DrawProfanityFilterConsole()
         {
             // true means the name contains profanity, so the label reads "not allowed".
-            bool success = ProfanityFilter.ContainsProfanity(LocalPlayer.Instance.Name);
+            bool containsProfanity = ProfanityFilter.ContainsProfanity(LocalPlayer.Instance.Name);
 
-            GUILayout.Label("ProfanityFilter: Your name \"" + LocalPlayer.Instance.Name + "\" is " + (success ? "not allowed." : "allowed"));
+            GUILayout.Label("ProfanityFilter: Your name \"" + LocalPlayer.Instance.Name + "\" is " + (containsProfanity ? "not allowed." : "allowed"));
         }
         
 		/// <summary>
