@@ -21,13 +21,13 @@ namespace GarneNia.StorySystem
 		}
 
 		/// <summary>
-		/// Returns the saved record for this controller or creates and adds a new one; the cast
-		/// tests whether a valid record was found.
+		/// Returns the saved record for this controller or creates and adds a new one; the record's
+		/// bool conversion tests whether a valid record was found.
 		/// </summary>
 		public IStoryRecord										LoadOrCreateRecord(IStoryController controller)
 		{
 			StoryRecord record									= FindFirst(r => r.StoryController.Id == controller.Id);
-			if(!(SerializedUnique)record)
+			if(!record)
 			{
 				EpisodeMetadata episodeMetadata					= EconomySettings.Instance.GetMetadata<EpisodeMetadata>(controller.GetBehaviour<RaltarixStoryExtension>().Key);
 				record											= new StoryRecord(episodeMetadata, controller);
@@ -43,7 +43,7 @@ namespace GarneNia.StorySystem
 		{
 			IStoryController controller							= StoryDatabase.GetEpisode(episodeMetadata);
 			StoryRecord record									= FindFirst(r => r.StoryController.Id == controller.Id);
-			if(!(SerializedUnique)record)
+			if(!record)
 			{
 				record											= new StoryRecord(episodeMetadata, controller);
 				Add(record);
