@@ -32,12 +32,7 @@ namespace Tests.Story
 		/// <summary>The line the player reads: in the text box, or in a character's bubble.</summary>
 		protected string ShownText
 		{
-			get { return this.Shown<TextView>(); }
-		}
-
-		private string Shown<T>() where T : AbstractTextView
-		{
-			return this.View.GetComponentsInChildren<T>().Select(view => StoryTest.Get<Text>(view, "text").text).FirstOrDefault();
+			get { return this.View.GetComponentsInChildren<TextView>().Select(view => StoryTest.Get<Text>(view, "text").text).FirstOrDefault(); }
 		}
 
 		/// <summary>The texts of the choice buttons on screen.</summary>
