@@ -3,6 +3,9 @@ namespace Tests.Start
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
+	using System.Reflection;
+	using ChilliConnect;
+	using GarneNia.Platform.Tracking;
 	using GarneNia.Player;
 	using UnityEngine;
 	using Scene = Host.Scene;
@@ -56,6 +59,14 @@ namespace Tests.Start
 		protected List<string> Look()
 		{
 			return Screen.Look().Select(line => line.Trim()).ToList();
+		}
+
+		/// <summary>The BaaS metrics events the tracking manager holds until it sends them.</summary>
+		protected static IEnumerable<MetricsEventDesc> Tracked()
+		{
+			List<MetricsEvent> events = (List<MetricsEvent>)typeof(TrackingManager).GetField("metricEvents", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			PropertyInfo desc = typeof(MetricsEvent).GetProperty("Desc", BindingFlags.Instance | BindingFlags.NonPublic);
+			return events.Select(e => (MetricsEventDesc)desc.GetValue(e)).ToList();
 		}
 	}
 }

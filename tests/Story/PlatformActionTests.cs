@@ -1,13 +1,11 @@
 namespace Tests.Story
 {
-	using System.Collections.Generic;
 	using System.Linq;
-	using System.Reflection;
 	using ChilliConnect;
 	using GarneNia.Platform.Social;
-	using GarneNia.Platform.Tracking;
 	using GarneNia.UI.Dialogs;
 	using Helpshift;
+	using Tests.Start;
 	using UnityEngine;
 	using UnityEngine.Advertisements;
 	using Xunit;
@@ -22,7 +20,7 @@ namespace Tests.Story
 			IStoryRecord record = this.StartEpisode("STORY_01_EP_01");
 
 			Assert.Equal(new[] { "preEpisode" }, Advertisement.Shown);
-			Assert.Contains("ADWATCHED", PlatformActionTests.Tracked().Select(e => e.Type));
+			Assert.Contains("ADWATCHED", HostTest.Tracked().Select(e => e.Type));
 			Engine.Frame(0.1f);
 			this.Tap();
 			this.Pick("Josie");
@@ -33,7 +31,7 @@ namespace Tests.Story
 			this.Pick("Nice umbrella!");
 			this.TapUntil(() => record.Runtime == null);
 
-			MetricsEventDesc tracked = PlatformActionTests.Tracked().Last(e => e.Type == "episode_choice");
+			MetricsEventDesc tracked = HostTest.Tracked().Last(e => e.Type == "episode_choice");
 			Assert.Equal("cafe", tracked.Parameters["answer"]);
 			AchievementSettings metAlex = AchievementsDatabase.GetAchievements().OfType<AchievementSettings>().Single(a => a.EventName == "met_alex");
 			Assert.Equal(1f, metAlex.Progress);
@@ -60,14 +58,6 @@ namespace Tests.Story
 
 			Assert.Equal(alerts + 1, HelpshiftSdk.getInstance().RateAppAlertsShown.Count);
 			Assert.Equal(1, PlayerPrefs.GetInt(RateAppDialog.NumberOfTimesShownKey));
-		}
-
-		/// <summary>The BaaS metrics events the tracking manager holds until it sends them.</summary>
-		private static IEnumerable<MetricsEventDesc> Tracked()
-		{
-			List<MetricsEvent> events = (List<MetricsEvent>)typeof(TrackingManager).GetField("metricEvents", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-			PropertyInfo desc = typeof(MetricsEvent).GetProperty("Desc", BindingFlags.Instance | BindingFlags.NonPublic);
-			return events.Select(e => (MetricsEventDesc)desc.GetValue(e)).ToList();
 		}
 	}
 }
