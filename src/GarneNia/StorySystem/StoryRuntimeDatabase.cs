@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using UnityEngine;
 using elbeRo.Database;
-using elbeRo.Serialization;
 using GarneNia.Platform;
 using GarneNia.Platform.Data;
 using StoryTime.StoryStateMachine;

@@ -1,5 +1,4 @@
 using elbeRo.General;
-using elbeRo.StateMachine;
 using UnityEngine;
 
 namespace StoryTime.StoryStateMachine

@@ -3,7 +3,6 @@ using GarneNia.Platform.Tracking;
 using GarneNia.StorySystem.Nodes;
 using GarneNia.UI.OpenWorld;
 using elbeRo.Singleton;
-using elbeRo.StateMachine;
 using elbeRo.UI.UGUI;
 using StoryTime.StoryStateMachine;
 using System;
