@@ -94,7 +94,7 @@ namespace elbeRo.StateMachine
 		public override bool Equals(object other)
 		{
 			StateMachineController controller = other as StateMachineController;
-			return (object)controller != null ? (Object)Asset == controller.Asset : base.Equals(other);
+			return (object)controller != null ? Asset == controller.Asset : base.Equals(other);
 		}
 
 		public override int GetHashCode()
