@@ -86,7 +86,7 @@ namespace GarneNia.StorySystem.Nodes
             base.OnEnter();
 
             // The view is reused only when an OpenWorldView with the matching name is already
-            // open; otherwise any current view is closed first.
+            // open; otherwise any current view is closed first, when a view of that name exists.
             if (Runtime.View == null || !(Runtime.View is OpenWorldView) || !((Runtime.View as OpenWorldView).Name == openWorldViewName))
             {
                 // If no dialog with this name exists, the current view is kept, no view is opened,
