@@ -51,8 +51,6 @@ namespace UnityEngine
 			return PlayerPrefs.Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
 		}
 
-		public static bool HasKey(string key) { return PlayerPrefs.Values.ContainsKey(key); }
-
 		public static void DeleteKey(string key)
 		{
 			PlayerPrefs.Values.Remove(key);
