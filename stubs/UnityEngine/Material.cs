@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine (not the engine): a material, which keeps its shader; nothing is drawn.
+// Stand-in of the Unity engine (not the engine): a material; nothing is drawn.
 namespace UnityEngine
 {
 	public class Material : Object
@@ -6,8 +6,6 @@ namespace UnityEngine
 		/// <summary>A blank placeholder (what a data file's art reference becomes).</summary>
 		private Material() { }
 
-		public Material(Shader shader) { this.shader = shader; }
-
-		public Shader shader { get; set; }
+		public Material(Shader shader) { }
 	}
 }
