@@ -1,5 +1,5 @@
 // Stand-in of the Unity engine (not the engine): the look of Android's activity indicator.
 namespace UnityEngine
 {
-	public enum AndroidActivityIndicatorStyle { DontShow = -1, Small = 2 }
+	public enum AndroidActivityIndicatorStyle { Small = 2 }
 }
