@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine (not the engine): a particle system that keeps its play state and the particles emitted, which live Unity's default 5 seconds; nothing is drawn.
+// Stand-in of the Unity engine (not the engine): a particle system that keeps the particles emitted, which live Unity's default 5 seconds; nothing is drawn.
 namespace UnityEngine
 {
 	using System.Collections.Generic;
@@ -34,27 +34,13 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isPlaying { get; private set; }
-
 		public EmissionModule emission { get { return new EmissionModule(this); } }
 
-		public void Play(bool withChildren = true)
-		{
-			foreach (ParticleSystem s in this.Systems(withChildren))
-				s.isPlaying = true;
-		}
+		public void Play(bool withChildren = true) { }
 
-		public void Stop(bool withChildren = true)
-		{
-			foreach (ParticleSystem s in this.Systems(withChildren))
-				s.isPlaying = false;
-		}
+		public void Stop(bool withChildren = true) { }
 
-		public void Pause(bool withChildren = true)
-		{
-			foreach (ParticleSystem s in this.Systems(withChildren))
-				s.isPlaying = false;
-		}
+		public void Pause(bool withChildren = true) { }
 
 		public void Clear(bool withChildren = true)
 		{
@@ -69,7 +55,7 @@ namespace UnityEngine
 				this.born.Add(new KeyValuePair<float, Particle>(Time.time, new Particle { position = this.transform.position, size = 1f }));
 		}
 
-		/// <summary>Ages the particles by t seconds at once (from none with restart) and leaves the systems not playing (paused, as Unity does).</summary>
+		/// <summary>Ages the particles by t seconds at once (from none with restart).</summary>
 		public void Simulate(float t, bool withChildren, bool restart, bool fixedTimeStep)
 		{
 			foreach (ParticleSystem s in this.Systems(withChildren))
@@ -78,7 +64,6 @@ namespace UnityEngine
 					s.born.Clear();
 				for (int i = 0; i < s.born.Count; i++)
 					s.born[i] = new KeyValuePair<float, Particle>(s.born[i].Key - t, s.born[i].Value);
-				s.isPlaying = false;
 			}
 		}
 
