@@ -9,7 +9,6 @@ namespace UnityEngine.SceneManagement
 	{
 		private const int LoadFrames = 3;
 
-		private static Scene active = new Scene(string.Empty);
 		private static AsyncOperation loading;
 		private static string loadingName;
 		private static int loadedFrames;
@@ -39,7 +38,6 @@ namespace UnityEngine.SceneManagement
 			SceneManager.loading = null;
 			foreach (GameObject root in Engine.Roots.Where(r => !r.KeptOnLoad))
 				root.DestroyNow();
-			SceneManager.active = new Scene(SceneManager.loadingName);
 			SceneManager.Builds[SceneManager.loadingName]();
 			operation.progress = 1f;
 			operation.isDone = true;
