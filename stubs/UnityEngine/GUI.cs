@@ -14,14 +14,12 @@ namespace UnityEngine
 		private static readonly Dictionary<string, string> passTexts = new Dictionary<string, string>();
 		private static GUISkin skinValue;
 
-		/// <summary>A control shown in a pass: its kind (Button, Label, SelectionGrid, TextField), its text (a text field's name), its place in the pass and how deep it is in groups.</summary>
+		/// <summary>A control shown in a pass: its kind (Button, Label, SelectionGrid, TextField), its text (a text field's name) and how deep it is in groups.</summary>
 		public sealed class Control
 		{
 			public string Kind { get; internal set; }
 
 			public string Label { get; internal set; }
-
-			public int Order { get; internal set; }
 
 			public int Depth { get; internal set; }
 
@@ -82,7 +80,7 @@ namespace UnityEngine
 		internal static bool Show(string kind, string label)
 		{
 			int occurrence = GUI.controls.Count(c => c.Label == label) + 1;
-			GUI.controls.Add(new Control { Kind = kind, Label = label, Order = GUI.controls.Count, Depth = GUI.Depth });
+			GUI.controls.Add(new Control { Kind = kind, Label = label, Depth = GUI.Depth });
 			return GUI.passClicks.Remove(label + "#" + occurrence) || (occurrence == 1 && GUI.passClicks.Remove(label));
 		}
 
@@ -97,7 +95,7 @@ namespace UnityEngine
 				GUI.passTexts.Remove(name);
 				text = typed;
 			}
-			GUI.controls.Add(new Control { Kind = "TextField", Label = name, Text = text, Order = GUI.controls.Count, Depth = GUI.Depth });
+			GUI.controls.Add(new Control { Kind = "TextField", Label = name, Text = text, Depth = GUI.Depth });
 			return text;
 		}
 	}
