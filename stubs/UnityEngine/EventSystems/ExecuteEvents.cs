@@ -67,9 +67,7 @@ namespace UnityEngine.EventSystems
 				held();
 			Input.Touch(data.position, false);
 			ExecuteEvents.Execute(ExecuteEvents.GetEventHandler<IPointerUpHandler>(hit), data, ExecuteEvents.pointerUpHandler);
-			GameObject handler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(hit);
-			data.pointerPress = handler;
-			bool clicked = handler != null && ExecuteEvents.Execute(handler, data, ExecuteEvents.pointerClickHandler);
+			bool clicked = ExecuteEvents.Execute(ExecuteEvents.GetEventHandler<IPointerClickHandler>(hit), data, ExecuteEvents.pointerClickHandler);
 			return clicked || (held != null && pressed);
 		}
 

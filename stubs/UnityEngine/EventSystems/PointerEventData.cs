@@ -13,8 +13,5 @@ namespace UnityEngine.EventSystems
 
 		/// <summary>How far the pointer moved since the last frame.</summary>
 		public Vector2 delta { get; set; }
-
-		/// <summary>The object that received the press.</summary>
-		public GameObject pointerPress { get; set; }
 	}
 }
