@@ -26,21 +26,6 @@ namespace ChilliConnect
 		private static string file;
 
 		/// <summary>
-		/// Forgets every player, receipt and metrics session and rereads the catalog; an opened file is
-		/// emptied too. SDK objects that were logged in are logged out by this, as their player no
-		/// longer exists.
-		/// </summary>
-		public static void Reset()
-		{
-			players.Clear();
-			redeemedReceipts.Clear();
-			metricsSessions.Clear();
-			catalog = null;
-			itemCount = 0;
-			Save();
-		}
-
-		/// <summary>
 		/// Keeps the server in the file from now on: the players, receipts and item count are read from
 		/// it when it exists (in place of those held), else written to it, and written after each request.
 		/// </summary>
