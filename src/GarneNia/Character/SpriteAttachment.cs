@@ -43,9 +43,9 @@ namespace GarneNia.Character
 
 		public override Vector3 ScaleAttachment(Slot slot)
 		{
-			// Both x and y use rect.width, so a non-square sprite is stretched square. For
-			// example, a 64x32 sprite with scale 1 gives (64,64,1).
-			return sprite ? Vector3.Scale(slot.Scale, new Vector3(sprite.rect.width, sprite.rect.width, 1f)) : slot.Scale;
+			// The sprite's size in pixels scales the slot's scale. For example, a 64x32 sprite with
+			// scale 1 gives (64,32,1).
+			return sprite ? Vector3.Scale(slot.Scale, new Vector3(sprite.rect.width, sprite.rect.height, 1f)) : slot.Scale;
 		}
 
 		public override AbstractAttachmentRecord CreateRecord()
