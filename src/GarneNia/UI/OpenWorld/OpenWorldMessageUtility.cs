@@ -8,16 +8,16 @@ namespace GarneNia.UI.OpenWorld
 	{
 		/// <summary>
 		/// The title and message arrive already localized from the caller. Only the button label
-		/// key is passed through.
+		/// is localized here.
 		/// </summary>
 		public static void ShowFirstTimeVisitingWorldMessageBox(string title, string message)
 		{
-			MessageUtility.ShowOKMessageBox(title, message, "Button.Label.OK");
+			MessageBoxDialog.Instance.Show(title, message, new MessageBoxDialog.ButtonCallback("Button.Label.OK".GetLocalized()));
 		}
 
 		public static void ShowFirstTimeCanExitWorldMessageBox(string title, string message)
 		{
-			MessageUtility.ShowOKMessageBox(title, message, "Button.Label.OK");
+			MessageBoxDialog.Instance.Show(title, message, new MessageBoxDialog.ButtonCallback("Button.Label.OK".GetLocalized()));
 		}
 
 		/// <summary>
