@@ -16,7 +16,7 @@ namespace Tests.Story
 			LocalPlayer.Instance.SetPlayerCharacter(GameSettings.Instance.PlayerMaleCharacter);
 			LocalPlayer.Instance.Record.PlayerCharacterRecord.Controller.SetCustomization("Default", "Hair", Resources.Load<CustomizationSettings>("hair_long"));
 			IStoryRecord record = this.StartEpisode("STORY_02_EP_01");
-			this.RunUntil(() => this.ShownText == "Sunday at the market. Alex's shell stall opens at 9:30.", 5f);
+			this.RunUntil(() => this.ShownText == "Sunday at the market. Alex sells shells for 2.50 each.", 5f);
 			this.Tap();
 			Assert.Equal("I found 12 shells this morning!", this.ShownText);
 

@@ -26,9 +26,7 @@ namespace StoryTime.StoryStateMachine
 				}
 				else
 				{
-					// The custom format "0:00" treats the colon as a literal, unlike the digits
-					// setting.
-					return parameter.Value.ToString("0:00");
+					return parameter.Value.ToString("F" + digits, CultureInfo.InvariantCulture);
 				}	
 			}
 		}
