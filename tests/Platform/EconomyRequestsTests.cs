@@ -58,5 +58,14 @@ namespace Tests.Platform
 			this.Run(new ModifyTicketReplenishTime(LocalPlayer.Instance, -1800));
 			Assert.Equal(3, LocalPlayer.Instance.Record.Tickets);
 		}
+
+		[Fact]
+		public void ABundleMissingAtTheAppMetadatasAddressFailsTheBundleRequest()
+		{
+			AssetBundleRequest request = new AssetBundleRequest("missing");
+			this.Run(request);
+
+			Assert.StartsWith("No asset bundle missing at ", request.Error);
+		}
 	}
 }

@@ -108,12 +108,15 @@ namespace GarneNia.Platform.BaaS.Requests
                 this.UnloadAssetBundles();
 
                 yield return this.InitializeAssetBundleManager(this.AssetBundleURL);
-                // Bundles load one at a time in the given order. A failed bundle is only logged;
-                // the request still goes on to set up the databases and reports success.
+                // Bundles load one at a time in the given order. A failed bundle ends the request
+                // with its error once the databases are set up from the bundles that loaded.
                 yield return this.LoadAssetBundles(this.AssetBundleNames);
                 yield return this.InitializeDatabases();
 
-                this.FinishWithMessage("Assets loaded");
+                if (!this.HasError)
+                {
+                    this.FinishWithMessage("Assets loaded");
+                }
             }
             else 
             {
@@ -164,6 +167,7 @@ namespace GarneNia.Platform.BaaS.Requests
             if (!string.IsNullOrEmpty(downloadError))
             {
                 Debug.LogError($"Downloading {assetBundleName} failed.");
+                this.FinishWithError(downloadError);
             }
             else
             {
